@@ -3,6 +3,8 @@ using TNetSdk;
 using UnityEngine;
 using protocol;
 using protocol.BeastProto;
+using ClientRequest = protocol.BeastProto.ClientRequest;
+using ClientCallback = protocol.BeastProto.ClientCallback;
 using dataprotocol;
 
 /// <summary>

@@ -3,6 +3,8 @@ using TNetSdk;
 using UnityEngine;
 using protocol;
 using protocol.BehaviorProto;
+using ClientRequest = protocol.BehaviorProto.ClientRequest;
+using ClientCallback = protocol.BehaviorProto.ClientCallback;
 /// <summary>
 /// Lazily created singleton for account and social requests to the LS session; several reply
 /// handlers are empty, so those results have no effect on the client.

@@ -5,6 +5,49 @@ using System.Runtime.InteropServices;
 namespace VirtualWorld
 {
 	/// <summary>
+	/// Chooses the width of a string's length prefix: a 2-byte short when true, else a 4-byte int.
+	/// Both ends of a link must use the same width.
+	/// </summary>
+	public static class StringLenRW
+	{
+		public static bool bStringLenIsShort = true;
+		
+		public static int GetByteNumOfStringLen() {
+			return bStringLenIsShort ? sizeof(short) : sizeof(int);
+		}
+	}
+	
+	/// <summary>
+	/// Thrown when a write passes the size limit or a read passes the end of the data.
+	/// </summary>
+	public class OutOfBoundException : Exception
+	{
+	}
+	
+	/// <summary>
+	/// What both streams share: the byte array, the cursor and the UTF-8 codec for strings.
+	/// </summary>
+	public class BaseStream
+	{
+		protected static readonly Encoding utf8 = Encoding.UTF8;
+		protected int _pointer;
+		protected byte[] _stream;
+		
+		/// <summary>
+		/// A copy of the bytes before the cursor: for an InStream, exactly the message written.
+		/// </summary>
+		public byte[] GetByteStream() {
+			byte[] bytes = new byte[_pointer];
+			Buffer.BlockCopy(_stream, 0, bytes, 0, _pointer);
+			return bytes;
+		}
+		
+		public int GetSize() {
+			return _pointer;
+		}
+	}
+	
+	/// <summary>
 	/// Write buffer for outgoing messages: a growable byte array with a cursor; values are appended
 	/// at _pointer in BitConverter's native byte order.
 	/// </summary>

@@ -176,52 +176,48 @@ namespace protocol
 				/// </summary>
 				public static void __parse_LS2C_TuituFightOverOK(IReceiveRequest receiver,VirtualWorld.OutStream os,int sessionID)
 				{
-					int userID;
-					userID=os.ReadInt();
 					int tuituID;
 					tuituID=os.ReadInt();
-					byte isForeign;
-					isForeign=os.ReadByte();
 					int pointID;
 					pointID=os.ReadInt();
-					byte isWin;
-					isWin=os.ReadByte();
-					int changeTuituScore;
-					changeTuituScore=os.ReadInt();
-					int marrowGainNum;
-					marrowGainNum=os.ReadInt();
-					int crystalGainNum;
-					crystalGainNum=os.ReadInt();
-					int goldGainNum;
-					goldGainNum=os.ReadInt();
-					PtCntUserBeastInfo beastRemainInfoList;
-					METHODS.PtCntUserBeastInfo_Read(os,out beastRemainInfoList);
-					receiver.On_LS2C_TuituFightOverOK(userID,tuituID,isForeign,pointID,isWin,changeTuituScore,marrowGainNum,crystalGainNum,goldGainNum,beastRemainInfoList,sessionID);
+					byte fightResult;
+					fightResult=os.ReadByte();
+					int getRoleExp;
+					getRoleExp=os.ReadInt();
+					byte afterRoleLevel;
+					afterRoleLevel=os.ReadByte();
+					int afterRoleExp;
+					afterRoleExp=os.ReadInt();
+					int tuituSilverCup;
+					tuituSilverCup=os.ReadInt();
+					int tuituGoldCup;
+					tuituGoldCup=os.ReadInt();
+					PtCntUserBeastInfo catchBeast;
+					METHODS.PtCntUserBeastInfo_Read(os,out catchBeast);
+					receiver.On_LS2C_TuituFightOverOK(tuituID,pointID,fightResult,getRoleExp,afterRoleLevel,afterRoleExp,tuituSilverCup,tuituGoldCup,catchBeast,sessionID);
 				}
 				
 				public static void __parse_LS2C_NotifyTuituFightTimeOutOver(IReceiveRequest receiver,VirtualWorld.OutStream os,int sessionID)
 				{
-					int userID;
-					userID=os.ReadInt();
 					int tuituID;
 					tuituID=os.ReadInt();
-					byte isForeign;
-					isForeign=os.ReadByte();
 					int pointID;
 					pointID=os.ReadInt();
-					byte isWin;
-					isWin=os.ReadByte();
-					int changeTuituScore;
-					changeTuituScore=os.ReadInt();
-					int marrowGainNum;
-					marrowGainNum=os.ReadInt();
-					int crystalGainNum;
-					crystalGainNum=os.ReadInt();
-					int goldGainNum;
-					goldGainNum=os.ReadInt();
-					PtCntUserBeastInfo beastRemainInfoList;
-					METHODS.PtCntUserBeastInfo_Read(os,out beastRemainInfoList);
-					receiver.On_LS2C_NotifyTuituFightTimeOutOver(userID,tuituID,isForeign,pointID,isWin,changeTuituScore,marrowGainNum,crystalGainNum,goldGainNum,beastRemainInfoList,sessionID);
+					byte fightResult;
+					fightResult=os.ReadByte();
+					int getRoleExp;
+					getRoleExp=os.ReadInt();
+					byte afterRoleLevel;
+					afterRoleLevel=os.ReadByte();
+					int afterRoleExp;
+					afterRoleExp=os.ReadInt();
+					int tuituSilverCup;
+					tuituSilverCup=os.ReadInt();
+					int tuituGoldCup;
+					tuituGoldCup=os.ReadInt();
+					PtCntUserBeastInfo catchBeast;
+					METHODS.PtCntUserBeastInfo_Read(os,out catchBeast);
+					receiver.On_LS2C_NotifyTuituFightTimeOutOver(tuituID,pointID,fightResult,getRoleExp,afterRoleLevel,afterRoleExp,tuituSilverCup,tuituGoldCup,catchBeast,sessionID);
 				}
 				
 				/// <summary>
