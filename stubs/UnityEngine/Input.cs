@@ -1,0 +1,66 @@
+// Stand-in for UnityEngine's Input and Screen: mouse, axes and tilt as the Player feeds them; the
+// screen size is a Player setting.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Input
+	{
+		internal static Vector3 mouse;
+		internal static Vector3 accel;
+		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		static readonly bool[] held = new bool[3];
+		static readonly bool[] down = new bool[3];
+		static readonly bool[] up = new bool[3];
+		static readonly Queue<bool>[] queued = { new Queue<bool>(), new Queue<bool>(), new Queue<bool>() };
+
+		public static Vector3 mousePosition { get { return mouse; } }
+		public static Vector3 acceleration { get { return accel; } }
+
+		public static bool GetMouseButton(int button) { return held[button]; }
+		public static bool GetMouseButtonDown(int button) { return down[button]; }
+		public static bool GetMouseButtonUp(int button) { return up[button]; }
+
+		public static float GetAxis(string axisName)
+		{
+			float v;
+			return axes.TryGetValue(axisName, out v) ? v : 0f;
+		}
+
+		internal static void Queue(int button, bool pressed)
+		{
+			queued[button].Enqueue(pressed);
+		}
+
+		internal static void NextFrame()
+		{
+			for (int b = 0; b < 3; b++)
+			{
+				down[b] = up[b] = false;
+				if (queued[b].Count == 0)
+					continue;
+				bool s = queued[b].Dequeue();
+				down[b] = s && !held[b];
+				up[b] = !s && held[b];
+				held[b] = s;
+			}
+		}
+
+		internal static void Reset()
+		{
+			mouse = accel = Vector3.zero;
+			axes.Clear();
+			for (int b = 0; b < 3; b++)
+			{
+				held[b] = down[b] = up[b] = false;
+				queued[b].Clear();
+			}
+		}
+	}
+
+	public static class Screen
+	{
+		public static int width { get { return Player.ScreenWidth; } }
+		public static int height { get { return Player.ScreenHeight; } }
+	}
+}
