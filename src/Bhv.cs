@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+// EMonster is built from UIReference.cs, the copy with Breaker that the callers use.
+#if false
 public enum EMonster
 {
     Soilder,
@@ -10,6 +12,7 @@ public enum EMonster
     Troll,
     Count,
 }
+#endif
 
 
 /// <summary>

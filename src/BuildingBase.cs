@@ -363,7 +363,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         Transform pos = LevelModel.Find("pos");
         // Attack point children of "pos" are named by the row-major cell index i * width + j. For
         // example, in a 3-wide building "4" is row 1, column 1.
-        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos);
+        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos, false);
         mSFS_Map = new byte[mBuildingWidth, mBuildingWidth];
         mSM_Map = new Vector3[mBuildingWidth, mBuildingWidth];
         AttackPointList = new List<Transform>();
@@ -422,7 +422,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         Model = LevelModel.Find("building").gameObject;
         RenderList = Model.GetComponentsInChildren<Renderer>();
         Transform pos = LevelModel.Find("pos");
-        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos);
+        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos, false);
         mSFS_Map = new byte[mBuildingWidth, mBuildingWidth];
         mSM_Map = new Vector3[mBuildingWidth, mBuildingWidth];
         AttackPointList = new List<Transform>();
@@ -469,7 +469,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         Model = LevelModel.Find("building").gameObject;
         RenderList = Model.GetComponentsInChildren<Renderer>();
         Transform pos = LevelModel.Find("pos");
-        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos);
+        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos, false);
         mSFS_Map = new byte[mBuildingWidth, mBuildingWidth];
         mSM_Map = new Vector3[mBuildingWidth, mBuildingWidth];
         AttackPointList = new List<Transform>();
@@ -516,7 +516,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         Model = LevelModel.Find("building").gameObject;
         RenderList = Model.GetComponentsInChildren<Renderer>();
         Transform pos = LevelModel.Find("pos");
-        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos);
+        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos, false);
         mSFS_Map = new byte[mBuildingWidth, mBuildingWidth];
         mSM_Map = new Vector3[mBuildingWidth, mBuildingWidth];
         AttackPointList = new List<Transform>();
@@ -575,7 +575,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         }
 
         Transform pos = LevelModel.Find("pos");
-        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos);
+        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos, false);
         mSFS_Map = new byte[mBuildingWidth, mBuildingWidth];
         mSM_Map = new Vector3[mBuildingWidth, mBuildingWidth];
         AttackPointList = new List<Transform>();
@@ -1356,7 +1356,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
                 isFirstFlag = isFirst;
                 // Layer 10 is the first-camera layer used while dragging; 0 is the default layer.
                 int layer = isFirst ? 10 : 0;
-                List<Transform> tlist = HelperTool.GetChildrenTransform(SelfTF);
+                List<Transform> tlist = HelperTool.GetChildrenTransform(SelfTF, false);
                 foreach (var x in tlist)
                 {
                     x.gameObject.layer = layer;
@@ -1539,7 +1539,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         // they were.
         AttackPointList.Clear();
         Transform pos = LevelModel.Find("pos");
-        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos);
+        List<Transform> attackPoints = HelperTool.GetChildrenTransform(pos, false);
         for (int i = 0; i < mBuildingLenght; i++)
         {
             int index0 = i * mBuildingWidth;

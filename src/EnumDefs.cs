@@ -30,6 +30,7 @@ public enum SOURCE_BUILDING_TYPE {
 	Store_All,
 	People,
 	Store_Marrow,
+	Farm = Gold,
 };
 
 public enum WALL_BUILDING_TYPE
@@ -153,6 +154,7 @@ public enum OperationEnum
 	/// Select group: 200 plus the shared building offset. 201 is the home building.
 	/// </summary>
 	eOpe_ClickSelectBuild = 200,
+	eOpe_ClickBuild = eOpe_ClickSelectBuild,
 	eOpe_ClickSelectHome = 201,
 	eOpe_ClickSelectGoldmine = 202,
 	eOpe_ClickSelectCrystalmine = 203,
@@ -172,6 +174,7 @@ public enum OperationEnum
 	/// Deselect group: 250 plus the same offset, so 252 pairs with 202.
 	/// </summary>
 	eOpe_ClickNotSelectBuild = 250,
+	eOpe_ClickBuildEnd = eOpe_ClickNotSelectBuild,
 	eOpe_ClickNotSelectGoldmine = 252,
 	eOpe_ClickNotSelectCrystalmine = 253,
 	eOpe_ClickNotSelectGoldstore = 254,
@@ -190,6 +193,7 @@ public enum OperationEnum
 	/// Cancel group: 280 plus the offset, so 282 pairs with 202.
 	/// </summary>
 	eOpe_ClickCancelSelectBuild = 280,
+	eOpe_ClickSelectBuildCacel = eOpe_ClickCancelSelectBuild,
 	eOpe_ClickCancelSelectGoldmine = 282,
 	eOpe_ClickCancelSelectCrystalmine = 283,
 	eOpe_ClickCancelSelectGoldstore = 284,

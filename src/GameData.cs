@@ -3091,6 +3091,8 @@ public class GameData
     #endregion
 }
 #region 战斗数据
+// CIntPair is built from PacketData.cs, whose copy is the same.
+#if false
 /// <summary>
 /// 地图上的资源对表格
 /// 建筑编号 资源数量
@@ -3099,4 +3101,5 @@ public class CIntPair
 {
     public int x, y;
 }
+#endif
 #endregion

@@ -5,7 +5,7 @@ using System.Text;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
 
-public class HelperTool {
+public static class HelperTool {
 
     private static char Quote = '"';
     private static char Colon = ':';
@@ -16,7 +16,7 @@ public class HelperTool {
     /// <param name="parent">父类</param>
     /// <param name="contain_self">是否包含自己</param>
     /// <returns></returns>
-    public static List<Transform> GetChildrenTransform(Transform parent, bool contain_self)
+    public static List<Transform> GetChildrenTransform(this Transform parent, bool contain_self)
     {
         List<Transform> list = new List<Transform>();
 
@@ -52,7 +52,7 @@ public class HelperTool {
     /// Linear search returning the first match by name; duplicate names resolve to whichever comes
     /// first in the list, and no match returns null.
     /// </summary>
-    public static Transform FindChildTransform(List<Transform> children, string name)
+    public static Transform FindChildTransform(this List<Transform> children, string name)
     {
         foreach (Transform child in children)
         {

@@ -251,11 +251,11 @@ public class NetControl : MonoBehaviour
         if (CloseScreenForIOSFlag == true)
         {
             CloseScreenForIOSFlag = false;
-            if (GameMain.instance.GameLoginState == GameMain.GAME_LOGIN_STATE.GAME_LANDING)
+            if (GameMain.instance.GameLoginState == LoginState.Logined_State)
             {
                 double OpenScreeTime = double.Parse(time);
                 // A re-login is forced when the screen was off for more than 10 units of time, and
-                // only while the game is in the GAME_LANDING login state.
+                // only while the player is logged in.
                 if ((OpenScreeTime - CloseScreenTime) > 10)
                 {
                     GameMain.instance.NIReLogin();
@@ -265,7 +265,7 @@ public class NetControl : MonoBehaviour
     }
     public void OpenScreenForAndroid(string time)
     {
-        if (GameMain.instance.GameLoginState == GameMain.GAME_LOGIN_STATE.GAME_LANDING)
+        if (GameMain.instance.GameLoginState == LoginState.Logined_State)
         {
             long OpenScreeTime = long.Parse(time);
             // The value is a count of time spent away, not a timestamp; more than 1000 forces a

@@ -41,7 +41,7 @@ public class NextScene : MonoBehaviour {
             GameData.instance.Max_Crystal = 10000000;
             GameData.instance.Max_People = 10000000;
 			GameData.instance.TotalQueues = 2;
-			GameData.instance.Honor = (System.UInt64)1111;
+			GameData.instance.Honor = 1111;
             GameData.instance.UsedMaxBuildID = 1;
 			
             // LoadLevel only switches scenes at the end of the frame, so PlayerDataInit below

@@ -19,7 +19,14 @@ public class SceneMain : MonoBehaviour
         Replay_State,
         Visit_State,
         Pass_State,
-        Defense_State
+        Defense_State,
+        Room_State,
+        Desgin_State,
+        Construct_State,
+        Save_State,
+        Transition_State,
+        Main_Scene = Normal_State,          // the home scene, as the villagers and stealth buildings name it
+        NormalMap_State = Normal_State,
     }
     public SCENE_STATE SceneState;
 
@@ -2136,8 +2143,8 @@ public class SceneMain : MonoBehaviour
 
         AndroidAPI.PayForDiamondForAndroid(BuyDiamondGoodID, mGameData.Account, mGameData.UserID.ToString(), 
             mGameData.GameID, mGameData.ZoneID, BuyDiamondPrice.ToString(),
-         "http://203.0.113.10/TradeWeb/AlipayTrade.aspx","http://203.0.113.10/TradeWeb/GoogleTrade.aspx",
-         "http://203.0.113.10/TradeWeb/GoogleCallback.aspx",GameData.LanguageType.ToString(),BuyDiamondCount.ToString());
+         GameDefine.TRADE_WEB_ADDRESS + "AlipayTrade.aspx",GameDefine.TRADE_WEB_ADDRESS + "GoogleTrade.aspx",
+         GameDefine.TRADE_WEB_ADDRESS + "GoogleCallback.aspx",GameData.LanguageType.ToString(),BuyDiamondCount.ToString());
     }
     #endregion
     #endregion

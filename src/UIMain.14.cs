@@ -112,7 +112,7 @@ public partial class UIMain : MonoBehaviour
     /// </summary>
     public void NewbieGuideOver()
     {
-        if (SummonedBeastManager.instance.CurUIState != SummonedBeastManager.UI_STATE.Closed_State)
+        if (SummonedBeastManager.instance.CurUIState != SummonedBeastManager.BeastUIState.Close)
         {
             SummonedBeastManager.instance.CloseBeastUI();
         }

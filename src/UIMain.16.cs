@@ -91,7 +91,7 @@ public partial class UIMain : MonoBehaviour
 	//-----------Build Cancel Box 2012-12-27-----------
 	private void BuildCancelBoxPanelInit()
 	{
-	     List<Transform> tmpTransform = HelperTool.GetChildrenTransform(mUIReference.BuildCancelBoxPanel);
+	     List<Transform> tmpTransform = HelperTool.GetChildrenTransform(mUIReference.BuildCancelBoxPanel, false);
 		 m_BuildCancelTitle = HelperTool.FindChildTransform(tmpTransform, "Title").GetComponent<UILabel>();
 		 m_BuildCancelText = HelperTool.FindChildTransform(tmpTransform, "Text").GetComponent<UILabel>();
          mUIReference.BuildCancelBoxPanel.gameObject.SetActiveRecursively(false);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SP;
 using UnityEngine;
 using dataprotocol;
 
@@ -19,7 +18,7 @@ public partial class UIMain : MonoBehaviour
 
         OnStartWar();
 
-        TextManager.instance.SetShowTextState(SP.ShowTextState.eShowText_Stay, false);
+        TextManager.instance.SetShowTextState(ShowTextState.eShowText_Stay, false);
 
         PopPromptMessage(130205);
         ArmyManager.CreateInstance();

@@ -29,6 +29,8 @@ public partial class UIMain : MonoBehaviour
 
     private bool isUseCashPanelOpen;
 
+    // ScorllState is built from UIMain.16.cs, whose eSS_ values are the ones used.
+#if false
     public enum ScorllState
     {
         ScrollBlur = 0,
@@ -42,6 +44,7 @@ public partial class UIMain : MonoBehaviour
 		ScrollBoxOpen,
 		ScrollLogIn,
     }
+#endif
 
     ScorllState mScorllStage;
 

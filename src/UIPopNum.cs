@@ -15,6 +15,14 @@ public class UIPopNum : MonoBehaviour
     /// </summary>
     private static Color Exp_Color = new Color(0.6f, 0.28f, 0.6f);
 
+    /// <summary>
+    /// The type SetInfo takes.
+    /// </summary>
+    public enum PopNum_Type
+    {
+        Exp = 3,
+    }
+
     public UILabel Label;
 
     private GameObject Self_Go;

@@ -792,6 +792,7 @@ public enum BUILDING_TYPE
     Mine = 6,      //mine
     Guild = 7,     //guild
     Beast = 8,     //beast of building
+    Resource = Source,
 };
 
 /// <summary>
