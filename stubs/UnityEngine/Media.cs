@@ -1,14 +1,28 @@
 // Stand-in for UnityEngine's Animation, AudioSource, ParticleSystem, Renderer, Material, Shader,
 // Texture and clips: nothing is drawn or heard; they keep plain state (what plays, since when, for how
 // long) on the player's clock. A blank placeholder's Animation answers a clip it lacks with a blank
-// one; blank clips, particle systems and sounds last one second.
+// one; blank clips, particle systems and sounds last one second. A clip's events (a scene's art sets
+// them) call their function on the object's scripts when their time comes in the frame loop.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	public class AnimationEvent
+	{
+		public float time;
+		public string functionName;
+	}
+
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
+		internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+		public void AddEvent(AnimationEvent evt)
+		{
+			events.Add(evt);
+			events.Sort((a, b) => a.time.CompareTo(b.time));
+		}
 	}
 
 	public class AnimationState
@@ -23,8 +37,10 @@ namespace UnityEngine
 		public AnimationClip clip;
 		readonly Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		readonly Queue<AnimationClip> queued = new Queue<AnimationClip>();
+		static readonly List<Animation> withEvents = new List<Animation>();
 		AnimationClip playing;
 		float start;
+		int fired;
 
 		public AnimationClip GetClip(string name)
 		{
@@ -76,7 +92,23 @@ namespace UnityEngine
 				return false;
 			playing = c;
 			start = Time.time;
+			fired = 0;
+			if (c.events.Count > 0 && !withEvents.Contains(this))
+				withEvents.Add(this);
 			return true;
+		}
+
+		// Sends the events of the clips playing whose time has come (the player calls it each frame).
+		internal static void SendEvents()
+		{
+			foreach (Animation a in withEvents.ToArray())
+			{
+				AnimationClip c = a.playing;
+				while (c != null && !a.destroyed && a.fired < c.events.Count && Time.time >= a.start + c.events[a.fired].time)
+					a.gameObject.SendMessage(c.events[a.fired++].functionName, null);
+				if (a.playing == c && (c == null || a.destroyed || a.fired >= c.events.Count))
+					withEvents.Remove(a);
+			}
 		}
 
 		public AnimationState PlayQueued(string animation)

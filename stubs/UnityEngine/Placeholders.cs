@@ -36,10 +36,10 @@ namespace UnityEngine
 		public static Object Asset(Type type, string name)
 		{
 			if (type == typeof(Object) || type == typeof(GameObject))
-				return new GameObject(name, false, true);
+				return AddContent(new GameObject(name, false, true));
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				GameObject go = new GameObject(name, false, true);
+				GameObject go = AddContent(new GameObject(name, false, true));
 				return go.LookupAdd(type);
 			}
 			Type t = Concrete(type);
@@ -59,7 +59,7 @@ namespace UnityEngine
 			{
 				for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (Cloner.Serialized(f) && !f.IsInitOnly)
+						if (Cloner.Serialized(f) && !f.IsInitOnly && !Player.Unset.Contains(t.Name + "." + f.Name))
 							FillField(c, f);
 			}
 			finally
@@ -97,6 +97,21 @@ namespace UnityEngine
 			}
 		}
 
+		// Gives a new blank object the blank children that Player.Content names for it, and the scripts
+		// that Player.Scripts names.
+		internal static GameObject AddContent(GameObject go)
+		{
+			Type[] scripts;
+			if (Player.Scripts.TryGetValue(go.name, out scripts))
+				foreach (Type t in scripts)
+					go.LookupAdd(t);
+			string[] children;
+			if (Player.Content.TryGetValue(go.name, out children) || Player.Content.TryGetValue(go.name.TrimEnd("0123456789".ToCharArray()), out children))
+				foreach (string child in children)
+					go.transform.Find(child);
+			return go;
+		}
+
 		static Object Blank(Type type, string name, Component owner)
 		{
 			bool component = typeof(Component).IsAssignableFrom(type);
@@ -109,6 +124,7 @@ namespace UnityEngine
 			GameObject go = new GameObject(name, owner.gameObject.inScene, true);
 			go.layer = owner.gameObject.layer;
 			go.transform.SetParentRaw(owner.transform);
+			AddContent(go);
 			if (type == typeof(GameObject))
 				return go;
 			if (type == typeof(Transform))

@@ -1,5 +1,5 @@
 // The player that stands in for the Unity runtime: scenes registered by name and built by a callback,
-// the frame loop (Start, FixedUpdate, Update, coroutines, LateUpdate, OnGUI, end-of-frame Destroy and
+// the frame loop (Start, FixedUpdate, Update, coroutines, animation events, LateUpdate, OnGUI, end-of-frame Destroy and
 // level loads) on a clock that advances a fixed step per frame, the input fed by a caller, clicks on
 // objects (OnPress/OnClick, as the UI library sends them) and the screen printed as text.
 using System;
@@ -37,6 +37,13 @@ namespace UnityEngine
 		public static bool LogMessages;
 		// Exceptions thrown by scripts; the player reports them and goes on, as the engine does.
 		public static readonly List<Exception> Errors = new List<Exception>();
+		// Scene and prefab content the code finds by searching an object's children: a blank placeholder
+		// of this name (or this name and an index, as a list item) is made with blank children so named.
+		public static readonly Dictionary<string, string[]> Content = new Dictionary<string, string[]>();
+		// The scripts a prefab carries: a blank placeholder of this name is made with these components.
+		public static readonly Dictionary<string, Type[]> Scripts = new Dictionary<string, Type[]>();
+		// Serialized fields ("Class.field") that the scenes leave empty: placeholders don't fill them.
+		public static readonly HashSet<string> Unset = new HashSet<string>();
 
 		public static string LoadedLevel { get; private set; }
 
@@ -247,6 +254,7 @@ namespace UnityEngine
 						c.Step();
 				}
 			coroutines.RemoveAll(c => c.done);
+			Animation.SendEvents();
 			Send(3);
 			GUI.BeginFrame();
 			Send(4);

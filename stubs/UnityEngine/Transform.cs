@@ -177,7 +177,7 @@ namespace UnityEngine
 			GameObject child = new GameObject(name, go.inScene, true);
 			child.layer = go.layer;
 			child.transform.SetParentRaw(this);
-			return child.transform;
+			return Placeholders.AddContent(child).transform;
 		}
 
 		public void LookAt(Transform target)

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
+	[Collection("GameServer")]
 	public class ConfigTests
 	{
 		/// <summary>

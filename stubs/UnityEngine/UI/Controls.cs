@@ -70,6 +70,19 @@ public class UIButton : MonoBehaviour
 {
 }
 
+// What a scene's button calls by name on a script of its target when clicked, with the button's
+// object as the value (the script's method may take none).
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		(target != null ? target : gameObject).SendMessage(functionName, gameObject);
+	}
+}
+
 public class UIDrawCall : MonoBehaviour
 {
 	public enum Clipping

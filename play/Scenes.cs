@@ -1,0 +1,428 @@
+// The scenes of the phone build, as the start registers them with the engine stand-in's player: each
+// scene is its root objects with the scripts on them, named as the code finds them. The rest of a scene
+// (widgets, prefabs, inspector fields) is the player's blank placeholders, but for what the code finds
+// by searching: the shop items, named after their ids, and the children of the objects in Content.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+	public const string Boot = "Boot";
+	public const string DebugBoot = "DebugBoot";
+	public const string Test = "TestScene";
+
+	// The layer of the UI, which the UI camera alone sees.
+	const int UILayer = 8;
+
+	// "Object: children" that the code finds by searching the object's children (a list's items under the list's name; "+" in a name is a space).
+	static readonly string[] Content =
+	{
+		"AccountBind: AccountBindOpen AccountBindPanel",
+		"AccountBindOpen: OpenAccountBindBtn",
+		"AccountBindPanel: EmailInput PasswordInput",
+		"BeAttackBoxPanel: Text Time Title",
+		"BuildCancelBoxPanel: Text Title",
+		"CommonPanel: 1Bar 2Bar 3Bar LevelPanel",
+		"1Bar: Num Sprite SubBar TextLabel",
+		"2Bar: Num Sprite SubBar TextLabel",
+		"3Bar: Num Sprite SubBar TextLabel",
+		"CurraheeChooseItemList: Backgroundspr Level",
+		"CurraheeItemList: IconSpr bar count reduce time",
+		"CurraheeUIPanel: CurraheeTime+Panel TargetGo TrainSotpedLabel",
+		"LoadingPanel: LoadingPanelBG LoadingPanelLabel LoadingSlider",
+		"LoginBoxPanel: Text",
+		"LoginPanel: 91CenterBtn FindPassword FindPasswordPanel GAME_VERSION LoginPanelBG NetLoginBtn NetLoginPanel OtherAccounts UserLoginPanel bg gamestart name",
+		"UserLoginPanel: LoginEmailInput LoginPasswordInput",
+		"FindPasswordPanel: FindPasswordEmailInput",
+		"NetLoginPanel: NetLoginAccountInput",
+		"HelpItem: HelpTitle HelpContent",
+		"MagicChooseItemList: Backgroundspr Level",
+		"MagicWishUIPanel: MagicTime+Panel StopWishLabel",
+		"MainTopLeft: PlayerLevel",
+		"MainUIPanel: BFReportBtn BottomLeft BottomRight BuildQueue CashBar CrystalBar DailyRewardButton EXPBar GoldBar Honour LeftMain_BG Level MapBtn PlayerName ProtectTime RankListBtn RightMain_BG RotaBtn SettingBtn ShopBtn Task TopCenter TopLeft TopRight Vip",
+		"MessageBoxPanel: CancelBtn CenterYesBtn CloseBtn Text Time Title YesBtn",
+		"NewbieGuide: Arrow Collider NewbieGuideOKBtn NewbieGuideText Npc Soilder continue",
+		"Plane1_Container: Plane",
+		"Plane2_Container: Plane",
+		"Plane3_Container: Plane",
+		"PanelAttrList: Explain ItemList PanelAttribute PanelInterval PanelPattern PanelTarget Prompt UpgradeBtn UpgradeTimePanel blackLine",
+		"PlayerActionList: SourceNum SourceType",
+		"PracticeItemList: IconSpr bar count reduce time",
+		"RankListItem: CArrow CNumber HonorNumber LevelNumber NameText NumBack Number back",
+		"RankGuildListItem: FlagBack HonorNumber LevelNumber MemberNumber NameText NumBack Number back",
+		"SearchPlayerBtn: SearchPlayerGoldNum",
+		"TaskItem: CashNum ExperNum ProgressLabel TakeAwardBtn TaskDesc TaskName TaskProgressBar",
+		"VisitUserPanel: EXPBar HonorNum PlayerEXP PlayerLevel PlayerName ReturnHouseBtn VisitLeftTop",
+		"WarOverPanel: MarrowNum Spritebeast WarCrystalNum WarExpenseSoliderList WarGoldNum WarPerfect WarReportFight WarTotalDamage beasRarity beast beastStar1 beastStar2 beastStar3 beastStar4 beastStar5",
+		"WorldBtnItem: Label NoOpen PassMapSprite",
+		"world1: MapBack stage1_1 stage1_2 stage1_3",
+		"stage1_: ButtonStage Copper PassFlagSprite TrophySprite",
+		"ShopItemList: Cost CostSprite InfoText Name Own Time",
+		"ProtectShopItemList: CD Cost InfoText Name",
+		"CashShopItemList: Cost Num",
+		"ResourceItemList: Cost Name",
+		"building: 0 1 2 3 4",
+	};
+
+	static readonly Dictionary<BUILDING_TYPE, System.Type> BuildingScripts = new Dictionary<BUILDING_TYPE, System.Type>
+	{
+		{ BUILDING_TYPE.Source, typeof(BuildingProduce) }, { BUILDING_TYPE.Defense, typeof(BuildingDefense) },
+		{ BUILDING_TYPE.Military, typeof(BuidingMilitary) }, { BUILDING_TYPE.Wall, typeof(BuildingWall) },
+		{ BUILDING_TYPE.Debris, typeof(BuildingDebris) }, { BUILDING_TYPE.Guild, typeof(BuildingGuild) },
+		{ BUILDING_TYPE.Beast, typeof(BuildingBeast) },
+	};
+
+	public static void Register()
+	{
+		Player.RegisterScene(Boot, delegate
+		{
+			Add("StartLoad", null).AddComponent<StartLoad>();
+			Add("TextureInit", null).AddComponent<TextureInit>();
+		});
+		Player.RegisterScene(DebugBoot, delegate
+		{
+			Add("NextScene", null).AddComponent<NextScene>();
+		});
+		Player.RegisterScene(Test, BuildTestScene);
+		foreach (string line in Content)
+		{
+			string[] parts = line.Split(':');
+			Player.Content[parts[0]] = parts[1].Trim().Replace(' ', ',').Replace('+', ' ').Split(',');
+		}
+		// Set by the code when a beast pen is chosen.
+		Player.Unset.Add("SummonedBeastManager.CurBuildingBeast");
+		Player.Unset.Add("SummonedBeastManager.mMonster");
+	}
+
+	static void BuildTestScene()
+	{
+		// Started in this order: the buildings before GameMain, whose villagers look for the castle.
+		Add("BuildingContainer", null).AddComponent<SceneReference>();
+		Add("BuildingManager", null).AddComponent<BuildingManager>();
+		GameObject logic = Add("GameLogic", null);
+		logic.AddComponent<GameMain>();
+		logic.AddComponent<LoadingManager>();
+		logic.AddComponent<NetControl>();
+		logic.AddComponent<GameTimeManager>();
+		logic.AddComponent<TaskManager>();
+		logic.AddComponent<GameInputManager>();
+		Add("SceneLogic", null).AddComponent<SceneMain>();
+		Add("MusicManager", null).AddComponent<MusicManager>();
+		Add("PassManager", null).AddComponent<PassManager>();
+		Add("WarManager", null).AddComponent<WarManager>();
+		Add("DefenseWarManager", null).AddComponent<DefenseWarManager>();
+		Add("VisitManager", null).AddComponent<VisitManager>();
+		Add("Net_Control", null).AddComponent<LocalStorageManager>();
+		Add("TextManager", null).AddComponent<TextManager>();
+		Add("IOSMsg", null).AddComponent<IOSMsgScript>();
+		Add("IOS91Msg", null).AddComponent<IOS91MsgScript>();
+
+		// The building prefabs carry the script of their class (debris: GameObject/mapobject/debris), and
+		// the ground that rays find buildings' places on is layer 9.
+		// (The debug boot scene loads no tables.)
+		if (BuildingConfig.BuildingInfoDict != null)
+			foreach (BuildingConfig.BuildingInfo b in BuildingConfig.BuildingInfoDict.Values)
+				if (BuildingScripts.ContainsKey(b.BuildingClass))
+					Player.Scripts[b.BuildingClass == BUILDING_TYPE.Debris ? "debris" : b.Model] = new System.Type[] { BuildingScripts[b.BuildingClass] };
+		GameObject ground = Add("Ground", null);
+		ground.layer = 9;
+		BoxCollider land = ground.AddComponent<BoxCollider>();
+		land.center = new Vector3(0f, -0.5f, 0f);
+		land.size = new Vector3(200f, 1f, 200f);
+
+		// The camera rig: CameraControl on the pivot, the main camera under the parent that turns it.
+		GameObject rig = Add("CameraControl", null);
+		rig.AddComponent<CameraControl>();
+		Camera main = Add("Main Camera", Add("CameraRotation", rig.transform).transform).AddComponent<Camera>();
+		main.tag = "MainCamera";
+		main.cullingMask = ~(1 << UILayer);
+
+		// The UI: the root, scaled so that a unit is a pixel of the 768 high layout, and under it an
+		// orthographic camera over the UI layer, with UIContainer and the panels under the camera.
+		GameObject uiRoot = Add("UI Root", null);
+		uiRoot.layer = UILayer;
+		uiRoot.transform.localScale = Vector3.one * (2f / 768f);
+		Camera ui = Add("UICamera", uiRoot.transform).AddComponent<Camera>();
+		ui.orthographic = true;
+		ui.orthographicSize = 1f;
+		ui.depth = 1f;
+		ui.cullingMask = 1 << UILayer;
+		GameObject container = Add("UIContainer", ui.transform);
+		container.AddComponent<UIMain>();
+		container.AddComponent<UILogic>();
+		UIReference r = container.AddComponent<UIReference>();
+		// The shop items, named after the ids of the buildings (the guide finds building id at [id - 2]),
+		// shields, diamond packs and resource packs.
+		r.ShopItemList = Items(r.transform, "ShopItemList", 2, 47);
+		r.ProtectShopItemList = Items(r.transform, "ProtectShopItemList", 1, 3);
+		r.CashShopItemList = Items(r.transform, "CashShopItemList", 1001, 5);
+		r.ResourceItemList = Items(r.transform, "ResourceItemList", 2001, 6);
+		Add("LoadingShade Panel", ui.transform).AddComponent<LoadingShadeScript>();
+		Add("GuildUIPanel", ui.transform).AddComponent<GuildManager>();
+		Add("SummonedBeastPanel", ui.transform).AddComponent<SummonedBeastManager>();
+		Add("RankListPanel", ui.transform).AddComponent<RankListManager>();
+		Add("ChatManager", ui.transform).AddComponent<ChatManager>();
+		Add("DailyRewardPanel", ui.transform).AddComponent<DailyRewardManager>();
+		Add("BloodPanel", ui.transform);
+		Add("AttactTargetInput", ui.transform).AddComponent<UIInput>();
+		SocialUI(r, ui.transform);
+		LoginUI(r);
+		MiscUI(r, ui.transform);
+	}
+
+	// The buttons, inputs and item prefabs of mail, chat and the rank lists, where the code finds them.
+	static void SocialUI(UIReference r, Transform ui)
+	{
+		// Mail: the report button with the unread count, the report panel's mail tab and buttons, the mail items.
+		r.MainBottomLeft = Add("MainBottomLeft", r.transform).AddComponent<UIAnchor>();
+		On<BFReportBtnScript>(r.MainBottomLeft.transform, "BottomLeft Panel/BFReportBtn");
+		r.BattleReportPanel = Add("BattleReportPanel", r.transform);
+		On<BattleReportPanelMailTab>(r.BattleReportPanel.transform, "MailTab");
+		On<BattleReportPanelClearMailBtn>(r.BattleReportPanel.transform, "MailView/ClearMailBtn");
+		On<BattleReportPanelCloseBtn>(r.BattleReportPanel.transform, "CloseBtn");
+		r.MailItem = Template("MailItem", r.transform, "MailType", "Title", "Content", "Time", "background", "bg");
+		r.MailItem.AddComponent<MailBGBtn>();
+		On<MailDeleteBtn>(r.MailItem.transform, "DeleteBtn");
+
+		// Chat: its buttons call ChatBtnControl by name; the input shows in Inputmsg.
+		r.MainUIPanel = WithContent("MainUIPanel", r.transform);
+		ChatManager chat = ui.Find("ChatManager").GetComponent<ChatManager>();
+		chat.MainUIPanel = r.MainUIPanel;
+		GameObject control = chat.gameObject;
+		control.AddComponent<ChatBtnControl>();
+		chat.ChatPanl = Add("ChatPanl", chat.transform);
+		Transform panel = chat.ChatPanl.transform;
+		chat.ChatOpenBtn = Message(chat.transform, "ChatOpenBtn", control, "OpenChatPanl");
+		chat.ChatOpenPanelBtn = Message(chat.transform, "ChatOpenPanelBtn", control, "OpenChatPanl");
+		Message(panel, "SendmsgBtn", control, "SendMessage");
+		chat.CloseChatPanlBtn = On<CloseChatPanlBtn>(panel, "CloseChatPanlBtn").gameObject;
+		chat.SendInWorldChannelBtn = Message(panel, "SendInWorldChannelBtn", control, "SendInWorldChannel");
+		chat.SendInAllianceChannelBtn = Message(panel, "SendInAllianceChannelBtn", control, "SendInAllianceChannel");
+		Message(panel, "ChatChannle/WorldChannelBtn", control, "ChangeToWorldChannel");
+		Message(panel, "ChatChannle/AllianceChannelBtn", control, "ChangeToAllianceChannel");
+		chat.InputFeild = Add("InputFeild", panel);
+		UIInput input = chat.InputFeild.AddComponent<UIInput>();
+		chat.Inputmsg = input.label = Add("Inputmsg", chat.InputFeild.transform).AddComponent<UILabel>();
+
+		// Rank lists: the main screen's button, the panel's tabs and close button, the guild rows.
+		RankListManager rank = ui.Find("RankListPanel").GetComponent<RankListManager>();
+		r.RankListPanel = rank.transform;
+		Message(r.MainUIPanel.transform, "RankListBtn", r.gameObject, "OpenRankList");
+		rank.PlayerRankBtn = RankButton(rank, rank.transform, "PlayerRankButton", OnRankListBtnScript.BtnState.PlayerRankBtn).transform;
+		rank.GuildRankBtn = RankButton(rank, rank.transform, "GuildRankButton", OnRankListBtnScript.BtnState.GuildRankBtn).transform;
+		rank.CloesBtn = RankButton(rank, rank.transform, "CloseBtn", OnRankListBtnScript.BtnState.RankCloseBtn).transform;
+		r.iPlayerRankListPanel = Add("iPlayerRankListPanel", rank.transform).transform;
+		r.iGuildRankListPanel = Add("iGuildRankListPanel", rank.transform).transform;
+		GameObject guildRow = Template("RankGuildListItem", r.transform);
+		RankButton(rank, guildRow.transform, "", OnRankListBtnScript.BtnState.GuildItemClick);
+		r.RankGuildListItem = guildRow;
+		r.LookGuildBtnPanel = Add("LookGuildBtnPanel", r.transform).transform;
+		On<CheckLookBtn>(r.LookGuildBtnPanel, "CheckLookBtn");
+	}
+
+	// The login panel and its sub-panels, account binding, the settings panel and the message box, with their buttons.
+	static void LoginUI(UIReference r)
+	{
+		GameObject main = r.gameObject;
+		Transform login = r.LoginPanel = WithContent("LoginPanel", r.transform).transform;
+		On<LoginStartGameBtn>(login, "gamestart");
+		On<OtherAccountsBtn>(login, "OtherAccounts");
+		On<FindPasswordBtn>(login, "FindPassword");
+		On<NetLoginBtn>(login, "NetLoginBtn");
+		Message(login, "UserLoginPanel/OKBtn", main, "UserLoginBtnFunc");
+		On<LocalLoginBtn>(login, "UserLoginPanel/LocalLoginBtn");
+		Message(login, "UserLoginPanel/CloseBtn", main, "UserLoginPanelCloseBtnFunc");
+		r.UserLoginPanelAnim = Closes(login.Find("UserLoginPanel"), AnimationEvent.PanelType.OtherAcount);
+		On<FindPasswordOKBtn>(login, "FindPasswordPanel/OKBtn");
+		On<FindPasswordPanelCloseBtn>(login, "FindPasswordPanel/CloseBtn");
+		r.FindPasswordPanelAnim = Closes(login.Find("FindPasswordPanel"), AnimationEvent.PanelType.FindPassword);
+		On<NetLoginOKBtn>(login, "NetLoginPanel/OKBtn");
+		On<NetLoginPanelCloseBtn>(login, "NetLoginPanel/CloseBtn");
+
+		r.AccountBind = WithContent("AccountBind", r.transform).transform;
+		On<OpenAccountBindBtn>(r.AccountBind, "AccountBindOpen/OpenAccountBindBtn");
+		On<AccountBindOKBtn>(r.AccountBind, "AccountBindPanel/OKBtn");
+		On<AccountBindPanelCloseBtn>(r.AccountBind, "AccountBindPanel/CloseBtn");
+		Closes(r.AccountBind.Find("AccountBindPanel"), AnimationEvent.PanelType.AcountBind);
+
+		// Settings, opened from the main screen: music, sound, language, help, contact us and log out.
+		Message(r.MainUIPanel.transform, "SettingBtn", main, "SettingBtnFunc");
+		Transform set = r.SystemSetPanel = Add("SystemSetPanel", r.transform).transform;
+		Closes(set, AnimationEvent.PanelType.SystemSetting);
+		Message(set, "CloseBtn", main, "SystemSetPanelCloseBtnFunc");
+		r.MusicOpenSelect = On<MusicOpenBtn>(set, "MusicOpenBtn").transform.Find("Select");
+		r.MusicCloseSelect = On<MusicCloseBtn>(set, "MusicCloseBtn").transform.Find("Select");
+		r.SoundOpenSelect = Message(set, "SoundOpenBtn", main, "SoundOpenBtnFunc").transform.Find("Select");
+		r.SoundCloseSelect = Message(set, "SoundCloseBtn", main, "SoundCloseBtnFunc").transform.Find("Select");
+		r.SystemSetPanel_Language = set.Find("Language");
+		r.ChinaOpenSelect = On<ChinaBtn>(set, "Language/ChinaBtn").transform.Find("Select");
+		r.EnglishOpenSelect = On<EnglishBtn>(set, "Language/EnglishBtn").transform.Find("Select");
+		On<HelpBtnScript>(set, "HelpBtn").HelpKind = HelpBtnScript.HelpType.Normal;
+		On<HelpBtnScript>(r.MainUIPanel.transform, "Vip").HelpKind = HelpBtnScript.HelpType.Vip;
+		On<ContactUsBtn>(set, "ContactUsBtn");
+		On<LogoutBtn>(set, "LogoutBtn");
+		// The back panel of help and the info panels, with their close button.
+		r.InfoBackPanel = Add("InfoBackPanel", r.transform);
+		On<CloseInfoBtn>(r.InfoBackPanel.transform, "CloseInfoBtn");
+
+		// The message box: its yes buttons run the opener's OK callback, the others its close callback.
+		Transform box = (r.MessageBoxPanel = WithContent("MessageBoxPanel", r.transform)).transform;
+		On<MessageBoxYesBtnScript>(box, "YesBtn");
+		On<MessageBoxYesBtnScript>(box, "CenterYesBtn");
+		On<MessageBoxNoBtnScript>(box, "CancelBtn");
+		On<MessageBoxNoBtnScript>(box, "CloseBtn");
+	}
+
+	// The buttons of the tasks, the cash and resource packs, shields, renaming, the daily reward, the
+	// consume panel, the 91 centre and the map editor, and the item prefabs of the tasks and map files.
+	static void MiscUI(UIReference r, Transform ui)
+	{
+		GameObject main = r.gameObject;
+		On<OpenTaskScript>(r.MainUIPanel.transform, "Task");
+		GameObject task = Template("TaskItem", r.transform);
+		On<TaskTakeAwardBtnScript>(task.transform, "TakeAwardBtn");
+		r.TaskItem = task;
+
+		// The shop: the main screen's button, the cash shop's button, its packs and the shields' button.
+		Message(r.MainUIPanel.transform, "ShopBtn", main, "ShopBtnFunc");
+		r.CashShopBtn = On<CashShopBtnScript>(r.transform, "CashShopBtn").transform;
+		foreach (GameObject item in r.CashShopItemList)
+			item.AddComponent<BuyDiamondBtnScript>();
+		foreach (GameObject item in r.ResourceItemList)
+			item.AddComponent<ShopItemLogic>();
+		On<ProtectTimeAddBtn>(r.MainUIPanel.transform, "ProtectTime");
+		// The box that asks to pay cash: OK pays, the close button doesn't, the shop button goes to the cash shop.
+		Transform pay = r.UseCashUIPanel = Add("UseCashUIPanel", r.transform).transform;
+		Message(pay, "OKBtn", main, "UseCashBtnFunc");
+		Message(pay, "CloseBtn", main, "UseCashCloseBtnFunc");
+		On<GoToCashShopBtnScript>(pay, "GoToShopBtn");
+		r.ConsumeCloseBtn = Add("ConsumeCloseBtn", r.transform);
+		r.ConsumeCloseBtn.AddComponent<ConsumeCloseBtnScript>();
+
+		// Renaming: in the guide's panel, or for cash in the box that tapping the player's name opens.
+		r.ChangeNamePanel = Add("ChangeNamePanel", r.transform).transform;
+		r.ChangeNameInput = TextInput(r.ChangeNamePanel, "NameInput");
+		On<ChangeNameOKBtn>(r.ChangeNamePanel, "OKBtn");
+		Transform box = r.ChangeNameUseCashUI = Add("ChangeNameUseCashUI", r.transform).transform;
+		Closes(box, AnimationEvent.PanelType.ChangenameUseCash);
+		RenameButton(r.MainUIPanel.transform, "PlayerName", ChangeNameUseCashBtnScript.BtnType.Open);
+		RenameButton(box, "CloseBtn", ChangeNameUseCashBtnScript.BtnType.Close);
+		RenameButton(box, "OKBtn", ChangeNameUseCashBtnScript.BtnType.ChangeName).Name = TextInput(box, "NameInput").label;
+
+		// The guide's panel (a prefab) takes taps anywhere on its collider and has an OK button.
+		Player.Scripts["Collider"] = new System.Type[] { typeof(NewbieGuideColliderBtn) };
+		Player.Scripts["NewbieGuideOKBtn"] = new System.Type[] { typeof(NewbieGuideOKBtn) };
+
+		// The daily reward: the main screen's button opens the panel of cards, a card turns when its button is clicked.
+		Message(r.MainUIPanel.transform, "DailyRewardButton", main, "OpenDailyRewardPanel");
+		Transform daily = ui.Find("DailyRewardPanel");
+		for (int i = 1; i <= 3; i++)
+		{
+			Transform card = daily.Find("Card" + i);
+			Animation turn = Closes(card, AnimationEvent.PanelType.RewardCard);
+			turn.clip = turn.GetClip("disappear");
+			On<DailyReWardBtnScript>(card, "Button");
+		}
+
+		On<RenbeNorCenterBtnScript>(r.LoginPanel, "91CenterBtn");
+		On<NetLoginEditorBtn>(r.LoginPanel, "NetLoginPanel/EditorBtn");
+		GameObject map = Template("MapFileItem", r.transform, "Label");
+		map.AddComponent<SelectMapFilePopupList>();
+		r.MapFileItem = map;
+	}
+
+	static UIInput TextInput(Transform parent, string path)
+	{
+		UIInput input = On<UIInput>(parent, path);
+		input.label = Add("Label", input.transform).AddComponent<UILabel>();
+		return input;
+	}
+
+	static ChangeNameUseCashBtnScript RenameButton(Transform parent, string path, ChangeNameUseCashBtnScript.BtnType type)
+	{
+		ChangeNameUseCashBtnScript button = On<ChangeNameUseCashBtnScript>(parent, path);
+		button.btnType = type;
+		return button;
+	}
+
+	// A panel whose "disappear" clip ends with the event that closes it, on the AnimationEvent of its kind.
+	static Animation Closes(Transform panel, AnimationEvent.PanelType type)
+	{
+		panel.gameObject.AddComponent<AnimationEvent>().CurPanel = type;
+		Animation anim = panel.gameObject.AddComponent<Animation>();
+		UnityEngine.AnimationEvent end = new UnityEngine.AnimationEvent();
+		end.time = anim.GetClip("disappear").length;
+		end.functionName = "OnClosePanel";
+		anim.GetClip("disappear").AddEvent(end);
+		return anim;
+	}
+
+	// The script on the object at the path under the parent, as the scene's buttons carry them.
+	static T On<T>(Transform parent, string path) where T : Component
+	{
+		return parent.Find(path).gameObject.AddComponent<T>();
+	}
+
+	// A button that calls the named method of the target's scripts.
+	static GameObject Message(Transform parent, string path, GameObject target, string function)
+	{
+		UIButtonMessage button = On<UIButtonMessage>(parent, path);
+		button.target = target;
+		button.functionName = function;
+		return button.gameObject;
+	}
+
+	static GameObject RankButton(RankListManager rank, Transform parent, string path, OnRankListBtnScript.BtnState type)
+	{
+		OnRankListBtnScript button = On<OnRankListBtnScript>(parent, path);
+		button.BtnType = type;
+		button.Rm = rank;
+		return button.gameObject;
+	}
+
+	// A scene object with the children Content names for it and those given.
+	static GameObject WithContent(string name, Transform parent, params string[] children)
+	{
+		GameObject go = Add(name, parent);
+		string[] content;
+		if (Player.Content.TryGetValue(name, out content))
+			foreach (string child in content)
+				go.transform.Find(child);
+		foreach (string child in children)
+			go.transform.Find(child);
+		return go;
+	}
+
+	// A prefab the code copies, kept out of sight in the scene.
+	static GameObject Template(string name, Transform parent, params string[] children)
+	{
+		GameObject go = WithContent(name, parent, children);
+		go.active = false;
+		return go;
+	}
+
+	// Scene objects named after the ids the code reads from their names, with the children Content lists for the list.
+	static List<GameObject> Items(Transform parent, string list, int first, int count)
+	{
+		List<GameObject> items = new List<GameObject>();
+		for (int id = first; id < first + count; id++)
+		{
+			GameObject item = Add(id.ToString(), parent);
+			foreach (string child in Player.Content[list])
+				item.transform.Find(child);
+			items.Add(item);
+		}
+		return items;
+	}
+
+	static GameObject Add(string name, Transform parent)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+		{
+			go.transform.parent = parent;
+			go.layer = parent.gameObject.layer;
+		}
+		return go;
+	}
+}

@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The start as the program does it: the scenes of the phone build booted in-process, against the
+	/// server stand-in in-process.
+	/// </summary>
+	[Collection("GameServer")]
+	public class StartTests
+	{
+		/// <summary>
+		/// Starts the server stand-in and the game, in a new run folder, and runs the game from the boot
+		/// scene to the base view of a first guest login. The caller stops the server.
+		/// </summary>
+		public static GameServer Boot()
+		{
+			string run = Path.Combine(Path.GetTempPath(), "GameRun-" + Guid.NewGuid().ToString("N"));
+			GameServer server = new GameServer();
+			server.DataFolder = Path.Combine(run, "Server");
+			server.Start();
+			try
+			{
+				Player.Reset();
+				// As in a new process: the game's link of a start before is gone.
+				if (NetControl.netbase != null)
+					NetControl.netbase.ReNetbase();
+				Player.RunFolder = Path.Combine(run, "Client");
+				Scenes.Register();
+				Player.LoadScene(Scenes.Boot);
+				Assert.True(Player.RunUntil(() => Player.LoadedLevel == Scenes.Test, 10));
+				Assert.True(RunUntil(() => UIMain.instance.curUIState == UIMain.UI_State.Main_State), Player.Errors.Count > 0 ? Player.Errors[0].ToString() : "");
+			}
+			catch
+			{
+				server.Stop();
+				throw;
+			}
+			return server;
+		}
+
+		/// <summary>
+		/// Runs frames at the pace of the clock, since the server answers on its own threads, until the
+		/// condition holds; false after 30 seconds of game time.
+		/// </summary>
+		public static bool RunUntil(Func<bool> condition)
+		{
+			return Player.RunUntil(() =>
+			{
+				Thread.Sleep(5);
+				return condition();
+			}, 900);
+		}
+
+		/// <summary>
+		/// A first start loads the tables, brings up TestScene, logs in as a guest and shows the base:
+		/// the player's name, level and resources on the screen.
+		/// </summary>
+		[Fact]
+		public void FirstStartLogsInAsGuestAndShowsTheBase()
+		{
+			GameServer server = Boot();
+			try
+			{
+				Assert.NotEmpty(BuildingConfig.BuildingInfoDict);
+				GameData data = GameData.instance;
+				Assert.Equal(1000, data.Gold);
+				// The resources roll up to their values.
+				Assert.True(Player.RunUntil(() => Player.ScreenText().Contains("label: 1 000\n"), 600));
+				string screen = Player.ScreenText();
+				Assert.Contains("PlayerName: " + data.PlayerName + "\n", screen);
+				Assert.Contains("PlayerLevel: " + data.PlayerLevel + "\n", screen);
+				Assert.Empty(Player.Errors);
+			}
+			finally
+			{
+				server.Stop();
+				Player.Reset();
+			}
+		}
+	}
+}
