@@ -2,7 +2,8 @@
 // scenes, loads the boot scene (with --debug the debug boot scene) and runs frames, reading typed
 // commands from standard input between them; "help" lists them. --server first starts the game server
 // stand-in (stubs/GameServer) in this process; --log also prints Debug.Log lines; --ios runs the game as
-// its iOS build (GameDefine.VERSION), whose login panel offers the account login and find password.
+// its iOS build (GameDefine.VERSION), whose login panel offers the account login and find password;
+// --language <name> sets the phone's language (a SystemLanguage name, such as ChineseSimplified).
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -29,6 +30,9 @@ public static class Program
 		Player.LogMessages = Array.IndexOf(args, "--log") >= 0;
 		if (Array.IndexOf(args, "--ios") >= 0)
 			GameDefine.VERSION = VERSION_TYPE.IOS;
+		int language = Array.IndexOf(args, "--language");
+		if (language >= 0)
+			Player.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[language + 1]);
 		GameServer server = Array.IndexOf(args, "--server") >= 0 ? new GameServer() : null;
 		if (server != null)
 			server.Start();

@@ -4,6 +4,7 @@
 // by searching: the shop items, named after their ids, and the children of the objects in Content.
 using System.Collections.Generic;
 using UnityEngine;
+using Btn = GuildUIBthLogicScript.BottonType;
 
 public static class Scenes
 {
@@ -36,6 +37,7 @@ public static class Scenes
 		"FindPasswordPanel: FindPasswordEmailInput",
 		"NetLoginPanel: NetLoginAccountInput",
 		"HelpItem: HelpTitle HelpContent",
+		"TitleInfo: Label",
 		"MagicChooseItemList: Backgroundspr Level",
 		"MagicWishUIPanel: MagicTime+Panel StopWishLabel",
 		"MainTopLeft: PlayerLevel",
@@ -48,6 +50,9 @@ public static class Scenes
 		"PanelAttrList: Explain ItemList PanelAttribute PanelInterval PanelPattern PanelTarget Prompt UpgradeBtn UpgradeTimePanel blackLine",
 		"PlayerActionList: SourceNum SourceType",
 		"PracticeItemList: IconSpr bar count reduce time",
+		"ReserachItemList: Background",
+		"ReserachMagicItemList: Background",
+		"TrainSoilder: SoilderIcon Slider Time",
 		"RankListItem: CArrow CNumber HonorNumber LevelNumber NameText NumBack Number back",
 		"RankGuildListItem: FlagBack HonorNumber LevelNumber MemberNumber NameText NumBack Number back",
 		"SearchPlayerBtn: SearchPlayerGoldNum",
@@ -62,6 +67,8 @@ public static class Scenes
 		"CashShopItemList: Cost Num",
 		"ResourceItemList: Cost Name",
 		"building: 0 1 2 3 4",
+		"BuildingLotList: ok wrong object_tool_arrow",
+		"BuildingSlider: Slider Time",
 	};
 
 	static readonly Dictionary<BUILDING_TYPE, System.Type> BuildingScripts = new Dictionary<BUILDING_TYPE, System.Type>
@@ -74,6 +81,9 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// A start after another in the same process (as the tests do) begins without the last one's link.
+		if (NetControl.netbase != null)
+			NetControl.netbase.ReNetbase();
 		Player.RegisterScene(Boot, delegate
 		{
 			Add("StartLoad", null).AddComponent<StartLoad>();
@@ -97,7 +107,14 @@ public static class Scenes
 	static void BuildTestScene()
 	{
 		// Started in this order: the buildings before GameMain, whose villagers look for the castle.
-		Add("BuildingContainer", null).AddComponent<SceneReference>();
+		// The scene's seven building titles each show their own label; more are copied from TitleInfo.
+		SceneReference titles = Add("BuildingContainer", null).AddComponent<SceneReference>();
+		for (int i = 0; i < 7; i++)
+		{
+			Transform title = Add("TitleInfo" + i, titles.transform).transform;
+			titles.TitleInfoList.Add(title);
+			titles.TitleInfoLableList.Add(title.Find("Label").gameObject.AddComponent<UILabel>());
+		}
 		Add("BuildingManager", null).AddComponent<BuildingManager>();
 		GameObject logic = Add("GameLogic", null);
 		logic.AddComponent<GameMain>();
@@ -168,6 +185,9 @@ public static class Scenes
 		SocialUI(r, ui.transform);
 		LoginUI(r);
 		MiscUI(r, ui.transform);
+		FightUI(r, ui.transform);
+		BuildUI(r, rig);
+		TroopUI(r);
 	}
 
 	// The buttons, inputs and item prefabs of mail, chat and the rank lists, where the code finds them.
@@ -194,6 +214,11 @@ public static class Scenes
 		Transform panel = chat.ChatPanl.transform;
 		chat.ChatOpenBtn = Message(chat.transform, "ChatOpenBtn", control, "OpenChatPanl");
 		chat.ChatOpenPanelBtn = Message(chat.transform, "ChatOpenPanelBtn", control, "OpenChatPanl");
+		chat.OpenBtnLabel = Add("OpenBtnLabel", chat.ChatOpenPanelBtn.transform).AddComponent<UILabel>();
+		chat.WorldPanel = Add("WorldPanel", panel);
+		chat.WorldOutputmsg = Add("WorldOutputmsg", chat.WorldPanel.transform).AddComponent<UILabel>();
+		chat.AlliancPanel = Add("AlliancPanel", panel);
+		chat.AllianceOutputmsg = Add("AllianceOutputmsg", chat.AlliancPanel.transform).AddComponent<UILabel>();
 		Message(panel, "SendmsgBtn", control, "SendMessage");
 		chat.CloseChatPanlBtn = On<CloseChatPanlBtn>(panel, "CloseChatPanlBtn").gameObject;
 		chat.SendInWorldChannelBtn = Message(panel, "SendInWorldChannelBtn", control, "SendInWorldChannel");
@@ -218,6 +243,104 @@ public static class Scenes
 		r.RankGuildListItem = guildRow;
 		r.LookGuildBtnPanel = Add("LookGuildBtnPanel", r.transform).transform;
 		On<CheckLookBtn>(r.LookGuildBtnPanel, "CheckLookBtn");
+		GuildUI(ui.Find("GuildUIPanel").GetComponent<GuildManager>());
+	}
+
+	// The guild screen: tabs, the panels' buttons and inputs, the items copied for guilds, members
+	// and applicants (named by their index, which the buttons read), the upgrade panel and the
+	// stronghold map (strongholds and troops named by their ids).
+	static void GuildUI(GuildManager guild)
+	{
+		Transform g = guild.GuildUIPanel = guild.transform;
+		guild.CloseBtn = GuildButton(g, "CloseBtn", Btn.CloseBtn).transform;
+		guild.TabCreatModifyBtn = GuildButton(g, "TabBtns/CreatModifyTab", Btn.CreatModifyTab);
+		guild.TabInfoBtn = GuildButton(g, "TabBtns/InfoTab", Btn.InfoTab);
+		guild.TabMemberBtn = GuildButton(g, "TabBtns/MemberTab", Btn.MemberTab);
+		guild.TabSearchGuildBtn = GuildButton(g, "TabBtns/SearchGuildTab", Btn.SearchGuildTab);
+		guild.TabApplyJoinGuildBtn = GuildButton(g, "TabBtns/ApplyJoinTab", Btn.ApplyJoinTab);
+		guild.TabGuidPostBtn = GuildButton(g, "TabBtns/GuidPostTab", Btn.GuidPostTab);
+
+		Transform create = (guild.CreateModifyGuildPanel = Add("CreateModifyGuildPanel", g)).transform;
+		guild.CreatBtn = GuildButton(create, "CreatBtn", Btn.CreatModifyBtn);
+		guild.ModifyBtn = GuildButton(create, "ModifyBtn", Btn.CreatModifyBtn);
+		GuildButton(create, "CheckBox1", Btn.CheckBox1);
+		GuildButton(create, "CheckBox2", Btn.CheckBox2);
+		GuildButton(create, "CheckBox3", Btn.CheckBox3);
+		GuildButton(create, "NextFlagBtn", Btn.NextFlagBtn);
+		GuildButton(create, "PreFlagBtn", Btn.PreFlagBtn);
+		UIInput name = TextInput(create, "NameInput");
+		guild.M_GuildNameInput = name.gameObject;
+		guild.M_GuildNameBox = name.gameObject.AddComponent<BoxCollider>();
+		guild.C_GuildName = name.label;
+		guild.C_HonerLimit = TextInput(create, "HonerInput").label;
+
+		Transform info = (guild.GuildInfoPanel = Add("GuildInfoPanel", g)).transform;
+		guild.I_Btn1 = GuildButton(info, "ModifyBtn", Btn.ModifyBtn);
+		guild.I_Btn2 = GuildButton(info, "DisBandBtn", Btn.DisBandBtn);
+		guild.I_Btn3 = GuildButton(info, "JoinLeaveBtn", Btn.JoinLeaveBtn);
+		guild.I_Btn3Label = Add("Label", guild.I_Btn3.transform).AddComponent<UILabel>();
+
+		Transform search = (guild.SearchGuildPanel = Add("SearchGuildPanel", g)).transform;
+		guild.S_GuildName = TextInput(search, "NameInput").label;
+		GuildButton(search, "SearchBtn", Btn.SearchBtn);
+		guild.SearchGuildDraggPanel = Add("DraggPanel", search).transform;
+		guild.GuildItemObj = GuildButton(WithContent("GuildItem", search, "GuildName", "MemberNum", "HonerNum", "Flag").transform, "", Btn.GuildItem);
+
+		GameObject buttons = guild.ItemsBtns = Add("ItemsBtns", g);
+		guild.LookGuildBtn = GuildButton(buttons.transform, "LookGuildBtn", Btn.LookGuildBtn).transform;
+		guild.LookMemberBtn = GuildButton(buttons.transform, "LookMemberBtn", Btn.LookMemberBtn).transform;
+		guild.KickOffBtn = GuildButton(buttons.transform, "KickOffBtn", Btn.KickOffBtn).transform;
+		GuildButton(buttons.transform, "MemberPopView/KickOffBtn", Btn.KickOffBtn);
+		GuildButton(buttons.transform, "MemberPopView/GiveLeaderBtn", Btn.GiveLeaderBtn);
+		GuildButton(buttons.transform, "MemberPopView/LookMemberBtn", Btn.LookMemberBtn);
+		string[] member = { "MemberName", "RankNum", "MemberLevel", "HonerNum", "ContributeNum", "Background" };
+		Transform members = (guild.GuildMemberPanel = Add("GuildMemberPanel", g)).transform;
+		guild.GuildMemberDraggPanel = Add("DraggPanel", members).AddComponent<UIDraggablePanel>().transform;
+		guild.MemberItemObj = GuildButton(WithContent("MemberItem", members, member).transform, "", Btn.MemberItem).transform;
+		Transform applies = (guild.ApplyJoinPanel = Add("ApplyJoinPanel", g)).transform;
+		guild.ApplyJoinDraggPanel = Add("DraggPanel", applies).transform;
+		Transform apply = GuildButton(WithContent("ApplyItem", applies, member).transform, "", Btn.ApplyJoinItem).transform;
+		GuildButton(apply, "Btns/AcceptBtn", Btn.AcceptApplyJoin);
+		GuildButton(apply, "Btns/RefuseBtn", Btn.RefuseApplyJoin);
+		guild.ApplyJoinItemObj = apply;
+		Transform post = (guild.GuildPostPanel = Add("GuildPostPanel", g)).transform;
+		TextInput(post, "PostInput");
+		GuildButton(post, "PostBtn", Btn.PostBtn);
+
+		Transform upgrade = guild.GuildUpgradePanel = Add("GuildUpgradePanel", g).transform;
+		GuildButton(upgrade, "ContributeGoldBtn", Btn.ContributeGoldBtn);
+		GuildButton(upgrade, "ContrubuteCrystalBtn", Btn.ContrubuteCrystalBtn);
+		GuildButton(upgrade, "CloseBtn", Btn.CloseUpgradeBtn);
+
+		Transform war = guild.GuildWarPanel = Add("GuildWarPanel", g).transform;
+		GuildButton(war, "CloseBtn", Btn.CloseWar);
+		GuildButton(war, "MapBackBtn", Btn.MapBackBtn);
+		guild.VieSpointBtn = GuildButton(war, "VieSpointBtn", Btn.VieSpointBtn);
+		guild.WSpointList = new List<GameObject>();
+		guild.WSpointSelectList = new List<GameObject>();
+		for (int id = 0; id <= GuildSpointInfoConfig.Dict.Count; id++)
+		{
+			guild.WSpointList.Add(GuildButton(war, "Map/" + id, Btn.SpointClick));
+			guild.WSpointSelectList.Add(war.Find("Map/" + id + "/Select").gameObject);
+		}
+		Transform troops = guild.WDonateSoldierPanle = Add("DonateSoldierPanel", war).transform;
+		guild.WSoldierSpr = new List<UIGrayscale2>();
+		guild.WSoldierBackSpr = new List<UISprite>();
+		guild.WSoldierCountLab = new List<UILabel>();
+		for (int id = 0; id <= TroopDescribeConfig.TroopBattleInfoDict.Count; id++)
+		{
+			Transform troop = GuildButton(troops, id.ToString(), Btn.ContributeOneSoldier).transform;
+			guild.WSoldierSpr.Add(troop.gameObject.AddComponent<UIGrayscale2>());
+			guild.WSoldierBackSpr.Add(Add("Back", troop).AddComponent<UISprite>());
+			guild.WSoldierCountLab.Add(Add("Count", troop).AddComponent<UILabel>());
+		}
+	}
+
+	static GameObject GuildButton(Transform parent, string path, Btn type)
+	{
+		GuildUIBthLogicScript button = On<GuildUIBthLogicScript>(parent, path);
+		button.BtnType = type;
+		return button.gameObject;
 	}
 
 	// The login panel and its sub-panels, account binding, the settings panel and the message box, with their buttons.
@@ -331,6 +454,166 @@ public static class Scenes
 		r.MapFileItem = map;
 	}
 
+	// The base: the action bar of a selected building (a button per action, named after it, in
+	// PlayerAction order), the shop's building pages and their return button, a new building's OK and
+	// cancel, the upgrade panel's button, the build cancel box, the builder queue's button, the camera's
+	// rotate button (held down it turns the camera).
+	static void BuildUI(UIReference r, GameObject rig)
+	{
+		GameObject main = r.gameObject;
+		Transform bar = r.PlayerActionPanel = Add("PlayerActionPanel", r.transform).transform;
+		for (int i = 0; i <= (int)PlayerAction.Notify; i++)
+			r.PlayerActionList.Add(On<PlayerActionBtnScript>(WithContent(((PlayerAction)i).ToString(), bar, "SourceNum", "SourceType").transform, "").transform);
+
+		Transform shop = (r.ShopUIPanel = Add("ShopUIPanel", r.transform)).transform;
+		r.DefenseShopBtn = On<DefenseShopBtnScript>(shop, "DefenseShopBtn").transform;
+		r.MilitaryShopBtn = On<MilitaryShopBtnScript>(shop, "MilitaryShopBtn").transform;
+		r.DecorateShopBtn = On<DecorateShopBtnScript>(shop, "DecorateShopBtn").transform;
+		r.InShopUIPanel = Add("InShopUIPanel", r.transform);
+		r.InShopReturnBtn = On<InShopReturnBtnScript>(r.InShopUIPanel.transform, "InShopReturnBtn").gameObject;
+		Transform create = r.CreateBuildingUIPanel = Add("CreateBuildingUIPanel", r.transform).transform;
+		r.CBOKBtn = On<CBOKBtnScript>(create, "CBOKBtn").transform;
+		On<CBCancelBtnScript>(create, "CBCancelBtn");
+
+		r.PanelAttrList = WithContent("PanelAttrList", r.transform);
+		Message(r.PanelAttrList.transform, "UpgradeBtn", main, "OnUpgradeBtnFunc");
+		r.BuildCancelBoxPanel = WithContent("BuildCancelBoxPanel", r.transform).transform;
+		On<BuildCancelYesBtn>(r.BuildCancelBoxPanel, "YesBtn");
+		On<BuildCancelCancelBtn>(r.BuildCancelBoxPanel, "CancelBtn");
+		r.BuildQueueAddBtn = On<BuildQueueAddBtn>(r.MainUIPanel.transform, "BuildQueue/BuildQueueAddBtn").transform;
+
+		r.MainCameraRotaBtn = Message(r.MainUIPanel.transform, "RotaBtn", rig, "StartCameraRota").transform;
+		UIButtonMessage end = r.MainCameraRotaBtn.gameObject.AddComponent<UIButtonMessage>();
+		end.target = rig;
+		end.functionName = "EndCameraRota";
+		end.trigger = UIButtonMessage.Trigger.OnRelease;
+		r.MainCameraRotaBtn.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
+	}
+
+	// The battles: the soldiers' sprites and health bars, the map, search, next-enemy, leave, return and
+	// attack-by-id buttons, the war panels with the troop items, the report items with their replay,
+	// revenge and visit buttons, the replay panel, the visit's return and the stage panels' buttons.
+	static void FightUI(UIReference r, Transform ui)
+	{
+		GameObject main = r.gameObject;
+		foreach (TroopDescribeInfo troop in TroopDescribeConfig.TroopBattleInfoDict.Values)
+			Player.Content[troop.Prefab] = new string[] { "SoldierSprite" };
+		Player.Scripts["SoldierSprite"] = new System.Type[] { typeof(PackedSprite) };
+		Player.Content["WarBlood"] = new string[] { "Slider", "Background" };
+		Player.Content["Honor"] = Player.Content["Trophy"] = new string[] { "Num" };
+		Player.Content["WarSoilderItemList"] = new string[] { "1", "Level", "Select", "Sprite" };
+		Player.Content["WarExpenseSoliderList"] = new string[] { "1", "2", "3", "4", "5", "6", "7", "8" };
+		Player.Content["SoldierIconItem"] = new string[] { "IconSpr", "Num", "Level", "LevelIcon" };
+		// The troop items are copies of item 31, each named after its troop (21+ magic, 31+ beast).
+		Player.Scripts["WarSoilderItemList31"] = new System.Type[] { typeof(WarSoilderItemButton) };
+		Player.Scripts["WorldBtnItem"] = new System.Type[] { typeof(MenuBtn) };
+
+		On<MapBtnScript>(r.MainBottomLeft.transform, "BottomLeft Panel/MapBtn");
+		(r.SearchPlayerBtn = WithContent("SearchPlayerBtn", r.transform)).AddComponent<SearchPlayerBtn>();
+		On<AttackTargetUserBtn>(ui, "AttackTargetUserBtn");
+		LoadingShadeScript shade = ui.Find("LoadingShade Panel").GetComponent<LoadingShadeScript>();
+		shade.ReturnHomeBtn = On<BackHomeBtn>(shade.transform, "ReturnHomeBtn").transform;
+		r.EnemyNextPanel = Add("EnemyNextPanel", r.transform);
+		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
+		r.WarUIPanel = Add("WarUIPanel", r.transform).transform;
+		Message(r.WarUIPanel, "WarBackBtn", main, "WarBackBtnFunc");
+		On<TuituReturnBtn>(r.WarUIPanel, "TuituReturnBtn");
+		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
+		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
+		On<ExitTuituWarBtn>(r.WarOverPanel.transform, "ExitTuituWarBtn");
+		GameObject used = Template("WarSoilderItem", r.transform, "IconSpr");
+		On<UILabel>(used.transform, "Num");
+		On<UILabel>(used.transform, "Level");
+		r.WarSoilderItem = used;
+
+		// A report row: the row opens the visit button, "first/red" takes revenge, "second/replay" plays the replay.
+		GameObject report = Template("WarReportItem", r.transform, "FightResult", "List", "CrystalNum", "HonorNum", "GoldNum", "Time", "Playname", "LevelNum", "grade", "back", "background", "second/replayDisable");
+		report.AddComponent<WarReportItemButton>();
+		On<StrikeBackBtn>(report.transform, "first/red");
+		On<PlayBackBtn>(report.transform, "second/replay");
+		r.WarReportItem = report;
+		On<BattleReportPanelReportTab>(r.BattleReportPanel.transform, "ReportTab");
+		r.ReplayPanel = WithContent("ReplayPanel", r.transform, "Time", "TimeLabel", "ChangeSpeedBtn/Label").transform;
+		On<ReplayButton>(r.ReplayPanel, "ChangeSpeedBtn").Function = "ChangeSpeed";
+		On<ReplayButton>(r.ReplayPanel, "RestartBtn").Function = "RestartReplay";
+		On<ReplayButton>(r.ReplayPanel, "ReturnBtn").Function = "ReturnHome";
+		r.VisitUserBtnPanel = Add("VisitUserBtnPanel", r.transform).transform;
+		On<CheckLookBtn>(r.VisitUserBtnPanel, "CheckLookBtn");
+		r.VisitUserPanel = WithContent("VisitUserPanel", r.transform).transform;
+		Message(r.VisitUserPanel, "ReturnHouseBtn", main, "VisitReturnHouseBtnFunc");
+
+		// The stages: the world's close button, the stage list's return, the attack button and the background that drops the choice.
+		r.MapBackPanel = Add("MapBackPanel", r.transform).transform;
+		On<CloseWorldBtn>(r.MapBackPanel, "CloseWorldBtn");
+		(r.TuituInfoBackPanelReturnBtn = Add("TuituInfoBackPanelReturnBtn", r.transform)).AddComponent<ReturnStageMenuBtn>();
+		r.StageSelectPanel = Add("StageSelectPanel", r.transform);
+		On<SelectStageBackButton>(r.StageSelectPanel.transform, "Background");
+		r.mAttckBtn = On<AttackButton>(Add("StageAttack", r.transform).transform, "AttackBtn").gameObject;
+	}
+
+	// The buttons that the scene's inspector wires to a method taking the item they sit on, or to the
+	// replay manager, which the game makes only when it needs it.
+	class WarSoilderItemButton : MonoBehaviour
+	{
+		void OnClick()
+		{
+			UIMain.instance.WarSoilderBtnFunc(int.Parse(name));
+		}
+	}
+
+	class WarReportItemButton : MonoBehaviour
+	{
+		void OnClick()
+		{
+			UIMain.instance.WarReportItemBtnFunc(transform);
+		}
+	}
+
+	class ReplayButton : MonoBehaviour
+	{
+		public string Function;
+
+		void OnClick()
+		{
+			ReplayManager.Instance.gameObject.SendMessage(Function, null);
+		}
+	}
+
+	// Training, brewing and research: the barracks' troop choices and the spell factory's spell choices
+	// (named after their ids; held down they repeat), the spells' info buttons, the queues' cash buttons;
+	// the laboratory's troop and spell items, the info panels' research buttons, and the running
+	// research's cancel and cash buttons.
+	static void TroopUI(UIReference r)
+	{
+		GameObject main = r.gameObject;
+		r.CurraheeUIPanel = WithContent("CurraheeUIPanel", r.transform);
+		foreach (GameObject item in Items(r.CurraheeUIPanel.transform, "CurraheeChooseItemList", 1, 10))
+			r.CurraheeChooseItemList.Add(item.AddComponent<CurraheeChooseSoilderBtnScript>().transform);
+		r.CurraheeUseCashBtn = On<UIDisable>(r.CurraheeUIPanel.transform, "CurraheeUseCashBtn");
+		r.CurraheeUseCashBtn.gameObject.AddComponent<CurraheeUseCashBtnScript>();
+
+		r.MagicWishUIPanel = WithContent("MagicWishUIPanel", r.transform).transform;
+		foreach (GameObject item in Items(r.MagicWishUIPanel, "MagicChooseItemList", 1, 5))
+			r.MagicChooseItemList.Add(item.AddComponent<PracticeChooseMagicBtnScript>().transform);
+		for (int id = 1; id <= 5; id++)
+			On<PracticeMagicInfoBtnScript>(r.MagicWishUIPanel, "Info/" + id);
+		r.MagicUseCashBtn = On<UIDisable>(r.MagicWishUIPanel, "MagicUseCashBtn");
+		r.MagicUseCashBtn.gameObject.AddComponent<PracticeUseCashBtnScript>();
+
+		Transform lab = r.ResearchUIPanel = Add("ResearchUIPanel", r.transform).transform;
+		foreach (GameObject item in Items(lab, "ReserachItemList", 1, 10))
+			r.ReserachItemList.Add(item.AddComponent<ResearchSoilderBtnScript>().transform);
+		foreach (GameObject item in Items(lab.Find("Magic"), "ReserachMagicItemList", 1, 5))
+			r.ReserachMagicItemList.Add(item.AddComponent<ResearchMagicBtnScript>().transform);
+		r.ResearchUpgradeInfo = Add("ResearchUpgradeInfo", lab).transform;
+		On<CancelUpgradeSoilderBtnScript>(r.ResearchUpgradeInfo, "CancelBtn");
+		r.ResearchNeedCashBtnGray = Message(r.ResearchUpgradeInfo, "UseCashBtn", main, "ResearchUseCashBtnFunc").AddComponent<UIGrayscale2>();
+		r.SoilderInfoPanel = Add("SoilderInfoPanel", r.transform).transform;
+		r.SI_UpgradeSoilderBtn = On<EnsureResearchSoilderBtnScript>(r.SoilderInfoPanel, "SI_UpgradeSoilderBtn").transform;
+		r.MagicInfoPanel = Add("MagicInfoPanel", r.transform).transform;
+		r.MI_UpgradeMagicBtn = On<EnsureResearchMagicBtnScript>(r.MagicInfoPanel, "MI_UpgradeMagicBtn").transform;
+	}
+
 	static UIInput TextInput(Transform parent, string path)
 	{
 		UIInput input = On<UIInput>(parent, path);
@@ -421,6 +704,7 @@ public static class Scenes
 		if (parent != null)
 		{
 			go.transform.parent = parent;
+			go.transform.localScale = Vector3.one;
 			go.layer = parent.gameObject.layer;
 		}
 		return go;

@@ -53,7 +53,7 @@ public static class GameDefine
 	
 	// Game rules
 	public const bool IS_OPEN_GUIDE = true;
-	public const int CreateGuildCost = 40000;
+	public const int CreateGuildCost = 1000;
 	public const int ChangeNameCost = 100;
 	public const int DebrisCreateFindPosNum = 100;
 	/// <summary>

@@ -106,7 +106,7 @@ public class NetMail : IReceiveRequest
     public void On_BS2C_DelMailOK(long mailid, int sessionID)
     {
         Debug.Log("On_BS2C_DelMailOK");
-
+        GameData.instance.MailList.RemoveAll(mail => mail.MailID == mailid);
     }
     #endregion
 
@@ -119,6 +119,7 @@ public class NetMail : IReceiveRequest
     public void On_BS2C_CleanMailOK(int sessionID)
     {
         Debug.Log("On_BS2C_CleanMailOK");
+        GameData.instance.MailList.Clear();
     }
     #endregion
 

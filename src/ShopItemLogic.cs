@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sits on a shop item (a building or a shield) named by its id. A click on the item buys it.
+/// Sits on a shop item (a building, a shield or a resource) named by its id. A click on the item
+/// buys it.
 /// </summary>
 public class ShopItemLogic : MonoBehaviour
 {
@@ -19,7 +20,11 @@ public class ShopItemLogic : MonoBehaviour
 
 	void OnClick()
 	{
-		if (mIsProtect)
+		if (UIReference.instance.ResourceItemList.Contains(gameObject))
+		{
+			UIMain.instance.ShopResourceItemBtnFunc(int.Parse(name));
+		}
+		else if (mIsProtect)
 		{
 			UIMain.instance.ShopProtectItemBtnFunc(mID);
 		}

@@ -273,6 +273,27 @@ public partial class UIMain : MonoBehaviour
         OpenStageMenuBtnFunc();
     }
 
+    public void ShopBtnFunc()
+    {
+        if (NewbieGuideIsShielOperation(OperationEnum.eOpe_ClickMainShopBtn))
+            return;
+
+        NewbieGuideResponse(OperationEnum.eOpe_ClickMainShopBtn);
+        OpenShop();
+        ShowHideMainUIPanel(false);
+        ChangeScorllStage(ScorllState.eSS_Shop);
+        ChangeUIState(UI_State.Shop_State);
+    }
+
+    public void SettingBtnFunc()
+    {
+        if (NewbieGuideIsShielOperation(OperationEnum.eOpe_ClickMainSetingBtn))
+            return;
+
+        NewbieGuideResponse(OperationEnum.eOpe_ClickMainSetingBtn);
+        OpenSystemSetPanel();
+    }
+
     public void CBOKBtnFunc()
     {
         if (NewbieGuideIsShielOperation(OperationEnum.eOpe_ClickCBOKBtn))

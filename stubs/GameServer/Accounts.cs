@@ -30,11 +30,21 @@ public partial class GameServer
 		public PtCntUserRoleInfo	Role;
 		public PtCntUserSelfInfo	Self;
 		public PtCntUserTaskList	Tasks = new PtCntUserTaskList();
+		/// <summary>
+		/// The day (yyyy-MM-dd) the daily reward was last taken.
+		/// </summary>
+		public string	LastDailyAward = string.Empty;
 	
 		/// <summary>
 		/// The link the account is logged in on, if any.
 		/// </summary>
 		public Session		Session;
+		/// <summary>
+		/// The session code of the login, with which a dropped link comes back, and the game messages
+		/// received since the login.
+		/// </summary>
+		public string		XCode = string.Empty;
+		public long			CntMsgNo;
 	}
 	
 	/// <summary>
@@ -71,9 +81,11 @@ public partial class GameServer
 				METHODS.PtCntUserRoleInfo_Read(os, out a.Role);
 				METHODS.PtCntUserSelfInfo_Read(os, out a.Self);
 				METHODS.PtCntUserTaskList_Read(os, out a.Tasks);
+				a.LastDailyAward = os.ReadString();
 			}
 			mAccounts.Add(a);
 		}
+		KeepPlayers();
 	}
 	
 	private void SaveAccount(Account a)
@@ -93,6 +105,7 @@ public partial class GameServer
 			METHODS.PtCntUserRoleInfo_Write(w, a.Role);
 			METHODS.PtCntUserSelfInfo_Write(w, a.Self);
 			METHODS.PtCntUserTaskList_Write(w, a.Tasks);
+			w.WriteString(a.LastDailyAward);
 		}
 		File.WriteAllBytes(Path.Combine(PlayerFolder, a.UserID + ".dat"), w.GetByteStream());
 	}

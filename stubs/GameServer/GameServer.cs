@@ -59,6 +59,12 @@ public partial class GameServer
 	public GameServer()
 	{
 		RegisterLoginHandlers();
+		RegisterMiscHandlers();
+		RegisterSocialHandlers();
+		RegisterTroopHandlers();
+		RegisterBeastHandlers();
+		RegisterBuildHandlers();
+		RegisterFightHandlers();
 	}
 	
 	public static void Main(string[] args)
@@ -82,6 +88,7 @@ public partial class GameServer
 	public void Start()
 	{
 		LoadAccounts();
+		LoadSocial();
 		mRunning = true;
 		
 		IPAddress address = IPAddress.Parse(GameDefine.GAME_NETWORK_ADDRESS);
@@ -225,6 +232,10 @@ public partial class GameServer
 		short id = os.ReadShort();
 		if(id == METHODS.ID_C2PS_CommunitToServer)
 		{
+			if(s.Account != null)
+			{
+				s.Account.CntMsgNo++;
+			}
 			os.ReadShort();
 			PtByteList inner;
 			METHODS.PtByteList_Read(os, out inner);

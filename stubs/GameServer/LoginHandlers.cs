@@ -1,5 +1,5 @@
-// Stand-in for the game's servers: the handlers of the connection chain, login, role creation,
-// entering the game, ping, logout and account binding.
+// Stand-in for the game's servers: the handlers of the connection chain, login, reconnecting with the
+// session code, role creation, entering the game, ping, logout and account binding.
 using System;
 using System.Net;
 using protocol;
@@ -8,8 +8,12 @@ using VirtualWorld;
 public partial class GameServer
 {
 	// Keys of the client's ErrorInfo table, sent as both key and value of PtKeyValueInfo: the login
-	// and bind ones that UIMain tells apart, and "cannot be done now".
+	// and bind ones that UIMain tells apart, "cannot be done now", not enough cash or resources, and
+	// the highest level.
 	public const string ERR_CANNOT_NOW = "4";
+	public const string ERR_NO_CASH = "2";
+	public const string ERR_NO_RESOURCES = "3";
+	public const string ERR_MAX_LEVEL = "5";
 	public const string ERR_USER_NOT_EXIST = "10014";
 	public const string ERR_WRONG_PASSWORD = "10015";
 	public const string ERR_ALREADY_BINDED = "102";
@@ -18,6 +22,7 @@ public partial class GameServer
 	{
 		mHandlers[METHODS.ID_C2PAS_AllocEntryPS] = OnAllocEntryPS;
 		mHandlers[METHODS.ID_C2PS_ActivePingCnt] = OnActivePingCnt;
+		mHandlers[METHODS.ID_C2PS_ReconnUseXcode] = OnReconnUseXcode;
 		mHandlers[METHODS.ID_C2AS_UserLoginWithMacCode] = OnUserLoginWithMacCode;
 		mHandlers[METHODS.ID_C2AS_UserLogin] = OnUserLogin;
 		mHandlers[METHODS.ID_C2AS_UserLogout] = OnUserLogout;
@@ -105,8 +110,8 @@ public partial class GameServer
 	}
 	
 	/// <summary>
-	/// Logs the account in on this link (a link it was on before is told so and dropped from it),
-	/// then lets it enter the game, or asks for its role first.
+	/// Logs the account in on this link (a link it was on before is told so and dropped from it), gives
+	/// it a new session code, then lets it enter the game, or asks for its role first.
 	/// </summary>
 	private void LoginOK(Session s, Account a, short okId)
 	{
@@ -135,6 +140,12 @@ public partial class GameServer
 		m.WriteString(Now());
 		Reply(s, m);
 		
+		a.XCode = Guid.NewGuid().ToString("N");
+		a.CntMsgNo = 0;
+		InStream x = Msg(METHODS.ID_PS2C_SendReconnXcode);
+		x.WriteString(a.XCode);
+		SendRaw(s, x);
+		
 		if(a.HasRole)
 		{
 			InStream allow = Msg(METHODS.ID_AS2C_AllowUserEnterGame);
@@ -148,6 +159,48 @@ public partial class GameServer
 		}
 	}
 	
+	/// <summary>
+	/// A dropped link comes back with the session code of its login: the account goes on on this link,
+	/// and the client sends again the game messages after the number of those received. A code the
+	/// server doesn't know (it was restarted) is refused, and the client is told to log in again.
+	/// </summary>
+	private void OnReconnUseXcode(Session s, OutStream os)
+	{
+		int userid = os.ReadInt();
+		string xcode = os.ReadString();
+		long lastsvrmsgno = os.ReadLong();
+		Account a = mAccounts.Find(x => x.UserID == userid);
+		if(a == null || xcode.Length == 0 || a.XCode != xcode)
+		{
+			InStream f = Msg(METHODS.ID_PS2C_ReconnUseXcodeFail);
+			WriteError(f, ERR_CANNOT_NOW);
+			f.WriteInt(userid);
+			f.WriteString(xcode);
+			f.WriteLong(lastsvrmsgno);
+			SendRaw(s, f);
+			InStream d = Msg(METHODS.ID_S2C_WillDisconnect);
+			d.WriteByte((byte)EnumLogoutReason.ELR_GmOper);
+			d.WriteString(string.Empty);
+			Reply(s, d);
+			return;
+		}
+		if(a.Session != null && a.Session != s)
+		{
+			a.Session.Account = null;
+			a.Session.Client.Close();
+		}
+		a.Session = s;
+		s.Account = a;
+		s.SvrMsgNo = lastsvrmsgno;
+		s.LastPing = DateTime.Now;
+		InStream m = Msg(METHODS.ID_PS2C_ReconnUseXcodeOK);
+		m.WriteInt(userid);
+		m.WriteString(xcode);
+		m.WriteLong(lastsvrmsgno);
+		m.WriteLong(a.CntMsgNo);
+		SendRaw(s, m);
+	}
+	
 	private void OnUserLogout(Session s, OutStream os)
 	{
 		InStream m = Msg(METHODS.ID_S2C_WillDisconnect);
@@ -158,6 +211,7 @@ public partial class GameServer
 		{
 			SaveAccount(s.Account);
 			s.Account.Session = null;
+			s.Account.XCode = string.Empty;
 			s.Account = null;
 		}
 	}
@@ -270,6 +324,7 @@ public partial class GameServer
 			Reply(s, f);
 			return;
 		}
+		RefreshTasks(a);
 		InStream m = Msg(METHODS.ID_LS2C_GetTaskListOK);
 		m.WriteByte(tasktype);
 		METHODS.PtCntUserTaskList_Write(m, a.Tasks);

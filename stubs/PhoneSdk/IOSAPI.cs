@@ -1,8 +1,10 @@
 // Stand-in for the game's iOS native plugin: network alert, Flurry analytics, push notices, feedback
 // mail, App Store rating and version update. None of these services exist here, so each call does
-// nothing and no answer comes back.
+// nothing and no answer comes back; the feedback mail the player would write is only kept (its address).
 public static class IOSAPI
 {
+	public static string FeedbackAddress;
+
 	public static void CheckNetwork()
 	{
 	}
@@ -29,6 +31,8 @@ public static class IOSAPI
 
 	public static void FeedbackEmail(string address)
 	{
+		FeedbackAddress = address;
+		UnityEngine.Debug.Log("Feedback mail to " + address);
 	}
 
 	public static void ScoreAtAPPStore(string url, string message)

@@ -56,10 +56,10 @@ namespace UnityEngine
 		}
 	}
 
-	// The device's id: this machine's name.
+	// The device's id: Player.DeviceId, this machine's name unless set.
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
+		public static string deviceUniqueIdentifier { get { return Player.DeviceId; } }
 	}
 
 	public static class PlayerPrefs

@@ -31,6 +31,8 @@ namespace UnityEngine
 		public static int ScreenHeight = 640;
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsEditor;
 		public static SystemLanguage Language = SystemLanguage.English;
+		// The id of the device the game runs on (SystemInfo.deviceUniqueIdentifier).
+		public static string DeviceId = Environment.MachineName;
 		public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		// Where Debug output goes (null: nowhere); Debug.Log lines only when LogMessages is set.
 		public static TextWriter LogWriter = Console.Error;

@@ -20,7 +20,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The client's link, keeping the replies: proxy messages as they come, game replies unwrapped.
 		/// </summary>
-		class Client : HtNetLinkWork
+		internal class Client : HtNetLinkWork
 		{
 			public int Sid = -1;
 			readonly ManualResetEventSlim connected = new ManualResetEventSlim();
@@ -64,7 +64,25 @@ namespace Game.Tests
 			}
 
 			/// <summary>
-			/// Logs in as a guest through the agent, as Netbase does, up to the login reply.
+			/// The next reply with the given id, passing over the others.
+			/// </summary>
+			public OutStream NextOf(short id)
+			{
+				for (int i = 0; i < 500; i++) {
+					Update();
+					while (replies.Count > 0) {
+						OutStream os = new OutStream(replies.Dequeue());
+						if (os.ReadShort() == id) {
+							return os;
+						}
+					}
+					Thread.Sleep(10);
+				}
+				throw new TimeoutException("no reply " + id);
+			}
+
+			/// <summary>
+			/// Logs in as a guest through the agent, as Netbase does, up to the login reply and the session code.
 			/// </summary>
 			public void GuestLogin(string device)
 			{
@@ -80,6 +98,7 @@ namespace Game.Tests
 				Open(addr, port);
 				SendMsg(Sid, LoginSend.C2AS_UserLoginWithMacCode(device, 0));
 				Next(METHODS.ID_AS2C_UserLoginWithMacCodeOK);
+				Next(METHODS.ID_PS2C_SendReconnXcode);
 			}
 		}
 

@@ -26,9 +26,6 @@ namespace Game.Tests
 			try
 			{
 				Player.Reset();
-				// As in a new process: the game's link of a start before is gone.
-				if (NetControl.netbase != null)
-					NetControl.netbase.ReNetbase();
 				Player.RunFolder = Path.Combine(run, "Client");
 				Scenes.Register();
 				Player.LoadScene(Scenes.Boot);

@@ -70,14 +70,34 @@ public class UIButton : MonoBehaviour
 {
 }
 
-// What a scene's button calls by name on a script of its target when clicked, with the button's
-// object as the value (the script's method may take none).
+// What a scene's button calls by name on a script of its target when clicked (or pressed, or
+// released, as its trigger says), with the button's object as the value (the method may take none).
 public class UIButtonMessage : MonoBehaviour
 {
+	public enum Trigger
+	{
+		OnClick,
+		OnPress,
+		OnRelease
+	}
+
 	public GameObject target;
 	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
 
 	void OnClick()
+	{
+		if (trigger == Trigger.OnClick)
+			Send();
+	}
+
+	void OnPress(bool isPressed)
+	{
+		if (trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease))
+			Send();
+	}
+
+	void Send()
 	{
 		(target != null ? target : gameObject).SendMessage(functionName, gameObject);
 	}
