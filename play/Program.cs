@@ -17,6 +17,7 @@ public static class Program
 		"press <path>, release <path>\n" +
 		"tap <x> <y>                tap the screen point (pixels from the bottom left)\n" +
 		"drag <x> <y> <x2> <y2>     press at the first point, move to the second, release\n" +
+		"scroll <amount>            turn the mouse wheel for a frame (the zoom axis)\n" +
 		"type <path> <text>         type text into the input at the path (\"quote\" a path with spaces)\n" +
 		"field <n> <text>           type text into the n-th text field of the IMGUI\n" +
 		"button <caption>           click the IMGUI button with this caption\n" +
@@ -114,6 +115,12 @@ public static class Program
 					Thread.Sleep((int)(Player.FrameTime * 1000f));
 				}
 				said = "now " + Time.time.ToString("0.0", CultureInfo.InvariantCulture) + " s";
+				break;
+			case "scroll":
+				Player.SetAxis("Mouse ScrollWheel", float.Parse(path, CultureInfo.InvariantCulture));
+				Player.RunFrames(1);
+				Player.SetAxis("Mouse ScrollWheel", 0f);
+				said = "wheel turned";
 				break;
 			case "frames":
 				Player.RunFrames(int.Parse(path));

@@ -53,10 +53,17 @@ public static class Scenes
 		"ReserachItemList: Background",
 		"ReserachMagicItemList: Background",
 		"TrainSoilder: SoilderIcon Slider Time",
+		"BeastRewardInfo: AttackValue Background BeastName Beast_Icon HPValue Level Quality",
+		"RewardBeastInfo: Background Beast_Icon Level Quality",
+		"ItemsBtns: AttackNum BeastIcon BeastIconBac BeastInfo/Background BeastLevel HPNum Quality",
+		"beastpen_1: rest",
+		"beastpen_2: rest",
+		"beastpen_3: rest",
 		"RankListItem: CArrow CNumber HonorNumber LevelNumber NameText NumBack Number back",
 		"RankGuildListItem: FlagBack HonorNumber LevelNumber MemberNumber NameText NumBack Number back",
 		"SearchPlayerBtn: SearchPlayerGoldNum",
 		"TaskItem: CashNum ExperNum ProgressLabel TakeAwardBtn TaskDesc TaskName TaskProgressBar",
+		"MapFileItem: Label",
 		"VisitUserPanel: EXPBar HonorNum PlayerEXP PlayerLevel PlayerName ReturnHouseBtn VisitLeftTop",
 		"WarOverPanel: MarrowNum Spritebeast WarCrystalNum WarExpenseSoliderList WarGoldNum WarPerfect WarReportFight WarTotalDamage beasRarity beast beastStar1 beastStar2 beastStar3 beastStar4 beastStar5",
 		"WorldBtnItem: Label NoOpen PassMapSprite",
@@ -102,6 +109,9 @@ public static class Scenes
 		// Set by the code when a beast pen is chosen.
 		Player.Unset.Add("SummonedBeastManager.CurBuildingBeast");
 		Player.Unset.Add("SummonedBeastManager.mMonster");
+		Player.Unset.Add("BuildingBeast.mBeastManager");
+		Player.Unset.Add("BuildingBeast.mMonster");
+		Player.Unset.Add("BuildingDefense.mCurrentAttackBhv");
 	}
 
 	static void BuildTestScene()
@@ -125,9 +135,6 @@ public static class Scenes
 		logic.AddComponent<GameInputManager>();
 		Add("SceneLogic", null).AddComponent<SceneMain>();
 		Add("MusicManager", null).AddComponent<MusicManager>();
-		Add("PassManager", null).AddComponent<PassManager>();
-		Add("WarManager", null).AddComponent<WarManager>();
-		Add("DefenseWarManager", null).AddComponent<DefenseWarManager>();
 		Add("VisitManager", null).AddComponent<VisitManager>();
 		Add("Net_Control", null).AddComponent<LocalStorageManager>();
 		Add("TextManager", null).AddComponent<TextManager>();
@@ -188,6 +195,7 @@ public static class Scenes
 		FightUI(r, ui.transform);
 		BuildUI(r, rig);
 		TroopUI(r);
+		BeastUI(ui.transform);
 	}
 
 	// The buttons, inputs and item prefabs of mail, chat and the rank lists, where the code finds them.
@@ -449,9 +457,7 @@ public static class Scenes
 
 		On<RenbeNorCenterBtnScript>(r.LoginPanel, "91CenterBtn");
 		On<NetLoginEditorBtn>(r.LoginPanel, "NetLoginPanel/EditorBtn");
-		GameObject map = Template("MapFileItem", r.transform, "Label");
-		map.AddComponent<SelectMapFilePopupList>();
-		r.MapFileItem = map;
+		Player.Scripts["MapFileItem"] = new System.Type[] { typeof(SelectMapFilePopupList) };
 	}
 
 	// The base: the action bar of a selected building (a button per action, named after it, in
@@ -504,6 +510,7 @@ public static class Scenes
 		Player.Content["WarSoilderItemList"] = new string[] { "1", "Level", "Select", "Sprite" };
 		Player.Content["WarExpenseSoliderList"] = new string[] { "1", "2", "3", "4", "5", "6", "7", "8" };
 		Player.Content["SoldierIconItem"] = new string[] { "IconSpr", "Num", "Level", "LevelIcon" };
+		Player.Content["StageInfoPanel"] = new string[] { "Name" };
 		// The troop items are copies of item 31, each named after its troop (21+ magic, 31+ beast).
 		Player.Scripts["WarSoilderItemList31"] = new System.Type[] { typeof(WarSoilderItemButton) };
 		Player.Scripts["WorldBtnItem"] = new System.Type[] { typeof(MenuBtn) };
@@ -612,6 +619,61 @@ public static class Scenes
 		r.SI_UpgradeSoilderBtn = On<EnsureResearchSoilderBtnScript>(r.SoilderInfoPanel, "SI_UpgradeSoilderBtn").transform;
 		r.MagicInfoPanel = Add("MagicInfoPanel", r.transform).transform;
 		r.MI_UpgradeMagicBtn = On<EnsureResearchMagicBtnScript>(r.MagicInfoPanel, "MI_UpgradeMagicBtn").transform;
+	}
+
+	// The beast pen's panels: the summons (cash, reputation, ten times) and their result's again and
+	// next buttons; the cage's beast with its take-back, heal, info and turn buttons, the list of
+	// beasts (pages of an item prefab with info, release and choose buttons), the decomposition's mode
+	// and confirm buttons and the pages' buttons; a beast's level-up, evolution and decomposition; the
+	// close and back buttons.
+	static void BeastUI(Transform ui)
+	{
+		SummonedBeastManager beasts = ui.Find("SummonedBeastPanel").GetComponent<SummonedBeastManager>();
+		Transform panel = beasts.transform;
+		beasts.CloseBtn = BeastButton(panel, "CloseBtn", BeastUIBtn.BottonType.CloseBtn).transform;
+		beasts.BackBtn = BeastButton(panel, "BackBtn", BeastUIBtn.BottonType.BackBtn).transform;
+		Transform summon = (beasts.BeastSummonePanel = Add("BeastSummonePanel", panel)).transform;
+		BeastButton(summon, "CashSummoneBtn", BeastUIBtn.BottonType.CashSummoneBtn);
+		BeastButton(summon, "ReputationSummoneBtn", BeastUIBtn.BottonType.ReputationSummoneBtn);
+		BeastButton(summon, "SupperCashSummoneBtn", BeastUIBtn.BottonType.SupperCashSummoneBtn);
+		Transform reward = (beasts.BeastReward = Add("BeastReward", panel)).transform;
+		beasts.BeastRewardInfo = WithContent("BeastRewardInfo", reward).transform;
+		beasts.LotteryAgainBtn = BeastButton(reward, "LotteryAgainBtn", BeastUIBtn.BottonType.LotteryAgainBtn);
+		beasts.NextBeastBtn = BeastButton(reward, "NextBeastBtn", BeastUIBtn.BottonType.NextBeastInfoBtn);
+
+		Transform manage = (beasts.BeastManagementPanel = Add("BeastManagementPanel", panel)).transform;
+		beasts.BeastCallinBtn = BeastButton(manage, "BeastCallinBtn", BeastUIBtn.BottonType.CallinButton);
+		beasts.BeastRecoverBtn = BeastButton(manage, "BeastRecoverBtn", BeastUIBtn.BottonType.RecoverBtn);
+		BeastButton(manage, "InfoButton", BeastUIBtn.BottonType.InfoButton);
+		On<BeastRotateBtnScrip>(manage, "BeastRotateBtn");
+		beasts.EntDecompositionModeBtn = BeastButton(manage, "EntDecompositionModeBtn", BeastUIBtn.BottonType.DecompositionModeBtn);
+		beasts.BackNormalModeBtn = BeastButton(manage, "BackNormalModeBtn", BeastUIBtn.BottonType.DecompositionModeBtn);
+		beasts.DecompositionSureBtn = BeastButton(manage, "DecompositionSureBtn", BeastUIBtn.BottonType.DecompositionSureBtn);
+		beasts.NextBeastPageBt = BeastButton(manage, "NextBeastPageBt", BeastUIBtn.BottonType.NextBeastPageBtn);
+		beasts.LastBeastPageBt = BeastButton(manage, "LastBeastPageBt", BeastUIBtn.BottonType.LastBeastPageBtn);
+		beasts.BeastItemPanel = Add("BeastItemPanel", manage).transform;
+		beasts.ItemsParent = Add("ItemsParent", manage);
+		beasts.ItemParent = WithContent("ItemParent", beasts.ItemsParent.transform, "Items");
+		Transform item = (beasts.ItemsBtns = WithContent("ItemsBtns", beasts.ItemsParent.transform)).transform;
+		BeastButton(item, "Info/ItemsInfoBtn", BeastUIBtn.BottonType.ItemsInfoBtn);
+		BeastButton(item, "Release/ReleaseBtn", BeastUIBtn.BottonType.ReleaseBtn);
+		BeastButton(item, "Decompose/ChoseDecompositionBtn", BeastUIBtn.BottonType.ChoseDecompositionBtn);
+
+		Transform info = (beasts.BeastInfoPanel = Add("BeastInfoPanel", panel)).transform;
+		BeastButton(info, "BeastUpgradeBtn", BeastUIBtn.BottonType.BeastUpgradeBtn);
+		BeastButton(info, "BeastEvolutionBtn", BeastUIBtn.BottonType.BeastEvolutionBtn);
+		BeastButton(info, "BeastDecompositionBtn", BeastUIBtn.BottonType.BeastDecompositionBtn);
+		beasts.BeastUpGradePanel = Add("BeastUpGradePanel", panel);
+		beasts.UP_BeastUpBtn = BeastButton(beasts.BeastUpGradePanel.transform, "UpgradeBeastBtn", BeastUIBtn.BottonType.UpgradeBeastBtn).AddComponent<UIGrayscale2>();
+		beasts.BeastEvolutionPanel = Add("BeastEvolutionPanel", panel);
+		beasts.EV_BeastEvBtn = BeastButton(beasts.BeastEvolutionPanel.transform, "EvolutionBtn", BeastUIBtn.BottonType.EvolutionBtn).AddComponent<UIGrayscale2>();
+	}
+
+	static GameObject BeastButton(Transform parent, string path, BeastUIBtn.BottonType type)
+	{
+		BeastUIBtn button = On<BeastUIBtn>(parent, path);
+		button.BtnType = type;
+		return button.gameObject;
 	}
 
 	static UIInput TextInput(Transform parent, string path)

@@ -38,6 +38,7 @@ public partial class GameServer
 		public int[]	Loot = new int[4];
 		public bool		CastleDestroyed;
 		public int		Rate;
+		public bool		Revenge;
 	}
 	
 	private readonly Dictionary<Session, Fight>	mFights = new Dictionary<Session, Fight>();
@@ -241,7 +242,7 @@ public partial class GameServer
 	{
 		int protoOrd = os.ReadInt();
 		int targetUserID = os.ReadInt();
-		os.ReadString();
+		string forFightTime = os.ReadString();
 		Account a = s.Account;
 		Account target = a == null ? null : FindAccount(targetUserID);
 		if(target == null || target == a || Protected(target))
@@ -252,7 +253,7 @@ public partial class GameServer
 			return;
 		}
 		
-		StartFight(s, target);
+		StartFight(s, target).Revenge = forFightTime.Length > 0;
 		InStream m = Msg(METHODS.ID_LS2C_FightOneRequestOK);
 		METHODS.PtCntUserRoleInfo_Write(m, target.Role);
 		Reply(s, m);
@@ -286,6 +287,23 @@ public partial class GameServer
 		}
 		
 		Consume(f, troops, magics);
+		if(f.Revenge && f.Started)
+		{
+			// The reports of the enemy's attacks are taken revenge for, as the client marks them.
+			f.Revenge = false;
+			List<PtCntUserFightReportInfo> reports = Reports(s.Account.UserID);
+			for(int i = 0; i < reports.Count; i++)
+			{
+				PtCntUserFightReportInfo r = reports[i];
+				if(r.RelatedUserID == matchedUserID)
+				{
+					r.FightBackState = (byte)EnumFightReportReviewState.FightReportReviewState_Looked;
+					r.LastFightBackTime = Now();
+					reports[i] = r;
+				}
+			}
+			SaveReports(s.Account.UserID);
+		}
 		foreach(int id in destroyed)
 		{
 			f.Destroyed.Add(id);
@@ -668,10 +686,15 @@ public partial class GameServer
 		{
 			list.RemoveAt(REPORT_COUNT);
 		}
+		SaveReports(f.Enemy.UserID);
+	}
+	
+	private void SaveReports(int userID)
+	{
 		Directory.CreateDirectory(Path.Combine(DataFolder, "Reports"));
 		InStream w = new InStream();
-		METHODS.PtCntUserFightReportList_Write(w, Pt<PtCntUserFightReportList>(list));
-		File.WriteAllBytes(Path.Combine(DataFolder, "Reports", f.Enemy.UserID + ".dat"), w.GetByteStream());
+		METHODS.PtCntUserFightReportList_Write(w, Pt<PtCntUserFightReportList>(Reports(userID)));
+		File.WriteAllBytes(Path.Combine(DataFolder, "Reports", userID + ".dat"), w.GetByteStream());
 	}
 	
 	/// <summary>

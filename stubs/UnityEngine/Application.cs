@@ -42,8 +42,8 @@ namespace UnityEngine
 			return path;
 		}
 
-		// The editor's Assets folder: "Data" in the run folder.
-		public static string dataPath { get { return Folder("Data"); } }
+		// The editor's Assets folder, which holds the Resources: the program's folder.
+		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static string persistentDataPath { get { return Folder("Persistent"); } }
 		public static RuntimePlatform platform { get { return Player.Platform; } }
 		public static SystemLanguage systemLanguage { get { return Player.Language; } }

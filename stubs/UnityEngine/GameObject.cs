@@ -278,7 +278,7 @@ namespace UnityEngine
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
 		{
-			GameObject go = new GameObject(src.name, parent == null, src.blank);
+			GameObject go = new GameObject(src.name, true, src.blank);
 			go.tag = src.tag;
 			go.layer = src.layer;
 			go.active = src.active;
