@@ -3,7 +3,8 @@
 // commands from standard input between them; "help" lists them. --server first starts the game server
 // stand-in (stubs/GameServer) in this process; --log also prints Debug.Log lines; --ios runs the game as
 // its iOS build (GameDefine.VERSION), whose login panel offers the account login and find password;
-// --language <name> sets the phone's language (a SystemLanguage name, such as ChineseSimplified).
+// --language <name> sets the phone's language (a SystemLanguage name, such as ChineseSimplified);
+// --device <id> sets the device id the guest login uses, for a second player on this machine.
 using System;
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -34,6 +35,9 @@ public static class Program
 		int language = Array.IndexOf(args, "--language");
 		if (language >= 0)
 			Player.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[language + 1]);
+		int device = Array.IndexOf(args, "--device");
+		if (device >= 0)
+			Player.DeviceId = args[device + 1];
 		GameServer server = Array.IndexOf(args, "--server") >= 0 ? new GameServer() : null;
 		if (server != null)
 			server.Start();

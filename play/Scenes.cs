@@ -76,6 +76,7 @@ public static class Scenes
 		"building: 0 1 2 3 4",
 		"BuildingLotList: ok wrong object_tool_arrow",
 		"BuildingSlider: Slider Time",
+		"UpgradeBtn: Icon Num",
 	};
 
 	static readonly Dictionary<BUILDING_TYPE, System.Type> BuildingScripts = new Dictionary<BUILDING_TYPE, System.Type>
@@ -629,9 +630,10 @@ public static class Scenes
 	static void BeastUI(Transform ui)
 	{
 		SummonedBeastManager beasts = ui.Find("SummonedBeastPanel").GetComponent<SummonedBeastManager>();
-		Transform panel = beasts.transform;
-		beasts.CloseBtn = BeastButton(panel, "CloseBtn", BeastUIBtn.BottonType.CloseBtn).transform;
-		beasts.BackBtn = BeastButton(panel, "BackBtn", BeastUIBtn.BottonType.BackBtn).transform;
+		Transform panel = (beasts.SummonedBeastPanel = beasts.gameObject).transform;
+		beasts.BackPanel = Add("BackPanel", panel);
+		beasts.CloseBtn = BeastButton(beasts.BackPanel.transform, "CloseBtn", BeastUIBtn.BottonType.CloseBtn).transform;
+		beasts.BackBtn = BeastButton(beasts.BackPanel.transform, "BackBtn", BeastUIBtn.BottonType.BackBtn).transform;
 		Transform summon = (beasts.BeastSummonePanel = Add("BeastSummonePanel", panel)).transform;
 		BeastButton(summon, "CashSummoneBtn", BeastUIBtn.BottonType.CashSummoneBtn);
 		BeastButton(summon, "ReputationSummoneBtn", BeastUIBtn.BottonType.ReputationSummoneBtn);

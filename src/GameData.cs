@@ -979,6 +979,7 @@ public class GameData
         DefenseBuildList = null;
         WallBuildList = null;
         DecorateBuildList = null;
+		BeastBuildList = null;
 		
         SourceBuildDataProcessing();
         MilitaryBuildDataProcessing();

@@ -109,7 +109,12 @@ public class GameInputManager : MonoBehaviour
 			case UIMain.UI_State.DefWar_State:
 				break;
 			default:
-				return false;
+				// The map editor works on the world from the login screen.
+				if (!GameData.instance.isEditor)
+				{
+					return false;
+				}
+				break;
 		}
 		Camera uiCamera = ui.transform.parent.camera;
 		RaycastHit hit;

@@ -1465,6 +1465,8 @@ public class SummonedBeastManager : MonoBehaviour
 
     public void EvolutionBeastOK(CntUserBeastInfo usebeast)
     {
+        // The crystal the request was sent with, priced by the quality before the evolution.
+        mGameData.Crystal -= BeastEvNeedCrystal();
         mGameData.PracticeBeastInfoDict[midi].PracticeBeastInfoList[midj] = usebeast;
         mBeast = mGameData.PracticeBeastInfoDict[midi].PracticeBeastInfoList[midj];
         BeastEVInfo(midi, midj);
@@ -1478,10 +1480,6 @@ public class SummonedBeastManager : MonoBehaviour
         // beastid is a shared field filled by EvolutionBeast. Clearing it here keeps the next
         // request from carrying stale IDs.
         beastid.Clear();
-        // The crystal cost is read after mBeast has been replaced, so it uses the new quality. For
-        // example, going from quality 2 to 3 charges 3 * 50000 rather than the 2 * 50000 shown
-        // before the request.
-        mGameData.Crystal -= BeastEvNeedCrystal();
         mGameData.BeastNum -= mBeast.Ququality - 1;
         UIMain.instance.SetMainCrystalNum();
     }

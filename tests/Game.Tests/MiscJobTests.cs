@@ -117,6 +117,23 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The role as a new login gets it (the first part of entering the game).
+		/// </summary>
+		static PtCntUserSelfInfo Self(out PtCntUserRoleInfo role)
+		{
+			ServerTests.Client me = new ServerTests.Client();
+			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
+			me.SendMsg(me.Sid, LoginSend.C2LS_UserEnterGame());
+			OutStream os = me.NextOf(METHODS.ID_LS2C_UserEnterGameOK_Send1);
+			os.ReadInt();
+			METHODS.PtCntUserRoleInfo_Read(os, out role);
+			PtCntUserSelfInfo self;
+			METHODS.PtCntUserSelfInfo_Read(os, out self);
+			me.Destroy();
+			return self;
+		}
+
+		/// <summary>
 		/// The castle raised to level 2 reaches task 1, whose award adds cash and experience and opens
 		/// task 4 counted from the castle's level; a new login finds them so, and the award of a task
 		/// not reached is refused.
@@ -146,6 +163,8 @@ namespace Game.Tests
 			Assert.Contains("TaskName: Castle level 3\n", screen);
 			Assert.Contains("ProgressLabel: 2/3\n", screen);
 			Assert.Null(GameObject.Find(award));
+			Assert.True(Player.Click("InfoBackPanel/CloseInfoBtn"));
+			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
 
 			me = new ServerTests.Client();
 			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
@@ -192,6 +211,39 @@ namespace Game.Tests
 
 			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
 			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
+		}
+
+		/// <summary>
+		/// Gold bought with cash in the cash shop, and a shield from the shop the shield time opens:
+		/// an hour more of protection, then its cool-down refuses another.
+		/// </summary>
+		[Fact]
+		public void ResourcesAndAShieldAreBoughtWithCash()
+		{
+			Me().Destroy();
+			Boot();
+			GameData data = GameData.instance;
+			int gold = data.Gold, cash = data.Cash, hold = data.ProtectHoldSeconds;
+			Assert.True(Player.Click("UIContainer/MainUIPanel/ShopBtn"));
+			Assert.True(Player.Click("UIContainer/CashShopBtn"));
+			Assert.True(Player.Click("UIContainer/ShopListPanel/4/2001"));
+			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
+			Assert.Equal(gold + data.Max_Gold / 10, data.Gold);
+			Assert.Equal(cash - SceneMain.EC_GOLD_NEED_CASH(data.Max_Gold / 10), data.Cash);
+			cash = data.Cash;
+			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
+
+			Assert.True(Player.Click("UIContainer/MainUIPanel/ProtectTime"));
+			Assert.True(Player.Click("UIContainer/ShopListPanel/1/1"));
+			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
+			Assert.Equal(cash - 10, data.Cash);
+			Assert.Equal(hold + 3600, data.ProtectHoldSeconds);
+			Assert.True(Player.Click("UIContainer/ShopListPanel/1/1"));
+			Assert.Contains("Text: You can buy this shield again in", Player.ScreenText());
+
+			PtCntUserRoleInfo role = new PtCntUserRoleInfo();
+			Assert.True(SpinWait.SpinUntil(() => Self(out role).ProtectHoldSeconds == hold + 3600, 3000));
+			Assert.Equal(gold + data.Max_Gold / 10, role.Gold);
 		}
 
 		/// <summary>
@@ -359,61 +411,16 @@ namespace Game.Tests
 				Assert.Equal(count + 1, manager.PlayerBuildInfoDict.Count);
 				Type("button Save");
 				Assert.Equal(count + 1, new OutStream(File.ReadAllBytes(file)).ReadInt());
+				Type("tap " + (Screen.width / 2 + 3) + " " + (Screen.height / 2 + 3));
+				Assert.Equal(9, manager.mCurBuilding.Building_ID);
+				Type("button Delete");
+				Assert.Equal(count, manager.PlayerBuildInfoDict.Count);
 			}
 			finally
 			{
 				File.WriteAllBytes(file, shipped);
+				GameData.instance.isEditor = false;
 			}
-		}
-
-		/// <summary>
-		/// The role as a new login gets it (the first part of entering the game).
-		/// </summary>
-		static PtCntUserSelfInfo Self(out PtCntUserRoleInfo role)
-		{
-			ServerTests.Client me = new ServerTests.Client();
-			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
-			me.SendMsg(me.Sid, LoginSend.C2LS_UserEnterGame());
-			OutStream os = me.NextOf(METHODS.ID_LS2C_UserEnterGameOK_Send1);
-			os.ReadInt();
-			METHODS.PtCntUserRoleInfo_Read(os, out role);
-			PtCntUserSelfInfo self;
-			METHODS.PtCntUserSelfInfo_Read(os, out self);
-			me.Destroy();
-			return self;
-		}
-
-		/// <summary>
-		/// Gold bought with cash in the cash shop, and a shield from the shop the shield time opens:
-		/// an hour more of protection, then its cool-down refuses another.
-		/// </summary>
-		[Fact]
-		public void ResourcesAndAShieldAreBoughtWithCash()
-		{
-			Me().Destroy();
-			Boot();
-			GameData data = GameData.instance;
-			int gold = data.Gold, cash = data.Cash, hold = data.ProtectHoldSeconds;
-			Assert.True(Player.Click("UIContainer/MainUIPanel/ShopBtn"));
-			Assert.True(Player.Click("UIContainer/CashShopBtn"));
-			Assert.True(Player.Click("UIContainer/ShopListPanel/4/2001"));
-			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
-			Assert.Equal(gold + data.Max_Gold / 10, data.Gold);
-			Assert.Equal(cash - SceneMain.EC_GOLD_NEED_CASH(data.Max_Gold / 10), data.Cash);
-			cash = data.Cash;
-			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
-
-			Assert.True(Player.Click("UIContainer/MainUIPanel/ProtectTime"));
-			Assert.True(Player.Click("UIContainer/ShopListPanel/1/1"));
-			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
-			Assert.Equal(cash - 10, data.Cash);
-			Assert.Equal(hold + 3600, data.ProtectHoldSeconds);
-			Assert.True(Player.Click("UIContainer/ShopListPanel/1/1"));
-			Assert.Contains("Text: You can buy this shield again in", Player.ScreenText());
-
-			PtCntUserRoleInfo role = new PtCntUserRoleInfo();
-			Assert.True(SpinWait.SpinUntil(() => Self(out role).ProtectHoldSeconds == hold + 3600, 3000));
-			Assert.Equal(gold + data.Max_Gold / 10, role.Gold);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using protocol;
 using UnityEngine;
 using VirtualWorld;
@@ -21,10 +20,23 @@ namespace Game.Tests
 	public class SocialJobTests : IDisposable
 	{
 		readonly string run = Path.Combine(Path.GetTempPath(), "SocialJobTests-" + Guid.NewGuid().ToString("N"));
-		readonly GameServer server = new GameServer();
+		GameServer server;
 
 		public SocialJobTests()
 		{
+			Restart();
+		}
+
+		/// <summary>
+		/// Starts the server, or starts it again on the data it kept.
+		/// </summary>
+		void Restart()
+		{
+			if (server != null)
+			{
+				server.Stop();
+			}
+			server = new GameServer();
 			server.DataFolder = Path.Combine(run, "Server");
 			server.Start();
 		}
@@ -77,19 +89,7 @@ namespace Game.Tests
 			Scenes.Register();
 			Player.LoadScene(Scenes.Boot);
 			Assert.True(Player.RunUntil(() => Player.LoadedLevel == Scenes.Test, 10));
-			Assert.True(Wait(() => UIMain.instance.curUIState == UIMain.UI_State.Main_State), string.Join("\n", Player.Errors));
-		}
-
-		/// <summary>
-		/// Runs frames at the pace of the clock, as the server answers on its own threads.
-		/// </summary>
-		static bool Wait(Func<bool> condition)
-		{
-			return Player.RunUntil(() =>
-			{
-				Thread.Sleep(5);
-				return condition();
-			}, 1000);
+			Assert.True(StartTests.RunUntil(() => UIMain.instance.curUIState == UIMain.UI_State.Main_State), string.Join("\n", Player.Errors));
 		}
 
 		/// <summary>
@@ -113,153 +113,6 @@ namespace Game.Tests
 				go = next == null ? null : next.gameObject;
 			}
 			return go == null ? null : go.GetComponent<UILabel>().text;
-		}
-
-		/// <summary>
-		/// The guild's mail comes with the unread count at login; the mail tab shows and reads it,
-		/// and a mail deleted or the box cleared stays so.
-		/// </summary>
-		[Fact]
-		public void MailIsCountedReadDeletedAndCleared()
-		{
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
-			int guildID = CreateGuild(bob, "Knights", 1);
-			ServerTests.Client me = Me("Ann");
-			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
-			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
-			me.Destroy();
-			foreach (string text in new string[] { "Meet at noon", "Bring troops" })
-			{
-				bob.SendMsg(bob.Sid, GuildSend.C2RS_GuildBroadMail(guildID, "Bob", text));
-				bob.NextOf(METHODS.ID_RS2C_GuildBroadMailOK);
-			}
-
-			Boot();
-			const string badge = "UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn/UnreadMailLabel";
-			Assert.True(Wait(() => Text(badge) == "2"));
-			Assert.True(Player.Click("UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn"));
-			Assert.True(Player.Click("UIContainer/BattleReportPanel/MailTab"));
-			string screen = Player.ScreenText();
-			Assert.Contains("Content: Meet at noon\n", screen);
-			Assert.Contains("Content: Bring troops\n", screen);
-			Assert.Null(Text(badge));
-
-			// The newest comes first.
-			const string mail = "UIContainer/ShopListPanel/MailItem(Clone)";
-			Assert.True(Player.Click(mail));
-			Assert.True(Player.Click(mail + "/DeleteBtn"));
-			Assert.True(Wait(() => GameData.instance.MailList.Count == 1));
-			Assert.True(Player.Click("UIContainer/BattleReportPanel/CloseBtn"));
-			Assert.True(Player.Click("UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn"));
-			Assert.True(Player.Click("UIContainer/BattleReportPanel/MailTab"));
-			screen = Player.ScreenText();
-			Assert.Contains("Content: Meet at noon\n", screen);
-			Assert.DoesNotContain("Content: Bring troops\n", screen);
-			Assert.True(Player.Click("UIContainer/BattleReportPanel/MailView/ClearMailBtn"));
-			Assert.True(Wait(() => GameData.instance.MailList.Count == 0));
-			Assert.DoesNotContain("MailType:", Player.ScreenText());
-
-			// A new login finds the box as it was left.
-			me = new ServerTests.Client();
-			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
-			me.SendMsg(me.Sid, protocol.MailProto.ClientCallback.SendCallback.C2BS_GetMyMailList(1));
-			OutStream os = me.NextOf(METHODS.ID_BS2C_GetMyMailListOK);
-			os.ReadByte();
-			os.ReadByte();
-			Assert.Equal(0, os.ReadShort());
-			me.Destroy();
-			bob.Destroy();
-		}
-
-		/// <summary>
-		/// The world history comes at login; a world message reaches the other players online and
-		/// costs a cash, one sent too soon after another is held back, and a guild message reaches
-		/// the guild.
-		/// </summary>
-		[Fact]
-		public void ChatReachesThePlayersOnline()
-		{
-			string english = LanguageConfig.ELanguage.English.ToString();
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
-			int guildID = CreateGuild(bob, "Knights", 1);
-			bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Hello all"));
-			bob.NextOf(METHODS.ID_RS2C_WorldChatOK);
-			ServerTests.Client me = Me("Ann");
-			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
-			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
-			me.Destroy();
-
-			Boot();
-			const string chat = "UICamera/ChatManager/";
-			Assert.True(Wait(() => Text(chat + "ChatOpenPanelBtn/OpenBtnLabel").EndsWith("Bob[-]:Hello all")));
-			int cash = GameData.instance.Cash;
-			Assert.True(Player.Click(chat + "ChatOpenPanelBtn"));
-			Assert.Equal(UIMain.UI_State.ChatUI_State, UIMain.instance.curUIState);
-			Player.Type(chat + "ChatPanl/InputFeild", "Hi Bob");
-			Player.Click(chat + "ChatPanl/SendmsgBtn");
-			OutStream os = bob.NextOf(METHODS.ID_RS2C_HaveOneWorldChat);
-			os.ReadInt();
-			Assert.Equal("Ann", os.ReadString());
-			Assert.Equal(english, os.ReadString());
-			Assert.Equal("Hi Bob", os.ReadString());
-			Assert.True(Wait(() => Text(chat + "ChatPanl/WorldPanel/WorldOutputmsg").Contains("Ann[-]:Hi Bob")));
-			Assert.Equal(cash - 1, GameData.instance.Cash);
-
-			Player.Type(chat + "ChatPanl/InputFeild", "Again");
-			Player.Click(chat + "ChatPanl/SendmsgBtn");
-			Assert.Contains(LanguageConfig.GetText(700503), Player.ScreenText());
-			bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Welcome Ann"));
-			bob.Next(METHODS.ID_RS2C_WorldChatOK);
-			Assert.True(Wait(() => Text(chat + "ChatPanl/WorldPanel/WorldOutputmsg").Contains("Bob[-]:Welcome Ann")));
-
-			Player.RunFor(3f);
-			Assert.True(Player.Click(chat + "ChatPanl/ChatChannle/AllianceChannelBtn"));
-			Player.Type(chat + "ChatPanl/InputFeild", "\b\b\b\b\bFor the guild");
-			Player.Click(chat + "ChatPanl/SendmsgBtn");
-			os = bob.NextOf(METHODS.ID_RS2C_HaveOneGuildChat);
-			Assert.Equal(guildID, os.ReadInt());
-			os.ReadInt();
-			Assert.Equal("Ann", os.ReadString());
-			Assert.Equal("For the guild", os.ReadString());
-			Assert.True(Wait(() => Text(chat + "ChatPanl/AlliancPanel/AllianceOutputmsg").Contains("Ann[-]:For the guild")));
-			bob.Destroy();
-		}
-
-		/// <summary>
-		/// The rank lists the server makes of its players and guilds (all of no honour yet, so in the
-		/// order they came), the player's own row marked.
-		/// </summary>
-		[Fact]
-		public void RankListsShowThePlayersAndGuilds()
-		{
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
-			int knights = CreateGuild(bob, "Knights", 1);
-			ServerTests.Client carl = NewPlayer("carl", "Carl");
-			CreateGuild(carl, "Owls", 1);
-			ServerTests.Client me = Me("Ann");
-			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(knights));
-			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
-			me.Destroy();
-			carl.Destroy();
-			bob.Destroy();
-
-			Boot();
-			Assert.True(Player.Click("UIContainer/MainUIPanel/RankListBtn"));
-			Assert.True(Wait(() => Player.ScreenText().Contains("NameText: Ann\n")));
-			// The server's own players, made before these three, come first.
-			string screen = Player.ScreenText();
-			int ann = screen.IndexOf("NameText: Ann\n");
-			Assert.True(0 < screen.IndexOf("NameText: Bob\n") && screen.IndexOf("NameText: Bob\n") < screen.IndexOf("NameText: Carl\n"));
-			Assert.True(screen.IndexOf("NameText: Carl\n") < ann && ann < screen.IndexOf("back: rank_bar_own"));
-
-			Assert.True(Player.Click("UICamera/RankListPanel/GuildRankButton"));
-			const string guilds = "UICamera/RankListPanel/iGuildRankListPanel/";
-			Assert.True(Wait(() => Text(guilds + "Guild1/NameText") == "Knights"));
-			Assert.Equal("2/50", Text(guilds + "Guild1/MemberNumber"));
-			Assert.Equal("Owls", Text(guilds + "Guild2/NameText"));
-			Assert.DoesNotContain("NameText: Bob\n", Player.ScreenText());
-			Assert.True(Player.Click("UICamera/RankListPanel/CloseBtn"));
-			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
 		}
 
 		/// <summary>
@@ -320,6 +173,156 @@ namespace Game.Tests
 		const string GUILD = "UICamera/GuildUIPanel/";
 
 		/// <summary>
+		/// The guild's mail is kept by the server and comes with the unread count at login; the mail
+		/// tab shows and reads it, and a mail deleted or the box cleared stays so.
+		/// </summary>
+		[Fact]
+		public void MailIsCountedReadDeletedAndCleared()
+		{
+			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			int guildID = CreateGuild(bob, "Knights", 1);
+			ServerTests.Client me = Me("Ann");
+			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
+			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
+			me.Destroy();
+			foreach (string text in new string[] { "Meet at noon", "Bring troops" })
+			{
+				bob.SendMsg(bob.Sid, GuildSend.C2RS_GuildBroadMail(guildID, "Bob", text));
+				bob.NextOf(METHODS.ID_RS2C_GuildBroadMailOK);
+			}
+			bob.Destroy();
+			Restart();
+
+			Boot();
+			const string badge = "UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn/UnreadMailLabel";
+			Assert.True(StartTests.RunUntil(() => Text(badge) == "2"));
+			Click("UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn");
+			Click("UIContainer/BattleReportPanel/MailTab");
+			string screen = Player.ScreenText();
+			Assert.Contains("Content: Meet at noon\n", screen);
+			Assert.Contains("Content: Bring troops\n", screen);
+			Assert.Null(Text(badge));
+
+			// The newest comes first.
+			const string mail = "UIContainer/ShopListPanel/MailItem(Clone)";
+			Click(mail);
+			Click(mail + "/DeleteBtn");
+			Assert.True(StartTests.RunUntil(() => GameData.instance.MailList.Count == 1));
+			Click("UIContainer/BattleReportPanel/CloseBtn");
+			Click("UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn");
+			Click("UIContainer/BattleReportPanel/MailTab");
+			screen = Player.ScreenText();
+			Assert.Contains("Content: Meet at noon\n", screen);
+			Assert.DoesNotContain("Content: Bring troops\n", screen);
+			Click("UIContainer/BattleReportPanel/MailView/ClearMailBtn");
+			Assert.True(StartTests.RunUntil(() => GameData.instance.MailList.Count == 0));
+			Assert.DoesNotContain("MailType:", Player.ScreenText());
+
+			// A new login finds the box as it was left.
+			me = new ServerTests.Client();
+			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
+			me.SendMsg(me.Sid, protocol.MailProto.ClientCallback.SendCallback.C2BS_GetMyMailList(1));
+			OutStream os = me.NextOf(METHODS.ID_BS2C_GetMyMailListOK);
+			os.ReadByte();
+			os.ReadByte();
+			Assert.Equal(0, os.ReadShort());
+			me.Destroy();
+		}
+
+		/// <summary>
+		/// The world history comes at login; a world message reaches the other players online and
+		/// costs a cash, one sent too soon after another is held back, and a guild message reaches
+		/// the guild.
+		/// </summary>
+		[Fact]
+		public void ChatReachesThePlayersOnline()
+		{
+			string english = LanguageConfig.ELanguage.English.ToString();
+			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			int guildID = CreateGuild(bob, "Knights", 1);
+			bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Hello all"));
+			bob.NextOf(METHODS.ID_RS2C_WorldChatOK);
+			ServerTests.Client me = Me("Ann");
+			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
+			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
+			me.Destroy();
+
+			Boot();
+			const string chat = "UICamera/ChatManager/";
+			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatOpenPanelBtn/OpenBtnLabel").EndsWith("Bob[-]:Hello all")));
+			int cash = GameData.instance.Cash;
+			Click(chat + "ChatOpenPanelBtn");
+			Assert.Equal(UIMain.UI_State.ChatUI_State, UIMain.instance.curUIState);
+			Type(chat + "ChatPanl/InputFeild", "Hi Bob");
+			Click(chat + "ChatPanl/SendmsgBtn");
+			OutStream os = bob.NextOf(METHODS.ID_RS2C_HaveOneWorldChat);
+			os.ReadInt();
+			Assert.Equal("Ann", os.ReadString());
+			Assert.Equal(english, os.ReadString());
+			Assert.Equal("Hi Bob", os.ReadString());
+			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/WorldPanel/WorldOutputmsg").Contains("Ann[-]:Hi Bob")));
+			Assert.Equal(cash - 1, GameData.instance.Cash);
+
+			Type(chat + "ChatPanl/InputFeild", "Again");
+			Click(chat + "ChatPanl/SendmsgBtn");
+			Assert.Contains(LanguageConfig.GetText(700503), Player.ScreenText());
+			bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Welcome Ann"));
+			bob.Next(METHODS.ID_RS2C_WorldChatOK);
+			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/WorldPanel/WorldOutputmsg").Contains("Bob[-]:Welcome Ann")));
+
+			Player.RunFor(3f);
+			Click(chat + "ChatPanl/ChatChannle/AllianceChannelBtn");
+			Type(chat + "ChatPanl/InputFeild", "\b\b\b\b\bFor the guild");
+			Click(chat + "ChatPanl/SendmsgBtn");
+			os = bob.NextOf(METHODS.ID_RS2C_HaveOneGuildChat);
+			Assert.Equal(guildID, os.ReadInt());
+			os.ReadInt();
+			Assert.Equal("Ann", os.ReadString());
+			Assert.Equal("For the guild", os.ReadString());
+			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/AlliancPanel/AllianceOutputmsg").Contains("Ann[-]:For the guild")));
+			bob.Destroy();
+		}
+
+		/// <summary>
+		/// The rank lists the server makes of the players and guilds it keeps (all of no honour yet,
+		/// so in the order they came), the player's own row marked.
+		/// </summary>
+		[Fact]
+		public void RankListsShowThePlayersAndGuilds()
+		{
+			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			int knights = CreateGuild(bob, "Knights", 1);
+			ServerTests.Client carl = NewPlayer("carl", "Carl");
+			CreateGuild(carl, "Owls", 1);
+			ServerTests.Client me = Me("Ann");
+			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(knights));
+			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
+			me.Destroy();
+			carl.Destroy();
+			bob.Destroy();
+			Restart();
+
+			Boot();
+			Click("UIContainer/MainUIPanel/RankListBtn");
+			Assert.True(StartTests.RunUntil(() => Player.ScreenText().Contains("NameText: Ann\n")));
+			// The server's own players, made before these three, come first.
+			string screen = Player.ScreenText();
+			int ann = screen.IndexOf("NameText: Ann\n");
+			Assert.True(0 < screen.IndexOf("NameText: Bob\n") && screen.IndexOf("NameText: Bob\n") < screen.IndexOf("NameText: Carl\n"));
+			Assert.True(screen.IndexOf("NameText: Carl\n") < ann && ann < screen.IndexOf("back: rank_bar_own"));
+
+			Click("UICamera/RankListPanel/GuildRankButton");
+			const string guilds = "UICamera/RankListPanel/iGuildRankListPanel/";
+			Assert.True(StartTests.RunUntil(() => Text(guilds + "Guild1/NameText") == "Knights"));
+			Assert.Equal("2/50", Text(guilds + "Guild1/MemberNumber"));
+			Assert.Equal("Owls", Text(guilds + "Guild2/NameText"));
+			Assert.DoesNotContain("NameText: Bob\n", Player.ScreenText());
+			Click("UICamera/RankListPanel/CloseBtn");
+			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
+		}
+
+
+		/// <summary>
 		/// From the guild hall a player founds a guild, takes in an applicant, sees the members, mails
 		/// them, gives gold, bids on a stronghold with a troop, puts the member out and disbands it.
 		/// </summary>
@@ -337,20 +340,20 @@ namespace Game.Tests
 			Type(name, new string('\b', Text(name + "/Label").Length) + "Knights");
 			Click(GUILD + "CreateModifyGuildPanel/CheckBox3");
 			Click(GUILD + "CreateModifyGuildPanel/CreatBtn");
-			Assert.True(Wait(() => Text(GUILD + "I_GuildName") == "Knights"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "I_GuildName") == "Knights"));
 			Assert.Equal(1500, data.Gold);
 
 			bob.SendMsg(bob.Sid, GuildSend.C2LS_ApplyJoinGuild(data.GuildID));
 			OutStream os = bob.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
 			Assert.Equal(data.GuildID, os.ReadInt());
 			Assert.Equal(0, os.ReadByte());
-			Assert.True(Wait(() => GuildManager.instance.isHaveJoinApply));
+			Assert.True(StartTests.RunUntil(() => GuildManager.instance.isHaveJoinApply));
 			Click(GUILD + "TabBtns/ApplyJoinTab");
 			Assert.Equal("Bob", Text(GUILD + "ApplyJoinPanel/DraggPanel/0/MemberName"));
 			Click(GUILD + "ApplyJoinPanel/DraggPanel/0/Btns/AcceptBtn");
 			bob.NextOf(METHODS.ID_RS2C_NotifyGuildJoinApplyPassed);
 			Click(GUILD + "TabBtns/MemberTab");
-			Assert.True(Wait(() => Text(GUILD + "GuildMemberPanel/DraggPanel/1/MemberName") == "Bob"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "GuildMemberPanel/DraggPanel/1/MemberName") == "Bob"));
 			Assert.Equal("Ann", Text(GUILD + "GuildMemberPanel/DraggPanel/0/MemberName"));
 
 			Click(GUILD + "TabBtns/GuidPostTab");
@@ -363,7 +366,7 @@ namespace Game.Tests
 
 			Act(hall, PlayerAction.GuildUpdate);
 			Click(GUILD + "GuildUpgradePanel/ContributeGoldBtn");
-			Assert.True(Wait(() => data.TCGoldTimes == 1));
+			Assert.True(StartTests.RunUntil(() => data.TCGoldTimes == 1));
 			Assert.Equal(1300, data.Gold);
 			Assert.Equal("20/1000", Text(GUILD + "UGuildExp"));
 			Click(GUILD + "GuildUpgradePanel/CloseBtn");
@@ -371,18 +374,18 @@ namespace Game.Tests
 			Act(hall, PlayerAction.GuildWar);
 			Click(GUILD + "GuildWarPanel/Map/1");
 			Click(GUILD + "GuildWarPanel/Map/1/VieSpointBtn");
-			Assert.True(Wait(() => data.UserGuildVieSpoint.SpointID == 1));
+			Assert.True(StartTests.RunUntil(() => data.UserGuildVieSpoint.SpointID == 1));
 			int troops = data.BuildTroopInfoDict[1].Num;
 			Assert.True(Player.Press(GUILD + "GuildWarPanel/Map/1/DonateSoldierPanel/1", true));
 			Player.RunFrames(1);
 			Assert.True(Player.Press(GUILD + "GuildWarPanel/Map/1/DonateSoldierPanel/1", false));
-			Assert.True(Wait(() => Text(GUILD + "WMyViePower") == "1"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "WMyViePower") == "1"));
 			Assert.Equal(troops - 1, data.BuildTroopInfoDict[1].Num);
 			Click(GUILD + "GuildWarPanel/CloseBtn");
 
 			Act(hall, PlayerAction.Guild);
 			Click(GUILD + "TabBtns/MemberTab");
-			Assert.True(Wait(() => Text(GUILD + "GuildMemberPanel/DraggPanel/1/MemberName") == "Bob"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "GuildMemberPanel/DraggPanel/1/MemberName") == "Bob"));
 			Click(GUILD + "GuildMemberPanel/DraggPanel/1");
 			Click(GUILD + "GuildMemberPanel/DraggPanel/1/MemberPopView(Clone)/KickOffBtn");
 			Yes();
@@ -390,7 +393,7 @@ namespace Game.Tests
 			Click(GUILD + "TabBtns/InfoTab");
 			Click(GUILD + "GuildInfoPanel/DisBandBtn");
 			Yes();
-			Assert.True(Wait(() => data.GuildID == 0));
+			Assert.True(StartTests.RunUntil(() => data.GuildID == 0));
 			Assert.Equal(0, Account("bob").Role.InGuildID);
 			Assert.Equal(0, Account(SystemInfo.deviceUniqueIdentifier).Role.InGuildID);
 			bob.Destroy();
@@ -416,22 +419,22 @@ namespace Game.Tests
 			Assert.Contains(LanguageConfig.GetText(140234), Player.ScreenText());
 			Type(GUILD + "SearchGuildPanel/NameInput", "\bkni");
 			Click(GUILD + "SearchGuildPanel/SearchBtn");
-			Assert.True(Wait(() => Text(GUILD + "SearchGuildPanel/DraggPanel/0/GuildName") == "Knights"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "SearchGuildPanel/DraggPanel/0/GuildName") == "Knights"));
 			Click(GUILD + "SearchGuildPanel/DraggPanel/0");
 			Click(GUILD + "SearchGuildPanel/DraggPanel/0/LookGuildBtn");
 			Assert.Equal("Bob", Text(GUILD + "I_ChairMan"));
 			Assert.Equal(LanguageConfig.GetText(700103), Text(GUILD + "GuildInfoPanel/JoinLeaveBtn/Label"));
 			Click(GUILD + "GuildInfoPanel/JoinLeaveBtn");
-			Assert.True(Wait(() => data.GuildID == guildID));
+			Assert.True(StartTests.RunUntil(() => data.GuildID == guildID));
 			PtGuildMemberInfo member;
 			METHODS.PtGuildMemberInfo_Read(bob.NextOf(METHODS.ID_RS2C_NotifyHasOneJoinGuild), out member);
 			Assert.Equal("Ann", member.C_RoleName);
 
 			bob.SendMsg(bob.Sid, GuildSend.C2RS_ChangeGuildChairman(guildID, member.UserID));
 			bob.NextOf(METHODS.ID_RS2C_ChangeGuildChairmanOK);
-			Assert.True(Wait(() => data.GuildPost == dataprotocol.GuildPostType.Chairman));
+			Assert.True(StartTests.RunUntil(() => data.GuildPost == dataprotocol.GuildPostType.Chairman));
 			Click(GUILD + "TabBtns/MemberTab");
-			Assert.True(Wait(() => Text(GUILD + "GuildMemberPanel/DraggPanel/1/MemberName") == "Bob"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "GuildMemberPanel/DraggPanel/1/MemberName") == "Bob"));
 			Click(GUILD + "GuildMemberPanel/DraggPanel/1");
 			Click(GUILD + "GuildMemberPanel/DraggPanel/1/MemberPopView(Clone)/GiveLeaderBtn");
 			Yes();
@@ -443,7 +446,7 @@ namespace Game.Tests
 			Click(GUILD + "GuildInfoPanel/JoinLeaveBtn");
 			Yes();
 			bob.NextOf(METHODS.ID_RS2C_NotifyHasOneQuitGuild);
-			Assert.True(Wait(() => data.GuildID == 0));
+			Assert.True(StartTests.RunUntil(() => data.GuildID == 0));
 			Assert.Equal(0, Account(SystemInfo.deviceUniqueIdentifier).Role.InGuildID);
 			bob.Destroy();
 		}
