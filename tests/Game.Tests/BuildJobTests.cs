@@ -108,6 +108,7 @@ namespace Game.Tests
 		/// </summary>
 		static void StartAgain()
 		{
+			Scenes.Register();
 			if (NetControl.netbase != null)
 			{
 				Type("wait 0.3");
