@@ -2,7 +2,8 @@
 // scenes, loads the boot scene (with --debug the debug boot scene) and runs frames, reading typed
 // commands from standard input between them; "help" lists them. --server first starts the game server
 // stand-in (stubs/GameServer) in this process; --log also prints Debug.Log lines; --ios runs the game as
-// its iOS build (GameDefine.VERSION), whose login panel offers the account login and find password;
+// its iOS build (GameDefine.VERSION), whose login panel offers the account login and find password,
+// --android as its Android build and --91 as its build for the 91 platform;
 // --language <name> sets the phone's language (a SystemLanguage name, such as ChineseSimplified);
 // --device <id> sets the device id the guest login uses, for a second player on this machine.
 using System;
@@ -32,6 +33,10 @@ public static class Program
 		Player.LogMessages = Array.IndexOf(args, "--log") >= 0;
 		if (Array.IndexOf(args, "--ios") >= 0)
 			GameDefine.VERSION = VERSION_TYPE.IOS;
+		if (Array.IndexOf(args, "--android") >= 0)
+			GameDefine.VERSION = VERSION_TYPE.ANDROID;
+		if (Array.IndexOf(args, "--91") >= 0)
+			GameDefine.VERSION = VERSION_TYPE.IOS_91;
 		int language = Array.IndexOf(args, "--language");
 		if (language >= 0)
 			Player.Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), args[language + 1]);

@@ -508,12 +508,9 @@ public static class Scenes
 		Player.Scripts["SoldierSprite"] = new System.Type[] { typeof(PackedSprite) };
 		Player.Content["WarBlood"] = new string[] { "Slider", "Background" };
 		Player.Content["Honor"] = Player.Content["Trophy"] = new string[] { "Num" };
-		Player.Content["WarSoilderItemList"] = new string[] { "1", "Level", "Select", "Sprite" };
 		Player.Content["WarExpenseSoliderList"] = new string[] { "1", "2", "3", "4", "5", "6", "7", "8" };
 		Player.Content["SoldierIconItem"] = new string[] { "IconSpr", "Num", "Level", "LevelIcon" };
 		Player.Content["StageInfoPanel"] = new string[] { "Name" };
-		// The troop items are copies of item 31, each named after its troop (21+ magic, 31+ beast).
-		Player.Scripts["WarSoilderItemList31"] = new System.Type[] { typeof(WarSoilderItemButton) };
 		Player.Scripts["WorldBtnItem"] = new System.Type[] { typeof(MenuBtn) };
 
 		On<MapBtnScript>(r.MainBottomLeft.transform, "BottomLeft Panel/MapBtn");
@@ -529,6 +526,15 @@ public static class Scenes
 		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
 		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
 		On<ExitTuituWarBtn>(r.WarOverPanel.transform, "ExitTuituWarBtn");
+		// The troop items, named after their troops' ids (21 and on: magic, 31 and on: beasts, whose
+		// items past these are copies of item 32).
+		r.WarSoilderItemContainer = Add("WarSoilderItemContainer", r.transform).transform;
+		for (int id = 1; id <= 40; id++)
+		{
+			GameObject item = WithContent(id.ToString(), r.WarSoilderItemContainer, "1", "Level", "Select", "Sprite");
+			item.AddComponent<WarSoilderItemButton>();
+			r.WarSoilderItemList.Add(item.transform);
+		}
 		GameObject used = Template("WarSoilderItem", r.transform, "IconSpr");
 		On<UILabel>(used.transform, "Num");
 		On<UILabel>(used.transform, "Level");

@@ -217,6 +217,8 @@ public class GameData
     private void OtherInfoInit()
     {
         PlayerBuildInfoDict = new Dictionary<int, CntUserBuildInfo>();
+        // The building lists kept by kind are of the buildings of the last login.
+        SourceBuildList = MilitaryBuildList = DefenseBuildList = WallBuildList = DecorateBuildList = BeastBuildList = null;
         BuildTrainInfoDict = new Dictionary<int, CntUserTrainBuildInfo>();
         BuildTroopInfoDict = new Dictionary<int, CntUserTroopInfo>();
         m_GiveTroopInfoList = new List<CntUserTroopInfo>();

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -168,14 +170,29 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Soldiers put down on the ground walk to the buildings and destroy them all: the war-over
-		/// panel shows the win, the gold cup, the loot and the honour, which a new login still finds.
+		/// A spell cast on the castle and soldiers put down on the ground, who walk to the buildings and
+		/// destroy them all: the war-over panel shows the win, the gold cup, the loot and the honour,
+		/// which a new login still finds, with the troops and the spell used.
 		/// </summary>
 		[Fact]
 		public void ABattleWonBringsTheLootAndHonourHome()
 		{
-			Veteran(A);
+			MiscJobTests.Role(A, "", 100).Destroy();
+			PtCntUserMagicInfo spell = new PtCntUserMagicInfo();
+			spell.MagicItemID = 1;
+			spell.Num = 1;
+			spell.Level = 1;
+			spell.UpdStartTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server))
+				.Find(x => x.MacCode == A).Role.MagicList.Add(spell);
+			Start(A);
 			Search();
+			Type("click ShopListPanel/21");
+			Vector3 castle = Camera.main.WorldToScreenPoint(GameObject.Find("Build_1_1").transform.position);
+			Type("tap " + (int)castle.x + " " + (int)castle.y);
+			Assert.Equal(0, GameData.instance.BuildMagicInfoDict[1].Num);
+			Assert.True(Shows("WarSoilderCountLabelList20: x0\n"));
+			Type("click ShopListPanel/1");
 			Fight(() => WarManager.instance.CheckIsWarOver());
 			Assert.True(Wait(() => Shows("WarReportFight: win_EN\n")));
 			string screen = Player.ScreenText();
@@ -192,6 +209,7 @@ namespace Game.Tests
 			Assert.Equal(920 + loot, GameData.instance.Gold);
 			Assert.Equal(30, GameData.instance.Honor);
 			Assert.Equal(0, GameData.instance.BuildTroopInfoDict[1].Num);
+			Assert.Equal(0, GameData.instance.BuildMagicInfoDict[1].Num);
 		}
 
 		/// <summary>

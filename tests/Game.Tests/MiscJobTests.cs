@@ -334,8 +334,8 @@ namespace Game.Tests
 			Assert.Equal(10, GameData.instance.BuildTroopInfoDict[1].Num);
 			Type("click NewbieGuide(Clone)/NewbieGuideOKBtn");
 			Assert.True(Shows("NewbieGuideText: Tap the ground to send your soldiers.\n"));
+			Assert.True(SpinWait.SpinUntil(() => ((PtCntUserTroopInfo)me.Role.TroopList[0]).Num == 10, 3000));
 			Assert.Equal(3, me.Self.NewGuidePos);
-			Assert.Equal(10, ((PtCntUserTroopInfo)me.Role.TroopList[0]).Num);
 		}
 
 		/// <summary>
