@@ -150,11 +150,13 @@ public class BuildingConfig
     }
 
     /// <summary>
-    /// Throws for an id that is not in the table.
+    /// An id that is not in the table (the shop has an item for every id from 2 on) gets an empty
+    /// row, which no shop page shows.
     /// </summary>
     public static BuildingInfo GetBuildingInfo(int id)
     {
-        return BuildingInfoDict[id];
+        BuildingInfo info;
+        return BuildingInfoDict.TryGetValue(id, out info) ? info : new BuildingInfo();
     }
 
     /// <summary>

@@ -164,7 +164,7 @@ namespace Game.Tests
 				Assert.Equal(UIMain.UI_State.PlayerAction_State, UIMain.instance.curUIState);
 				Assert.Equal(2, Manager.mCurBuilding.Building_Unique);
 				// The bar offers the upgrade at its price; the building shows its name and level.
-				Assert.True(Shows("PA1_SourceNum: 100\n") && Shows("Name: Gold Mine\n") && Shows("Level: Level 1\n"));
+				Assert.True(Shows("PA1_SourceNum: 250\n") && Shows("Name: Gold Mine\n") && Shows("Level: Level 1\n"));
 
 				// A tap on the bare ground drops the selection.
 				Tap(Screen(new Vector3(10f, 0f, -8f)));
@@ -240,17 +240,25 @@ namespace Game.Tests
 		{
 			Test(Start(a => { }), delegate
 			{
+				// The gold mine's second level waits for the castle's.
 				Tap(At(2));
+				Act(PlayerAction.Upgrade);
+				Type("click PanelAttrList/UpgradeBtn");
+				Assert.True(Shows("Needs castle level 2."));
+				Assert.Equal(1000, Data.Crystal);
+				Assert.Equal(BuildingState.NORMAL, Build(2).State);
+
+				Tap(At(1));
 				Act(PlayerAction.Upgrade);
 				Assert.Equal(UIMain.UI_State.BuildingUpgrade_State, UIMain.instance.curUIState);
 				Type("click PanelAttrList/UpgradeBtn");
-				Assert.Equal(900, Data.Crystal);
-				Assert.Equal(BuildingState.UPGRADING, Build(2).State);
+				Assert.Equal(500, Data.Gold);
+				Assert.Equal(BuildingState.UPGRADING, Build(1).State);
 				Assert.True(Shows("BuildQueueText: 0/1\n"));
 
 				StartAgain();
-				Assert.Equal(900, Data.Crystal);
-				Assert.Equal(BuildingState.UPGRADING, Build(2).State);
+				Assert.Equal(500, Data.Gold);
+				Assert.Equal(BuildingState.UPGRADING, Build(1).State);
 			});
 		}
 
@@ -284,15 +292,15 @@ namespace Game.Tests
 		{
 			Test(Start(a => a.Cash = 1), delegate
 			{
-				Tap(At(2));
+				Tap(At(1));
 				Act(PlayerAction.Upgrade);
 				Type("click PanelAttrList/UpgradeBtn");
-				Tap(At(2));
+				Tap(At(1));
 				Act(PlayerAction.FinishNow);
 				Type("click UseCashUIPanel/OKBtn");
 				Assert.Equal(0, Data.Cash);
-				Assert.Equal(2, Build(2).Level);
-				Assert.Equal(BuildingState.NORMAL, Build(2).State);
+				Assert.Equal(2, Build(1).Level);
+				Assert.Equal(BuildingState.NORMAL, Build(1).State);
 
 				// With no cash left the box sends the player to the cash shop.
 				Tap(At(3));
@@ -305,7 +313,7 @@ namespace Game.Tests
 
 				StartAgain();
 				Assert.Equal(0, Data.Cash);
-				Assert.Equal(2, Build(2).Level);
+				Assert.Equal(2, Build(1).Level);
 			});
 		}
 
@@ -319,18 +327,18 @@ namespace Game.Tests
 				Assert.Equal(1, Build(unique).Level);
 				Assert.Equal(BuildingState.NORMAL, Build(unique).State);
 
-				Tap(At(2));
+				Tap(At(1));
 				Act(PlayerAction.Upgrade);
 				Type("click PanelAttrList/UpgradeBtn");
-				Player.RunFor(11f);
-				Assert.Equal(2, Build(2).Level);
+				Player.RunFor(61f);
+				Assert.Equal(2, Build(1).Level);
 				Assert.True(Shows("BuildQueueText: 1/1\n"));
 
 				StartAgain();
 				Assert.Equal(1, Build(unique).Level);
-				Assert.Equal(2, Build(2).Level);
-				Assert.Equal(BuildingState.NORMAL, Build(2).State);
-				// Five for the tower, ten for the mine's second level.
+				Assert.Equal(2, Build(1).Level);
+				Assert.Equal(BuildingState.NORMAL, Build(1).State);
+				// Five for the tower, ten for the castle's second level.
 				Assert.Equal(15, Data.PlayerExp);
 			});
 		}

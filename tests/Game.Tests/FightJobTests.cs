@@ -54,11 +54,12 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The device's player, past the guide, with the troops of a new role, on its base.
+		/// The device's player, past the guide, with twenty soldiers, on its base.
 		/// </summary>
 		void Veteran(string device)
 		{
 			MiscJobTests.Role(device, "", 100).Destroy();
+			MiscJobTests.Soldiers(server, device, 20);
 			Start(device);
 		}
 
@@ -75,6 +76,7 @@ namespace Game.Tests
 			a.SendMsg(a.Sid, FightSend.C2LS_FightOver(2, 1, ""));
 			a.NextOf(METHODS.ID_LS2C_FightOverOK);
 			a.Destroy();
+			MiscJobTests.Soldiers(server, A, 10);
 			Veteran(B);
 			Type("type AttactTargetInput " + IdA);
 			Type("click AttackTargetUserBtn");
@@ -163,6 +165,7 @@ namespace Game.Tests
 			Assert.True(Shows(LanguageConfig.GetText(140204)));
 			Assert.Equal(UIMain.UI_State.Main_State, UI.curUIState);
 
+			MiscJobTests.Soldiers(server, A, 10);
 			Start(A);
 			Search();
 			Assert.Equal(920, GameData.instance.Gold);
@@ -178,6 +181,7 @@ namespace Game.Tests
 		public void ABattleWonBringsTheLootAndHonourHome()
 		{
 			MiscJobTests.Role(A, "", 100).Destroy();
+			MiscJobTests.Soldiers(server, A, 10);
 			PtCntUserMagicInfo spell = new PtCntUserMagicInfo();
 			spell.MagicItemID = 1;
 			spell.Num = 1;

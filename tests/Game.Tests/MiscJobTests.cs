@@ -57,6 +57,17 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Gives the server's player of the device soldiers (troop 1), which a new role hasn't.
+		/// </summary>
+		internal static void Soldiers(GameServer server, string device, int num)
+		{
+			GameServer.Account a = ((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server)).Find(x => x.MacCode == device);
+			PtCntUserTroopInfo soldiers = (PtCntUserTroopInfo)a.Role.TroopList[0];
+			soldiers.Num = num;
+			a.Role.TroopList[0] = soldiers;
+		}
+
+		/// <summary>
 		/// The player of this device, whom the game logs in as a guest.
 		/// </summary>
 		static ServerTests.Client Me(short guide = 100)
@@ -287,14 +298,7 @@ namespace Game.Tests
 		public void TheNewbieGuideWalksItsStepsAndSavesTheTaskReached()
 		{
 			Me(0).Destroy();
-			// The guide gives the first soldiers: the player has none before.
 			GameServer.Account me = Account();
-			for (int i = 0; i < me.Role.TroopList.Count; i++)
-			{
-				PtCntUserTroopInfo troop = (PtCntUserTroopInfo)me.Role.TroopList[i];
-				troop.Num = 0;
-				me.Role.TroopList[i] = troop;
-			}
 			Boot();
 			Assert.True(Shows("NewbieGuideText: Welcome, commander! Let's build up your base.\n"));
 			Type("click NewbieGuide(Clone)/Collider");

@@ -28,6 +28,12 @@ namespace Game.Tests
 
 			public Client() { Create(true); }
 
+			/// <summary>
+			/// Closes the link, and waits the moment the server takes to save the player at the close, so
+			/// that a test changing the player next doesn't change it while it is saved.
+			/// </summary>
+			public new void Destroy() { base.Destroy(); Thread.Sleep(100); }
+
 			public override void OnConnect(int sid, int refId) { Sid = sid; connected.Set(); }
 			public override void OnReceive(int sid, byte[] data)
 			{

@@ -331,6 +331,7 @@ namespace Game.Tests
 		{
 			Me("Ann").Destroy();
 			int hall = GuildHall();
+			MiscJobTests.Soldiers(server, SystemInfo.deviceUniqueIdentifier, 10);
 			ServerTests.Client bob = NewPlayer("bob", "Bob");
 			Boot();
 			GameData data = GameData.instance;

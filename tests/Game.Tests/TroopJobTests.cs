@@ -40,6 +40,7 @@ namespace Game.Tests
 			c.NextOf(METHODS.ID_LS2C_RecNewGuidePosOK);
 			c.Destroy();
 			me = ((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server)).Find(a => a.MacCode == SystemInfo.deviceUniqueIdentifier);
+			MiscJobTests.Soldiers(server, me.MacCode, 10);
 		}
 
 		public void Dispose()
@@ -411,8 +412,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there
-		/// and turns with the turn button; hurt, it is healed for cash; it is levelled with marrow and
+		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there (a
+		/// second is refused) and turns with the turn button; hurt, it is healed for cash; it is levelled with marrow and
 		/// taken back. A beast at its top level evolves with crystal and a copy of itself, and one
 		/// chosen in the decomposition mode is broken into marrow once asked. A new login shows them.
 		/// </summary>
@@ -444,6 +445,8 @@ namespace Game.Tests
 
 			Click(list + "BeastItemPanel/0/Items/2/Release/2");
 			Until(() => Shows("EX_BeastName: Stone Giant\n"));
+			Click(list + "BeastItemPanel/0/Items/0/Release/0");
+			Assert.True(Shows("This cage already holds a beast."));
 			Transform model = SummonedBeastManager.instance.mBeastPreviewModle.transform;
 			Quaternion turn = model.rotation;
 			Assert.True(Player.Press(list + "BeastRotateBtn", true));
