@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -187,8 +185,7 @@ namespace Game.Tests
 			spell.Num = 1;
 			spell.Level = 1;
 			spell.UpdStartTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-			((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server))
-				.Find(x => x.MacCode == A).Role.MagicList.Add(spell);
+			MiscJobTests.Account(server, A).Role.MagicList.Add(spell);
 			Start(A);
 			Search();
 			Type("click ShopListPanel/21");

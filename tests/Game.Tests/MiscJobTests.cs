@@ -61,7 +61,7 @@ namespace Game.Tests
 		/// </summary>
 		internal static void Soldiers(GameServer server, string device, int num)
 		{
-			GameServer.Account a = ((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server)).Find(x => x.MacCode == device);
+			GameServer.Account a = Account(server, device);
 			PtCntUserTroopInfo soldiers = (PtCntUserTroopInfo)a.Role.TroopList[0];
 			soldiers.Num = num;
 			a.Role.TroopList[0] = soldiers;
@@ -97,11 +97,16 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The server's account of this device, or null.
+		/// The server's account of the device, or null.
 		/// </summary>
+		internal static GameServer.Account Account(GameServer server, string device)
+		{
+			return ((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server)).Find(a => a.MacCode == device);
+		}
+
 		GameServer.Account Account()
 		{
-			return ((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server)).Find(a => a.MacCode == SystemInfo.deviceUniqueIdentifier);
+			return Account(server, SystemInfo.deviceUniqueIdentifier);
 		}
 
 		static bool Wait(Func<bool> condition)

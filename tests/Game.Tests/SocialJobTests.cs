@@ -1,7 +1,5 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using protocol;
 using UnityEngine;
 using VirtualWorld;
@@ -120,8 +118,7 @@ namespace Game.Tests
 		/// </summary>
 		GameServer.Account Account(string device)
 		{
-			FieldInfo accounts = typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic);
-			return ((List<GameServer.Account>)accounts.GetValue(server)).Find(a => a.MacCode == device);
+			return MiscJobTests.Account(server, device);
 		}
 
 		/// <summary>

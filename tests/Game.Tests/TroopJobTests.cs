@@ -39,7 +39,7 @@ namespace Game.Tests
 			c.SendMsg(c.Sid, TaskSend.C2LS_RecNewGuidePos(100));
 			c.NextOf(METHODS.ID_LS2C_RecNewGuidePosOK);
 			c.Destroy();
-			me = ((List<GameServer.Account>)typeof(GameServer).GetField("mAccounts", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server)).Find(a => a.MacCode == SystemInfo.deviceUniqueIdentifier);
+			me = MiscJobTests.Account(server, SystemInfo.deviceUniqueIdentifier);
 			MiscJobTests.Soldiers(server, me.MacCode, 10);
 		}
 
