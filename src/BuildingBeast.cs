@@ -794,7 +794,7 @@ public class BuildingBeast : BuildingBase
         base.BuildingStartConstruct();
         mBuildingManager.GetPlayBuildAudioSource(SelfTF.position, "building_start");
         // The state is set to Construct only after the base has started construction.
-        mState = BEAST_STATE.Construct_State;
+        ChangeBeastBuildState(BEAST_STATE.Construct_State);
     }
 
     public override bool BuildingAccelerate()
