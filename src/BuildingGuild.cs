@@ -81,6 +81,8 @@ public class BuildingGuild : BuildingBase
                 if (mBuildInfo.State == 2)
                 {
                     mState = GUILD_STATE.Construct_State;
+                    ShowHideBuildingSlider(true);
+                    ConstructFinishTime = mBuildInfo.UpdStartTime.AddSeconds(mBuildItemInfo.Time);
                     mGameData.isHaveGuildBuild = false;//无公会
                 }
                 else
@@ -266,6 +268,7 @@ public class BuildingGuild : BuildingBase
         mBuildingManager.GetPlayBuildAudioSource(SelfTF.position, "building_start");
 
         mState = GUILD_STATE.Construct_State;
+        ConstructFinishTime = mBuildInfo.UpdStartTime.AddSeconds(mBuildItemInfo.Time);
     }
    
     public override bool BuildingAccelerate()
@@ -375,8 +378,9 @@ public class BuildingGuild : BuildingBase
     public override void BuildingEndUpgrade(bool isAcc)
     {
         // The level only moves up to the guild level in game data and is never lowered. An equal
-        // or higher level does nothing.
-        if (mBuildInfo.Level < mGameData.GuildLevel)
+        // or higher level does nothing. A hall not started yet (the login's guild can come first)
+        // does it in its Init.
+        if (mBuildInfo != null && mBuildInfo.Level < mGameData.GuildLevel)
         {
             mBuildInfo.Level = (byte)mGameData.GuildLevel;
 

@@ -988,6 +988,7 @@ public class GameData
         DefenseBuildDataProcessing();
         WallBuildDataProcessing();
         DecorateBuildDataProcessing();
+        GuildBuildDataProcessing();
         DebrisDataProcessing();
 		
 		BeastBuildDataProcessing();
@@ -1262,6 +1263,20 @@ public class GameData
     /// </summary>
     private void DecorateBuildDataProcessing()
     {
+    }
+
+    /// <summary>
+    /// A guild hall in construction holds a builder until the hall itself ends it (BuildingGuild).
+    /// </summary>
+    private void GuildBuildDataProcessing()
+    {
+        foreach (CntUserBuildInfo itor in PlayerBuildInfoDict.Values)
+        {
+            if (itor.State == BuildingState.CONSTRUCTION && BuildingConfig.GetBuildingInfo(itor.BuildItemID).BuildingClass == BUILDING_TYPE.Guild)
+            {
+                RemainQueues--;
+            }
+        }
     }
 
     private void DebrisDataProcessing()
