@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using protocol;
 using UnityEngine;
 using VirtualWorld;
@@ -320,26 +321,61 @@ namespace Game.Tests
 
 
 		/// <summary>
-		/// From the guild hall a player founds a guild, takes in an applicant, sees the members, mails
-		/// them, gives gold, bids on a stronghold with a troop, puts the member out and disbands it.
+		/// The state of the player's guild hall on the server, once it has one.
+		/// </summary>
+		int HallState()
+		{
+			foreach (PtCntUserBuildInfo b in Account(SystemInfo.deviceUniqueIdentifier).Role.BuildList)
+			{
+				if (b.BuildItemID == 21)
+				{
+					return b.State;
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// A player builds a guild hall, which holds the builder for its 10 s over a new login too, and
+		/// from it founds a guild, takes in an applicant, sees the members, mails them, gives gold after a
+		/// new login, bids on a stronghold with a troop, puts the member out and disbands it.
 		/// </summary>
 		[Fact]
 		public void AGuildIsFoundedAndRunFromTheGuildHall()
 		{
 			Me("Ann").Destroy();
-			int hall = GuildHall();
+			Account(SystemInfo.deviceUniqueIdentifier).Role.Gold = 2500;
 			MiscJobTests.Soldiers(server, SystemInfo.deviceUniqueIdentifier, 10);
 			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			Boot();
+			Click("UIContainer/MainUIPanel/ShopBtn");
+			Click("UIContainer/ShopUIPanel/MilitaryShopBtn");
+			Click("ShopListPanel/2/21");
+			Vector3 from = Camera.main.WorldToScreenPoint(BuildingManager.instance.mCurBuilding.BuildingTF.position);
+			Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(10f, 0f, -7f));
+			Program.Run("drag " + (int)from.x + " " + (int)from.y + " " + (int)to.x + " " + (int)to.y);
+			Click("UIContainer/CreateBuildingUIPanel/CBOKBtn");
+			int hall = BuildingManager.instance.GetGuildBuilding().Building_Unique;
+			Player.RunFor(5f);
+			Assert.Contains("BuildQueueText: 0/1\n", Player.ScreenText());
+			Assert.True(SpinWait.SpinUntil(() => HallState() == BuildingState.CONSTRUCTION, 2000));
+			Boot();
+			Assert.Contains("BuildQueueText: 0/1\n", Player.ScreenText());
+			Player.RunFor(11f);
+			Assert.Contains("BuildQueueText: 1/1\n", Player.ScreenText());
+			Assert.Empty(Player.Errors);
+			Assert.True(SpinWait.SpinUntil(() => HallState() == BuildingState.NORMAL, 2000));
 			Boot();
 			GameData data = GameData.instance;
 
 			Act(hall, PlayerAction.Guild);
+			Click(GUILD + "TabBtns/CreatModifyTab");
 			string name = GUILD + "CreateModifyGuildPanel/NameInput";
 			Type(name, new string('\b', Text(name + "/Label").Length) + "Knights");
 			Click(GUILD + "CreateModifyGuildPanel/CheckBox3");
 			Click(GUILD + "CreateModifyGuildPanel/CreatBtn");
 			Assert.True(StartTests.RunUntil(() => Text(GUILD + "I_GuildName") == "Knights"));
-			Assert.Equal(1500, data.Gold);
+			Assert.Equal(1000, data.Gold);
 
 			bob.SendMsg(bob.Sid, GuildSend.C2LS_ApplyJoinGuild(data.GuildID));
 			OutStream os = bob.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
@@ -362,10 +398,13 @@ namespace Game.Tests
 			Assert.Equal("Gather at dawn", mail.Context);
 			Click(GUILD + "CloseBtn");
 
+			Boot();
+			data = GameData.instance;
 			Act(hall, PlayerAction.GuildUpdate);
 			Click(GUILD + "GuildUpgradePanel/ContributeGoldBtn");
 			Assert.True(StartTests.RunUntil(() => data.TCGoldTimes == 1));
-			Assert.Equal(1300, data.Gold);
+			Assert.Equal(800, data.Gold);
+			Assert.Empty(Player.Errors);
 			Assert.Equal("20/1000", Text(GUILD + "UGuildExp"));
 			Click(GUILD + "GuildUpgradePanel/CloseBtn");
 
