@@ -626,6 +626,8 @@ public static class Scenes
 		r.SI_UpgradeSoilderBtn = On<EnsureResearchSoilderBtnScript>(r.SoilderInfoPanel, "SI_UpgradeSoilderBtn").transform;
 		r.MagicInfoPanel = Add("MagicInfoPanel", r.transform).transform;
 		r.MI_UpgradeMagicBtn = On<EnsureResearchMagicBtnScript>(r.MagicInfoPanel, "MI_UpgradeMagicBtn").transform;
+		// The upgrade buttons show only while their info panel is open for an upgrade.
+		r.SI_UpgradeSoilderBtn.gameObject.active = r.MI_UpgradeMagicBtn.gameObject.active = false;
 	}
 
 	// The beast pen's panels: the summons (cash, reputation, ten times) and their result's again and

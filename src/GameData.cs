@@ -1148,6 +1148,12 @@ public class GameData
             if (itor.BuildItemID == 17 && itor.Level > 0)
             {
                 Max_Magics = BuildingLevelConfig.Military_GetDictInfo(17, itor.Level).Queuelength;
+                // A level ended here opens its spell, as BuidingMilitary's BuildingEndConstruct does.
+                CntUserMagicInfo magic = BuildMagicInfoDict[BuildingLevelConfig.Military_GetDictInfo(17, itor.Level).ArmsType];
+                if (magic.Level <= 0)
+                {
+                    magic.Level = 1;
+                }
             }
         }
     }

@@ -87,7 +87,7 @@ public partial class GameServer
 		string time = os.ReadString();
 		Account a = s.Account;
 		int index = QueueBuilding(a, buildID, magic);
-		int cost = index < 0 || addNum <= 0 ? -1 : LevelOf(magic, itemID, ReadUnit(a, magic, itemID).Level, 0).Price * addNum;
+		int cost = index < 0 || addNum <= 0 || ReadUnit(a, magic, itemID).Level == 0 ? -1 : LevelOf(magic, itemID, ReadUnit(a, magic, itemID).Level, 0).Price * addNum;
 		if(cost < 0 || (magic ? a.Role.Gold : a.Role.Crystal) < cost)
 		{
 			Fail(s, magic ? METHODS.ID_LS2C_MagicPracticeAddFail : METHODS.ID_LS2C_TroopTrainAddFail, cost < 0 ? ERR_CANNOT_NOW : ERR_NO_RESOURCES, buildID, itemID, addNum);
@@ -289,7 +289,7 @@ public partial class GameServer
 		Account a = s.Account;
 		int index = Building(a, buildID, LABORATORY);
 		UnitEntry u = index < 0 || Researching(a) ? null : ReadUnit(a, magic, itemID);
-		UnitLevel lv = u == null ? null : LevelOf(magic, itemID, u.Level, Build(a, index).Level);
+		UnitLevel lv = u == null || u.Level == 0 ? null : LevelOf(magic, itemID, u.Level, Build(a, index).Level);
 		if(lv == null || !lv.CanResearch || a.Role.Crystal < lv.UPPrice)
 		{
 			Fail(s, magic ? METHODS.ID_LS2C_MagicUpgradeLaunchFail : METHODS.ID_LS2C_TroopUpgradeLaunchFail, lv == null ? ERR_CANNOT_NOW : !lv.CanResearch ? ERR_MAX_LEVEL : ERR_NO_RESOURCES, buildID, itemID);
@@ -484,14 +484,20 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// The role's troop or spell of this id; one it hasn't had yet is at level 1, as the client
-	/// opens them.
+	/// The role's troop or spell of this id; one it hasn't had yet is at level 1 once a built barracks
+	/// or spell factory opens it (the ids up to its level's ArmsType, as the client opens them), else 0.
 	/// </summary>
 	private static UnitEntry ReadUnit(Account a, bool magic, int id)
 	{
 		UnitEntry u = new UnitEntry();
 		u.ID = id;
-		u.Level = 1;
+		foreach(PtCntUserBuildInfo b in a.Role.BuildList)
+		{
+			if(b.BuildItemID == (magic ? SPELL_FACTORY : BARRACKS) && b.Level > 0 && BuildingLevelConfig.Military_GetDictInfo(b.BuildItemID, b.Level).ArmsType >= id)
+			{
+				u.Level = 1;
+			}
+		}
 		u.UpdStartTime = Now();
 		foreach(object o in magic ? (ArrayList)a.Role.MagicList : a.Role.TroopList)
 		{

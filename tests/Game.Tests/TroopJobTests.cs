@@ -66,6 +66,19 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Puts the building last given back in its construction, started this many seconds ago.
+		/// </summary>
+		void Constructing(int seconds)
+		{
+			int i = me.Role.BuildList.Count - 1;
+			PtCntUserBuildInfo b = (PtCntUserBuildInfo)me.Role.BuildList[i];
+			b.Level = 0;
+			b.State = BuildingState.CONSTRUCTION;
+			b.UpdStartTime = DateTime.Now.AddSeconds(-seconds).ToString("yyyy-MM-dd HH:mm:ss");
+			me.Role.BuildList[i] = b;
+		}
+
+		/// <summary>
 		/// Starts the game and waits for the base.
 		/// </summary>
 		void Boot()
@@ -264,19 +277,21 @@ namespace Game.Tests
 
 		/// <summary>
 		/// In the laboratory a spell's research is paid in crystal and raises its level once its time
-		/// has passed; a spell the spell factory hasn't opened can't be chosen. A new login shows the
-		/// level.
+		/// has passed; a spell the spell factory hasn't opened (the login ended its construction) can't
+		/// be chosen. A new login shows the level.
 		/// </summary>
 		[Fact]
 		public void ResearchAMagicUpgrade()
 		{
 			string lab = Build(GameServer.LABORATORY, 215, 215);
 			Build(GameServer.SPELL_FACTORY, 185, 215);
+			Constructing(3600);
 			Boot();
 			GameData data = GameData.instance;
 			Act(lab, "Research");
-			Click("UIContainer/ResearchUIPanel/Magic/3");
+			Click("UIContainer/ResearchUIPanel/Magic/2");
 			Assert.True(Shows("This spell is not unlocked yet."));
+			Assert.False(Player.Click("UIContainer/MagicInfoPanel/MI_UpgradeMagicBtn"));
 			Click("UIContainer/ResearchUIPanel/Magic/1");
 			Click("UIContainer/MagicInfoPanel/MI_UpgradeMagicBtn");
 			Assert.Equal(800, data.Crystal);
@@ -292,7 +307,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Held down, a spell's choice in the spell factory queues spells, each paid in gold, until the
+		/// The spell factory built in this session opens the first spell, the next level the second.
+		/// Held down, a spell's choice queues spells, each paid in gold, until the
 		/// spells queued fill the storage; one taken back (asked first) gives half its gold back, one
 		/// is made when its time has passed and cash makes the rest at once. The info button shows the
 		/// spell. A new login shows the spells.
@@ -301,9 +317,13 @@ namespace Game.Tests
 		public void BrewMagicInTheSpellFactory()
 		{
 			string factory = Build(GameServer.SPELL_FACTORY, 185, 215);
+			Constructing(8);
 			Boot();
 			GameData data = GameData.instance;
+			Player.RunFor(3f);
 			Act(factory, "AdvanceSkill");
+			Hold("UIContainer/MagicWishUIPanel/2", 0f);
+			Assert.True(Shows("TextItem(Clone): Unlocked at spell factory level 2."));
 			Hold("UIContainer/MagicWishUIPanel/1", 1f);
 			List<dataprotocol.CntUserPracticeInfo> queue = data.BuildPracticeInfoDict[10].PracticeInfoList;
 			Assert.Equal(2, queue[0].Num);
