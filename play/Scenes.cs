@@ -636,6 +636,10 @@ public static class Scenes
 	static void BeastUI(Transform ui)
 	{
 		SummonedBeastManager beasts = ui.Find("SummonedBeastPanel").GetComponent<SummonedBeastManager>();
+		// A beast's preview model plays its clips on its first child, as the battle's beasts on "model".
+		foreach (BeastDescribeInfo beast in BeastConfig.BeastBattleInfoDict.Values)
+			Player.Content[beast.UIPrefab] = new string[] { "model" };
+		Player.Scripts["model"] = new System.Type[] { typeof(Animation) };
 		Transform panel = (beasts.SummonedBeastPanel = beasts.gameObject).transform;
 		beasts.BackPanel = Add("BackPanel", panel);
 		beasts.CloseBtn = BeastButton(beasts.BackPanel.transform, "CloseBtn", BeastUIBtn.BottonType.CloseBtn).transform;
