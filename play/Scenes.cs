@@ -77,6 +77,7 @@ public static class Scenes
 		"BuildingLotList: ok wrong object_tool_arrow",
 		"BuildingSlider: Slider Time",
 		"UpgradeBtn: Icon Num",
+		"SoldierItem: Level soldier",
 	};
 
 	static readonly Dictionary<BUILDING_TYPE, System.Type> BuildingScripts = new Dictionary<BUILDING_TYPE, System.Type>
