@@ -247,6 +247,11 @@ namespace Game.Tests
 				Assert.True(Shows("Needs castle level 2."));
 				Assert.Equal(1000, Data.Crystal);
 				Assert.Equal(BuildingState.NORMAL, Build(2).State);
+				// The barracks' panel shows the troop its next level trains.
+				Tap(At(7));
+				Act(PlayerAction.Upgrade);
+				Assert.True(Shows("soldier: icon_copter\n"));
+				Type("click PanelAttrList/UpgradeBtn");
 
 				Tap(At(1));
 				Act(PlayerAction.Upgrade);
