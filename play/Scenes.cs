@@ -629,11 +629,11 @@ public static class Scenes
 		r.MI_UpgradeMagicBtn = On<EnsureResearchMagicBtnScript>(r.MagicInfoPanel, "MI_UpgradeMagicBtn").transform;
 	}
 
-	// The beast pen's panels: the summons (cash, reputation, ten times) and their result's again and
-	// next buttons; the cage's beast with its take-back, heal, info and turn buttons, the list of
-	// beasts (pages of an item prefab with info, release and choose buttons), the decomposition's mode
-	// and confirm buttons and the pages' buttons; a beast's level-up, evolution and decomposition; the
-	// close and back buttons.
+	// The beast pen's panels: the summons (cash, reputation, ten times), their result's again and
+	// next buttons and the results of a summon (ten at most); the cage's beast with its take-back,
+	// heal, info and turn buttons, the list of beasts (pages of an item prefab with info, release and
+	// choose buttons), the decomposition's mode and confirm buttons and the pages' buttons; a beast's
+	// level-up, evolution and decomposition; the close and back buttons.
 	static void BeastUI(Transform ui)
 	{
 		SummonedBeastManager beasts = ui.Find("SummonedBeastPanel").GetComponent<SummonedBeastManager>();
@@ -653,6 +653,9 @@ public static class Scenes
 		beasts.BeastRewardInfo = WithContent("BeastRewardInfo", reward).transform;
 		beasts.LotteryAgainBtn = BeastButton(reward, "LotteryAgainBtn", BeastUIBtn.BottonType.LotteryAgainBtn);
 		beasts.NextBeastBtn = BeastButton(reward, "NextBeastBtn", BeastUIBtn.BottonType.NextBeastInfoBtn);
+		beasts.BeastRewardPanel = Add("BeastRewardPanel", panel);
+		beasts.RewardBeast = Add("RewardBeast", beasts.BeastRewardPanel.transform);
+		beasts.RewardBeastInfo = Items(beasts.RewardBeast.transform, "RewardBeastInfo", 0, 10).ConvertAll(item => item.transform).ToArray();
 
 		Transform manage = (beasts.BeastManagementPanel = Add("BeastManagementPanel", panel)).transform;
 		beasts.BeastCallinBtn = BeastButton(manage, "BeastCallinBtn", BeastUIBtn.BottonType.CallinButton);
