@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's Input and Screen: mouse, axes and tilt as the Player feeds them; the
-// screen size is a Player setting.
+// Stand-in for UnityEngine's Input and Screen: mouse, axes and tilt as the Player feeds them ("Mouse X"
+// unset: the mouse's move over the last frame); the screen size is a Player setting.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,6 +7,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static Vector3 mouse;
+		static Vector3 lastMouse, moved;
 		internal static Vector3 accel;
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly bool[] held = new bool[3];
@@ -24,7 +25,10 @@ namespace UnityEngine
 		public static float GetAxis(string axisName)
 		{
 			float v;
-			return axes.TryGetValue(axisName, out v) ? v : 0f;
+			if (axes.TryGetValue(axisName, out v))
+				return v;
+			// At the axis' default sensitivity, 0.1 a pixel.
+			return axisName == "Mouse X" ? moved.x * 0.1f : 0f;
 		}
 
 		internal static void Queue(int button, bool pressed)
@@ -34,6 +38,8 @@ namespace UnityEngine
 
 		internal static void NextFrame()
 		{
+			moved = mouse - lastMouse;
+			lastMouse = mouse;
 			for (int b = 0; b < 3; b++)
 			{
 				down[b] = up[b] = false;
@@ -48,7 +54,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			mouse = accel = Vector3.zero;
+			mouse = accel = lastMouse = moved = Vector3.zero;
 			axes.Clear();
 			for (int b = 0; b < 3; b++)
 			{
