@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: the beast handlers (BeastProto). A summon draws a beast from the
 // game's beast tables; beasts are put in a beast pen's cage and taken back, levelled with marrow,
-// evolved with crystal and copies of themselves, healed with cash and decomposed into marrow.
+// evolved with crystal and copies of themselves, hurt in battles, healed with cash and decomposed
+// into marrow.
 using System;
 using System.Collections.Generic;
 using protocol;
@@ -307,6 +308,24 @@ public partial class GameServer
 		Reply(s, m);
 	}
 
+	/// <summary>
+	/// The HP a player's beasts lost in a battle, as the client counts it (beast id: HP lost).
+	/// </summary>
+	private static void HurtBeasts(Account a, PtIntKeyValueList hurts)
+	{
+		foreach(PtIntKeyValueInfo kv in hurts)
+		{
+			int i = BeastIndex(a, kv.Key);
+			if(i >= 0)
+			{
+				PtCntUserBeastInfo b = (PtCntUserBeastInfo)a.Role.BeastList[i];
+				b.CurrHP = Math.Max(0, b.CurrHP - kv.Value);
+				b.LastHPCalcTime = Now();
+				a.Role.BeastList[i] = b;
+			}
+		}
+	}
+	
 	/// <summary>
 	/// The index of a beast of a logged-in role, or -1.
 	/// </summary>

@@ -287,6 +287,8 @@ public partial class GameServer
 		}
 		
 		Consume(f, troops, magics);
+		HurtBeasts(f.Attacker, beasts);
+		HurtBeasts(f.Enemy, defenseBeasts);
 		if(f.Revenge && f.Started)
 		{
 			// The reports of the enemy's attacks are taken revenge for, as the client marks them.
@@ -546,6 +548,7 @@ public partial class GameServer
 		}
 		
 		Consume(f, troops, magics);
+		HurtBeasts(s.Account, beasts);
 		f.CastleDestroyed |= castleDestroyed != 0;
 		f.Rate = Math.Max(f.Rate, rate);
 		int index = FindStage(s.Account, tuituID, pointID);
