@@ -69,7 +69,7 @@ namespace Game.Tests
 			return NewPlayer(SystemInfo.deviceUniqueIdentifier, name);
 		}
 
-		static int CreateGuild(ServerTests.Client chairman, string name, byte joinAuditType)
+		internal static int CreateGuild(ServerTests.Client chairman, string name, byte joinAuditType)
 		{
 			chairman.SendMsg(chairman.Sid, GuildSend.C2RS_CreateGuild(name, 0, "", "", joinAuditType, 0));
 			PtGuildInfo guild;

@@ -334,14 +334,20 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In the beast pen a summon for cash gives a beast of the beast table, shown by its name, and
-		/// the result's button summons again; ten at once for cash give ten. Without the cash, or
-		/// without guild points, a summon is refused. A new login shows the beasts.
+		/// In the beast pen a summon for cash gives a beast of the beast table, shown by its name and
+		/// its model, and the result's button summons again; ten at once for cash give ten; in a guild
+		/// guild points summon, again from the result. Without the cash, or the guild points, a summon
+		/// is refused. A new login shows the beasts.
 		/// </summary>
 		[Fact]
 		public void SummonBeastsInTheBeastPen()
 		{
 			string pen = Build(GameServer.BEAST_PEN, 215, 185);
+			ServerTests.Client c = new ServerTests.Client();
+			c.GuestLogin(SystemInfo.deviceUniqueIdentifier);
+			SocialJobTests.CreateGuild(c, "Knights", 1);
+			c.Destroy();
+			me.Self.GuildScore = 200;
 			me.Cash = 3830;
 			Boot();
 			GameData data = GameData.instance;
@@ -352,6 +358,8 @@ namespace Game.Tests
 			PtCntUserBeastInfo beast = (PtCntUserBeastInfo)me.Role.BeastList[0];
 			Assert.True(Shows("BeastName: " + LanguageConfig.GetText(BeastConfig.GetInfo(beast.BeastItemID).Name) + "\n"));
 			Assert.Equal(BeastConfig.GetInfoHP(beast.BeastItemID, 1, 1, 1), beast.CurrHP);
+			Player.RunFor(5f);
+			Assert.Empty(Player.Errors);
 			Click("SummonedBeastPanel/BeastReward/LotteryAgainBtn");
 			Until(() => data.BeastNum == 2);
 			Click("SummonedBeastPanel/BackPanel/CloseBtn");
@@ -364,20 +372,27 @@ namespace Game.Tests
 			Assert.Equal(170, data.Cash);
 			Click("SummonedBeastPanel/BeastReward/NextBeastBtn");
 			Click("SummonedBeastPanel/BackPanel/CloseBtn");
+			Assert.Equal(11, Player.ScreenText().Split("Beast_Icon: ").Length);
 			Click("SummonedBeastPanel/BackPanel/CloseBtn");
+			Assert.False(Shows("Beast_Icon: "));
 			Act(pen, "BeastSummone");
 			Click("SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn");
 			Assert.True(Shows("You do not have enough cash. Go to the shop?"));
 			Click("UIContainer/MessageBoxPanel/CancelBtn");
 			Click("SummonedBeastPanel/BeastSummonePanel/ReputationSummoneBtn");
+			Until(() => data.BeastNum == 13);
+			Click("SummonedBeastPanel/BeastReward/LotteryAgainBtn");
+			Until(() => data.BeastNum == 14);
+			Click("SummonedBeastPanel/BeastReward/LotteryAgainBtn");
 			Assert.True(Shows("Not enough guild points."));
 			Player.RunFrames(10);
-			Assert.Equal(12, data.BeastNum);
-			Assert.Equal(12, me.Role.BeastList.Count);
+			Assert.Equal(14, data.BeastNum);
+			Assert.Equal(14, me.Role.BeastList.Count);
 			Assert.Equal(170, me.Cash);
+			Assert.Equal(0, me.Self.GuildScore);
 
 			Boot();
-			Assert.Equal(12, GameData.instance.BeastNum);
+			Assert.Equal(14, GameData.instance.BeastNum);
 		}
 
 		/// <summary>
@@ -413,8 +428,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there (a
-		/// second is refused) and turns with the turn button; hurt, it is healed for cash; it is levelled with marrow and
-		/// taken back. A beast at its top level evolves with crystal and a copy of itself, and one
+		/// second is refused) and turns while the turn button is held and the pointer moves; it is
+		/// levelled with marrow and taken back. A beast at its top level evolves with crystal and a copy of itself, and one
 		/// chosen in the decomposition mode is broken into marrow once asked. A new login shows them.
 		/// </summary>
 		[Fact]
@@ -428,9 +443,6 @@ namespace Game.Tests
 			Beasts(1, 10, 2);
 			Beasts(2, 1, 1);
 			Beasts(3, 1, 18);
-			PtCntUserBeastInfo hurt = (PtCntUserBeastInfo)me.Role.BeastList[2];
-			hurt.CurrHP /= 2;
-			me.Role.BeastList[2] = hurt;
 			me.Role.Marrow = 100;
 			me.Role.Crystal = 60000;
 			Boot();
@@ -449,18 +461,11 @@ namespace Game.Tests
 			Assert.True(Shows("This cage already holds a beast."));
 			Transform model = SummonedBeastManager.instance.mBeastPreviewModle.transform;
 			Quaternion turn = model.rotation;
-			Assert.True(Player.Press(list + "BeastRotateBtn", true));
-			Player.SetAxis("Mouse X", 1f);
-			Player.RunFrames(3);
-			Player.SetAxis("Mouse X", 0f);
-			Player.Press(list + "BeastRotateBtn", false);
+			Type("press " + list + "BeastRotateBtn");
+			Type("drag 100 100 300 100");
+			Type("release " + list + "BeastRotateBtn");
 			Assert.NotEqual(turn, model.rotation);
 
-			int cash = data.Cash;
-			Click(list + "BeastRecoverBtn");
-			Click("UIContainer/MessageBoxPanel/YesBtn");
-			Until(() => Shows("EX_HPValue: 500\n"));
-			Assert.True(data.Cash < cash);
 			Click(list + "InfoButton");
 			Click("SummonedBeastPanel/BeastInfoPanel/BeastUpgradeBtn");
 			Click("SummonedBeastPanel/BeastUpGradePanel/UpgradeBeastBtn");
@@ -493,6 +498,44 @@ namespace Game.Tests
 			Assert.Equal(19, data.BeastNum);
 			Assert.Equal(2, data.PracticeBeastInfoDict[1].PracticeBeastInfoList[0].Ququality);
 			Assert.Equal(2, data.PracticeBeastInfoDict[2].PracticeBeastInfoList[0].Level);
+		}
+
+		/// <summary>
+		/// The beast in the cage goes into a stage's battle, which hurts it; the server keeps its HP
+		/// for a new login, and cash heals it at once.
+		/// </summary>
+		[Fact]
+		public void HealABeastHurtInABattle()
+		{
+			string pen = Build(GameServer.BEAST_PEN, 215, 185);
+			Beasts(1, 10, 1);
+			PtCntUserBeastInfo caged = (PtCntUserBeastInfo)me.Role.BeastList[0];
+			caged.State = 1;
+			caged.BindCages = me.Self.UsedMaxBuildID;
+			me.Role.BeastList[0] = caged;
+			Boot();
+			Type("click MapBtn");
+			Type("click ShopListPanel/172001");
+			Type("click world1/stage1_1/ButtonStage");
+			Type("click StageAttack/AttackBtn");
+			Until(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Pass_State);
+			Click("UIContainer/ShopListPanel/31");
+			Type("tap 300 46");
+			Assert.True(Player.RunUntil(() => Shows("WarReportFight: "), 6000));
+			Type("click ExitTuituWarBtn");
+			Settle(() => Beast(1).CurrHP < Beast(1).C_MaxHP);
+
+			Boot();
+			GameData data = GameData.instance;
+			Act(pen, "BeastManagement");
+			Assert.True(Shows("EX_BeastStatus: Recovering\n"));
+			int cash = data.Cash;
+			Click("SummonedBeastPanel/BeastManagementPanel/BeastRecoverBtn");
+			Click("UIContainer/MessageBoxPanel/YesBtn");
+			Until(() => Shows("EX_HPValue: 950\n"));
+			Assert.True(data.Cash < cash);
+			Settle(() => Beast(1).CurrHP == Beast(1).C_MaxHP);
+			Assert.Equal(data.Cash, me.Cash);
 		}
 	}
 }
