@@ -334,7 +334,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In the beast pen a summon for cash gives a beast of the beast table, shown by its name and
+		/// A beast pen bought in the shop is built when its time has passed. In it a summon for cash gives a beast of the beast table, shown by its name and
 		/// its model, and the result's button summons again; ten at once for cash give ten; in a guild
 		/// guild points summon, again from the result. Without the cash, or the guild points, a summon
 		/// is refused. A new login shows the beasts.
@@ -342,13 +342,24 @@ namespace Game.Tests
 		[Fact]
 		public void SummonBeastsInTheBeastPen()
 		{
-			string pen = Build(GameServer.BEAST_PEN, 215, 185);
 			ServerTests.Client c = new ServerTests.Client();
 			c.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			SocialJobTests.CreateGuild(c, "Knights", 1);
 			c.Destroy();
 			me.Self.GuildScore = 200;
 			me.Cash = 3830;
+			me.Role.Gold = 300;
+			Boot();
+			Type("click MainUIPanel/ShopBtn");
+			Type("click ShopUIPanel/MilitaryShopBtn");
+			Type("click ShopListPanel/2/47");
+			Type("drag 480 320 300 200");
+			Type("click CreateBuildingUIPanel/CBOKBtn");
+			Player.RunFor(11f);
+			PtCntUserBuildInfo built = (PtCntUserBuildInfo)me.Role.BuildList[me.Role.BuildList.Count - 1];
+			Settle(() => ((PtCntUserBuildInfo)me.Role.BuildList[me.Role.BuildList.Count - 1]).Level == 1);
+			string pen = "Build_47_" + built.BuildID;
+
 			Boot();
 			GameData data = GameData.instance;
 			Act(pen, "BeastSummone");
