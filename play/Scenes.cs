@@ -238,7 +238,7 @@ public static class Scenes
 		UIInput input = chat.InputFeild.AddComponent<UIInput>();
 		chat.Inputmsg = input.label = Add("Inputmsg", chat.InputFeild.transform).AddComponent<UILabel>();
 
-		// Rank lists: the main screen's button, the panel's tabs and close button, the guild rows.
+		// Rank lists: the main screen's button, the panel's tabs and close button, the player and guild rows.
 		RankListManager rank = ui.Find("RankListPanel").GetComponent<RankListManager>();
 		r.RankListPanel = rank.transform;
 		Message(r.MainUIPanel.transform, "RankListBtn", r.gameObject, "OpenRankList");
@@ -247,6 +247,9 @@ public static class Scenes
 		rank.CloesBtn = RankButton(rank, rank.transform, "CloseBtn", OnRankListBtnScript.BtnState.RankCloseBtn).transform;
 		r.iPlayerRankListPanel = Add("iPlayerRankListPanel", rank.transform).transform;
 		r.iGuildRankListPanel = Add("iGuildRankListPanel", rank.transform).transform;
+		GameObject playerRow = Template("RankListItem", r.transform);
+		playerRow.AddComponent<RankListItemButton>();
+		r.RankListItem = playerRow;
 		GameObject guildRow = Template("RankGuildListItem", r.transform);
 		RankButton(rank, guildRow.transform, "", OnRankListBtnScript.BtnState.GuildItemClick);
 		r.RankGuildListItem = guildRow;
@@ -580,6 +583,14 @@ public static class Scenes
 		void OnClick()
 		{
 			UIMain.instance.WarReportItemBtnFunc(transform);
+		}
+	}
+
+	class RankListItemButton : MonoBehaviour
+	{
+		void OnClick()
+		{
+			UIMain.instance.RankListItemBtnFunc(transform);
 		}
 	}
 

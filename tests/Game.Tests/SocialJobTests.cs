@@ -282,7 +282,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The rank lists the server makes of the players and guilds it keeps (all of no honour yet,
-		/// so in the order they came), the player's own row marked.
+		/// so in the order they came), the player's own row marked; a player's row visits that player.
 		/// </summary>
 		[Fact]
 		public void RankListsShowThePlayersAndGuilds()
@@ -316,6 +316,16 @@ namespace Game.Tests
 			Assert.DoesNotContain("NameText: Bob\n", Player.ScreenText());
 			Click("UICamera/RankListPanel/CloseBtn");
 			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
+
+			// A player's row shows the button that visits that player's base.
+			Click("UIContainer/MainUIPanel/RankListBtn");
+			const string players = "UICamera/RankListPanel/iPlayerRankListPanel/";
+			Assert.True(StartTests.RunUntil(() => Text(players + "Player4/NameText") == "Bob"));
+			Click(players + "Player4");
+			Click("VisitUserBtnPanel/CheckLookBtn");
+			Assert.True(StartTests.RunUntil(() => Player.ScreenText().Contains("PlayerName: Bob\n")));
+			Assert.Equal(SceneMain.SCENE_STATE.Visit_State, SceneMain.instance.SceneState);
+			Assert.Empty(Player.Errors);
 		}
 
 
