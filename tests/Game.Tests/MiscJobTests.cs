@@ -394,7 +394,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The login panel's editor button lists the shipped maps; one chosen is set up as a stage's
-		/// battle ground, the editor's Create adds a building to it and Save writes the map file.
+		/// battle ground, the editor's Create adds a building or debris to it and Save writes the map file.
 		/// </summary>
 		[Fact]
 		public void TheMapEditorLoadsEditsAndSavesAShippedMap()
@@ -424,6 +424,13 @@ namespace Game.Tests
 				Assert.Equal(9, manager.mCurBuilding.Building_ID);
 				Type("button Delete");
 				Assert.Equal(count, manager.PlayerBuildInfoDict.Count);
+				int debris = manager.PlayerDebrisInfoDict.Count;
+				Type("field 0 10101");
+				Type("button Create");
+				Type("button Save");
+				Type("click ShopListPanel/stage1_1");
+				Assert.Equal(debris + 1, BuildingManager.instance.PlayerDebrisInfoDict.Count);
+				Assert.Empty(Player.Errors);
 			}
 			finally
 			{
