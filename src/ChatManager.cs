@@ -448,12 +448,11 @@ public class ChatManager : MonoBehaviour
     //在世界频道发消息
     public bool SendmsgInWorldChat()
     {
-        // A world post costs 1 cash, and the cash is consumed before the length and rate checks,
-        // so it is spent even when those checks block the send.
+        // A world post costs 1 cash, taken only when the length and rate checks let it go.
         cashnum = 1;
         if(Inputmsg.text.Length != 0)
         {
-            if(SceneMain.instance.ConsumePlayerCash(cashnum))
+            if(Inputmsg.text.Length > InputmsgLength() || Time.time <= nextSend || SceneMain.instance.ConsumePlayerCash(cashnum))
             {
                 if(Inputmsg.text.Length <= InputmsgLength())
                 {
@@ -474,8 +473,8 @@ public class ChatManager : MonoBehaviour
                 {
                     UIMain.instance.PopPromptMessage(700504);
                 }
-                // Returns true once cash has been paid, even if length or rate stopped the send;
-                // false means empty input or not enough cash.
+                // Returns true once the message is sent or held back by length or rate; false means
+                // empty input or not enough cash.
                 return true;
             }
             else

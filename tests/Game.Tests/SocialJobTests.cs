@@ -228,8 +228,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// The world history comes at login; a world message reaches the other players online and
-		/// costs a cash, one sent too soon after another is held back, and a guild message reaches
-		/// the guild.
+		/// costs a cash, one sent too soon after another is held back and costs nothing, and a guild
+		/// message reaches the guild.
 		/// </summary>
 		[Fact]
 		public void ChatReachesThePlayersOnline()
@@ -263,6 +263,7 @@ namespace Game.Tests
 			Type(chat + "ChatPanl/InputFeild", "Again");
 			Click(chat + "ChatPanl/SendmsgBtn");
 			Assert.Contains(LanguageConfig.GetText(700503), Player.ScreenText());
+			Assert.Equal(cash - 1, GameData.instance.Cash);
 			bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Welcome Ann"));
 			bob.Next(METHODS.ID_RS2C_WorldChatOK);
 			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/WorldPanel/WorldOutputmsg").Contains("Bob[-]:Welcome Ann")));
