@@ -488,7 +488,7 @@ public partial class UIMain : MonoBehaviour {
 			// The base price is stored in CostNum so that ShopShieldItemInfoReflash can apply the
 			// VIP discount again each time without compounding it.
 			ShopProtectItemDict[id].CostNum = wpinfo.Price;
-			ShopProtectItemDict[id].Name.text = wpinfo.Name;
+			ShopProtectItemDict[id].Name.text = LanguageConfig.GetText(int.Parse(wpinfo.Name));
 		}
 
 		if(mTemp_tra != null)

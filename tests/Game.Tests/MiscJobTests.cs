@@ -250,6 +250,7 @@ namespace Game.Tests
 			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
 
 			Assert.True(Player.Click("UIContainer/MainUIPanel/ProtectTime"));
+			Assert.True(Shows("Name: Shield (1 hour)\n"));
 			Assert.True(Player.Click("UIContainer/ShopListPanel/1/1"));
 			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
 			Assert.Equal(cash - 10, data.Cash);

@@ -56,9 +56,10 @@ public class UILabel : UIWidget
 		get { return mText.Split('\n').Length; }
 	}
 
+	// As the UI library's label does, the two characters \n in a text show as a line break.
 	public override string ScreenText()
 	{
-		return Shown && mText.Length > 0 ? mText : null;
+		return Shown && mText.Length > 0 ? mText.Replace("\\n", "\n") : null;
 	}
 }
 
