@@ -167,7 +167,7 @@ public class MagicBase : MonoBehaviour {
 		// Power is always taken from AffectB, floored; Wild reuses AffectB as its move-speed buff.
 		mInfo.effectPower = Mathf.FloorToInt(attrInfo.AffectB);
 		mInfo.effectRange = attrInfo.AffectRadius;
-		mInfo.effectAttackType = (int)ATTACK_TYPE.MAGIC_ATTACK;
+		mInfo.effectAttackType = (int)ReportSkillID.ATTACK_HURT;
 		
 		mInfo.buffTime = attrInfo.LeaveTime;
 		
