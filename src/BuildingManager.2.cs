@@ -3495,7 +3495,7 @@ public class BuildingManager : MonoBehaviour
 		if(udi.PosX == 0 || udi.PosY == 0)
 		{
 			int tt=0;
-			MAP_CORRD o_ldmc = new MAP_CORRD();
+			MAP_CORRD o_ldmc = null;
 			while(true)
 			{
 				tt++;

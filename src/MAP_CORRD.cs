@@ -1,8 +1,7 @@
 /// <summary>
-/// A cell of a map grid (50, 200 or 400 cells a side). It is a value: an assignment copies it, and
-/// == compares the cells.
+/// A cell of a map grid (50, 200 or 400 cells a side). == compares the cells.
 /// </summary>
-public struct MAP_CORRD
+public class MAP_CORRD
 {
 	public int x;
 	public int y;
