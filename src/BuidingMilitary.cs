@@ -2618,7 +2618,7 @@ public class BuidingMilitary : BuildingBase
                     List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
                     info.Add(UseCashForBuildUpgradeSourceNotEnough);
                     info.Add(PE_Upgrade);
-                    mBuildingManager.ShowUseCash(USECASH_TYPE.GoldNotEnough, mSceneMain.GetPlayerGoldBalance(MilitaryLevelInfo.Gold), default(DateTime), info, null);
+                    mBuildingManager.ShowUseCash(USECASH_TYPE.GoldNotEnough, mSceneMain.GetPlayerGoldBalance(MilitaryLevelInfo.Gold), default(DateTime), info);
                 }
             }
             else if (MilitaryLevelInfo.Crystal > 0)
@@ -2629,7 +2629,7 @@ public class BuidingMilitary : BuildingBase
                     List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
                     info.Add(UseCashForBuildUpgradeSourceNotEnough);
                     info.Add(PE_Upgrade);
-                    mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(MilitaryLevelInfo.Crystal), default(DateTime), info, null);
+                    mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(MilitaryLevelInfo.Crystal), default(DateTime), info);
                 }
             }
             else if (MilitaryLevelInfo.Cash > 0)
@@ -2647,7 +2647,7 @@ public class BuidingMilitary : BuildingBase
         {
             List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
             info.Add(PE_Upgrade);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildQueueNotEnough, 0, default(DateTime), info, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildQueueNotEnough, 0, default(DateTime), info);
         }
         return false;
     }
@@ -2673,7 +2673,7 @@ public class BuidingMilitary : BuildingBase
         {
             List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
             info.Add(BuildingAccelerate);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildUCAcc, requireCash, default(DateTime), info, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildUCAcc, requireCash, default(DateTime), info);
         }
     }
 
@@ -3121,7 +3121,7 @@ public class BuidingMilitary : BuildingBase
             List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
             info.Add(ResearchSoilderAccelerate);
             info.Add(ResearchOneSoilder);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.SoilderResearchNotFinish, 0, curFinishResearchTime, info, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.SoilderResearchNotFinish, 0, curFinishResearchTime, info);
             return false;
         }
         if (ResearchMagicFlag != 0)
@@ -3130,7 +3130,7 @@ public class BuidingMilitary : BuildingBase
             List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
             info.Add(ResearchMagicAccelerate);
             info.Add(ResearchOneSoilder);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.MagicResearchNotFinish, 0, curFinishResearchMagicTime, info, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.MagicResearchNotFinish, 0, curFinishResearchMagicTime, info);
             return false;
         }
 
@@ -3143,7 +3143,7 @@ public class BuidingMilitary : BuildingBase
                 List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
                 info.Add(UseCashForResearchSourceNotEnough1);
                 info.Add(ResearchOneSoilder);
-                mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(soilderleveinfo.UPPrice), default(DateTime), info, null);
+                mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(soilderleveinfo.UPPrice), default(DateTime), info);
             }
             else
             {
@@ -3202,7 +3202,7 @@ public class BuidingMilitary : BuildingBase
             List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
             info.Add(ResearchMagicAccelerate);
             info.Add(ResearchOneMagic);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.MagicResearchNotFinish, 0, curFinishResearchMagicTime, info, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.MagicResearchNotFinish, 0, curFinishResearchMagicTime, info);
             return false;
         }
         if (ResearchSoilderFlag != 0)
@@ -3211,7 +3211,7 @@ public class BuidingMilitary : BuildingBase
             List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
             info.Add(ResearchSoilderAccelerate);
             info.Add(ResearchOneMagic);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.SoilderResearchNotFinish, 0, curFinishResearchTime, info, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.SoilderResearchNotFinish, 0, curFinishResearchTime, info);
             return false;
         }
 
@@ -3224,7 +3224,7 @@ public class BuidingMilitary : BuildingBase
                 List<TNRB_DELEGATE> info = new List<TNRB_DELEGATE>();
                 info.Add(UseCashForResearchSourceNotEnough2);
                 info.Add(ResearchOneMagic);
-                mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(magicleveinfo.UPPrice), default(DateTime), info, null);
+                mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(magicleveinfo.UPPrice), default(DateTime), info);
             }
             else
             {

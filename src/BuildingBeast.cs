@@ -667,7 +667,7 @@ public class BuildingBeast : BuildingBase
                     // calls PE_Upgrade again.
                     nolist.Add(UseCashForBuildUpgradeSourceNotEnough);
                     nolist.Add(PE_Upgrade);
-                    mBuildingManager.ShowUseCash(USECASH_TYPE.GoldNotEnough, mSceneMain.GetPlayerGoldBalance((int)mLevelInfo.Gold), new DateTime(), nolist, null);
+                    mBuildingManager.ShowUseCash(USECASH_TYPE.GoldNotEnough, mSceneMain.GetPlayerGoldBalance((int)mLevelInfo.Gold), new DateTime(), nolist);
                 }
             }
             else if (mLevelInfo.Crystal > 0)
@@ -678,7 +678,7 @@ public class BuildingBeast : BuildingBase
                     List<TNRB_DELEGATE> nolist = new List<TNRB_DELEGATE>();
                     nolist.Add(UseCashForBuildUpgradeSourceNotEnough);
                     nolist.Add(PE_Upgrade);
-                    mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance((int)mLevelInfo.Crystal), new DateTime(), nolist, null);
+                    mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance((int)mLevelInfo.Crystal), new DateTime(), nolist);
                 }
             }
             else if (mLevelInfo.Cash > 0)
@@ -697,7 +697,7 @@ public class BuildingBeast : BuildingBase
 
         List<TNRB_DELEGATE> list1 = new List<TNRB_DELEGATE>();
         list1.Add(PE_Upgrade);
-        mBuildingManager.ShowUseCash(USECASH_TYPE.BuildQueueNotEnough, 0, new DateTime(), list1, null);
+        mBuildingManager.ShowUseCash(USECASH_TYPE.BuildQueueNotEnough, 0, new DateTime(), list1);
         return false;
     }
 
@@ -723,7 +723,7 @@ public class BuildingBeast : BuildingBase
         {
             List<TNRB_DELEGATE> list = new List<TNRB_DELEGATE>();
             list.Add(BuildingAccelerate);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildUCAcc, cash, new DateTime(), list, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildUCAcc, cash, new DateTime(), list);
         }
 
     }

@@ -2627,7 +2627,7 @@ public class BuildingManager : MonoBehaviour
         mUIMain.SetCBCurCorrdRight(CurCorrdRight);
     }
 
-    public void ShowUseCash(USECASH_TYPE type, int data1, DateTime time1, List<TNRB_DELEGATE> UseCashToDoList, TNRN_DELEGATE UseCashNotToDo)
+    public void ShowUseCash(USECASH_TYPE type, int data1, DateTime time1, List<TNRB_DELEGATE> UseCashToDoList, TNRN_DELEGATE UseCashNotToDo = null)
     {
         switch (type)
         {

@@ -1434,7 +1434,7 @@ public class BuildingProduce : BuildingBase {
                     List<TNRB_DELEGATE> _list = new List<TNRB_DELEGATE>();
                     _list.Add(UseCashForBuildUpgradeSourceNotEnough);
                     _list.Add(PE_Upgrade);
-                    mBuildingManager.ShowUseCash(USECASH_TYPE.GoldNotEnough, mSceneMain.GetPlayerGoldBalance(SourceLevelInfo.Gold),DateTime.MinValue,_list, null);
+                    mBuildingManager.ShowUseCash(USECASH_TYPE.GoldNotEnough, mSceneMain.GetPlayerGoldBalance(SourceLevelInfo.Gold),DateTime.MinValue,_list);
                     return false;
                 }
             } else if (SourceLevelInfo.Crystal > 0) {
@@ -1443,7 +1443,7 @@ public class BuildingProduce : BuildingBase {
                     List<TNRB_DELEGATE> _list = new List<TNRB_DELEGATE>();
                     _list.Add(UseCashForBuildUpgradeSourceNotEnough);
                     _list.Add(PE_Upgrade);
-                    mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(SourceLevelInfo.Crystal),DateTime.MinValue, _list, null);
+                    mBuildingManager.ShowUseCash(USECASH_TYPE.CrystalNotEnough, mSceneMain.GetPlayerCrystalBalance(SourceLevelInfo.Crystal),DateTime.MinValue, _list);
                     return false;
                 }
             } else if (SourceLevelInfo.Cash > 0) {
@@ -1457,7 +1457,7 @@ public class BuildingProduce : BuildingBase {
         } else {
             List<TNRB_DELEGATE> _list = new List<TNRB_DELEGATE>();
             _list.Add(PE_Upgrade);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildQueueNotEnough,0,DateTime.MinValue, _list, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildQueueNotEnough,0,DateTime.MinValue, _list);
             return false;
         }
     }
@@ -1477,7 +1477,7 @@ public class BuildingProduce : BuildingBase {
         } else {
             List<TNRB_DELEGATE> _list = new List<TNRB_DELEGATE>();
             _list.Add(BuildingAccelerate);
-            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildUCAcc, _cash,DateTime.MinValue, _list, null);
+            mBuildingManager.ShowUseCash(USECASH_TYPE.BuildUCAcc, _cash,DateTime.MinValue, _list);
         }
     }
 

@@ -1018,7 +1018,7 @@ public class GuildManager : MonoBehaviour
 			List<TNRB_DELEGATE> funcList = new List<TNRB_DELEGATE>();
 			funcList.Add(UseCashForCreatGuildNotEnough);
 			funcList.Add(CreatGuild);
-			BuildingManager.instance.ShowUseCash(USECASH_TYPE.GoldNotEnough, SceneMain.instance.GetPlayerGoldBalance(GameDefine.CreateGuildCost), new System.DateTime(), funcList, null);
+			BuildingManager.instance.ShowUseCash(USECASH_TYPE.GoldNotEnough, SceneMain.instance.GetPlayerGoldBalance(GameDefine.CreateGuildCost), new System.DateTime(), funcList);
 			return false;
 		}
 		
