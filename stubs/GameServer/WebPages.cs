@@ -127,10 +127,6 @@ public partial class GameServer
 			// A new order, which stays unpaid: no payment reaches this stand-in.
 			text = HttpUtility.UrlEncode("{\"orderid\":\"" + (++mOrderNo) + "\",\"state\":\"unpaid\"}");
 		}
-		else if(IsPage(path, GameDefine.TRADE_WEB_ADDRESS))
-		{
-			text = "unpaid";
-		}
 		return text != null ? Encoding.UTF8.GetBytes(text) : null;
 	}
 	

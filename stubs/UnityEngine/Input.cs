@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Input and Screen: mouse, axes and tilt as the Player feeds them; the
+// Stand-in for UnityEngine's Input and Screen: mouse and axes as the Player feeds them, no tilt; the
 // screen size is a Player setting.
 using System.Collections.Generic;
 
@@ -7,7 +7,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static Vector3 mouse;
-		internal static Vector3 accel;
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly bool[] held = new bool[3];
 		static readonly bool[] down = new bool[3];
@@ -15,7 +14,7 @@ namespace UnityEngine
 		static readonly Queue<bool>[] queued = { new Queue<bool>(), new Queue<bool>(), new Queue<bool>() };
 
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static Vector3 acceleration { get { return accel; } }
+		public static Vector3 acceleration { get { return Vector3.zero; } }
 
 		public static bool GetMouseButton(int button) { return held[button]; }
 		public static bool GetMouseButtonDown(int button) { return down[button]; }
@@ -48,7 +47,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			mouse = accel = Vector3.zero;
+			mouse = Vector3.zero;
 			axes.Clear();
 			for (int b = 0; b < 3; b++)
 			{

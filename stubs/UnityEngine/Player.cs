@@ -280,7 +280,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Input fed to the game (Input.mousePosition, GetMouseButton*, GetAxis, acceleration).
+		// Input fed to the game (Input.mousePosition, GetMouseButton*, GetAxis).
 		public static void SetMousePosition(Vector3 position)
 		{
 			Input.mouse = position;
@@ -295,11 +295,6 @@ namespace UnityEngine
 		public static void SetAxis(string axisName, float value)
 		{
 			Input.axes[axisName] = value;
-		}
-
-		public static void SetAcceleration(Vector3 acceleration)
-		{
-			Input.accel = acceleration;
 		}
 
 		// IMGUI: the next GUI.Button with this caption returns true once.
