@@ -217,7 +217,8 @@ public class GameData
     private void OtherInfoInit()
     {
         PlayerBuildInfoDict = new Dictionary<int, CntUserBuildInfo>();
-        // The building lists kept by kind are of the buildings of the last login.
+        // The troop and spell lists received next read the military buildings before BuildDataProcessing:
+        // the lists kept by kind of the last login go.
         SourceBuildList = MilitaryBuildList = DefenseBuildList = WallBuildList = DecorateBuildList = BeastBuildList = null;
         BuildTrainInfoDict = new Dictionary<int, CntUserTrainBuildInfo>();
         BuildTroopInfoDict = new Dictionary<int, CntUserTroopInfo>();
