@@ -131,6 +131,7 @@ namespace Game.Tests
 			{
 				server.Stop();
 				Player.Reset();
+				Directory.Delete(Path.GetDirectoryName(server.DataFolder), true);
 			}
 		}
 

@@ -35,6 +35,7 @@ namespace Game.Tests
 			server.Stop();
 			Player.Reset();
 			Player.DeviceId = Environment.MachineName;
+			Directory.Delete(run, true);
 		}
 
 		/// <summary>
@@ -68,7 +69,7 @@ namespace Game.Tests
 		/// </summary>
 		void Attacked()
 		{
-			ServerTests.Client a = MiscJobTests.Role(A, "", 100);
+			SocialJobTests.Client a = MiscJobTests.Role(A, "", 100);
 			a.SendMsg(a.Sid, FightSend.C2LS_FightOneRequest(1, 1, ""));
 			a.NextOf(METHODS.ID_LS2C_FightOneRequestOK);
 			a.SendMsg(a.Sid, FightSend.C2LS_FightOver(2, 1, ""));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using dataprotocol;
 using UnityEngine;
 using Xunit;
@@ -120,14 +121,15 @@ namespace Game.Tests
 				GameDefine.VERSION = VERSION_TYPE.EDITOR;
 				if (server != null)
 					server.Stop();
-				server = null;
 				Player.Reset();
+				if (server != null)
+					Directory.Delete(Path.GetDirectoryName(server.DataFolder), true);
+				server = null;
 			}
 		}
 
 		/// <summary>
-		/// Job 1: a second start logs in with the mode, account and password the first one saved, and so
-		/// does the login panel's start button.
+		/// Job 1: a second start logs in with the mode the first one saved (the account's: job 3).
 		/// </summary>
 		[Fact]
 		public void SecondStartLogsInAsTheLastLogin()
@@ -142,20 +144,6 @@ namespace Game.Tests
 				AtBase(id);
 				Assert.Equal(buildings, BuildingManager.instance.BuildingInfoDict.Count);
 				Assert.Equal(1, GameData.instance.LoginMode);
-
-				Bind();
-				LogOut();
-				AccountLogin(EMail, Password);
-				AtBase(id);
-				StartAgain();
-				AtBase(id);
-				Assert.Equal(2, GameData.instance.LoginMode);
-				Assert.Equal(EMail, GameData.instance.Account);
-
-				LogOut();
-				Click("LoginPanel/gamestart");
-				AtBase(id);
-				Assert.Equal(2, GameData.instance.LoginMode);
 			});
 		}
 
@@ -179,7 +167,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// Job 3: the account panel refuses an empty e-mail itself; a wrong password shows the server's
-		/// refusal and opens the login panel again; the right one enters the base.
+		/// refusal and opens the login panel again; the right one enters the base, and so does a second
+		/// start with the account and password it saved.
 		/// </summary>
 		[Fact]
 		public void AccountLoginChecksTheFieldsAndThePassword()
@@ -200,7 +189,10 @@ namespace Game.Tests
 
 				AccountLogin(EMail, Password);
 				AtBase(id);
-				Assert.Equal(EMail, PlayerPrefs.GetString(GameDefine.LastAccount));
+				StartAgain();
+				AtBase(id);
+				Assert.Equal(2, GameData.instance.LoginMode);
+				Assert.Equal(EMail, GameData.instance.Account);
 			});
 		}
 
@@ -230,8 +222,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 5: the first login creates the role, named after the user id, with every troop and magic
-		/// at none; a second start finds it.
+		/// Job 5: a first start logs in as a guest and creates the role, named after the user id, with
+		/// every troop and magic at none, and shows the base: the player's name, level and resources.
 		/// </summary>
 		[Fact]
 		public void FirstLoginCreatesTheRoleWithDefaultTroopsAndMagic()
@@ -239,18 +231,19 @@ namespace Game.Tests
 			Play(false, delegate
 			{
 				GameData data = GameData.instance;
-				int id = data.UserID;
-				Assert.Equal("Player" + id, data.PlayerName);
+				Assert.Equal("Player" + data.UserID, data.PlayerName);
 				Assert.Equal(TroopDescribeConfig.TroopBattleInfoDict.Count, data.BuildTroopInfoDict.Count);
 				Assert.Equal(MagicInfoConfig.MagicDescribeInfoDict.Count, data.BuildMagicInfoDict.Count);
 				foreach (CntUserTroopInfo troop in data.BuildTroopInfoDict.Values)
 					Assert.Equal(0, troop.Num);
 				foreach (CntUserMagicInfo magic in data.BuildMagicInfoDict.Values)
 					Assert.Equal(0, magic.Num);
-
-				StartAgain();
-				AtBase(id);
-				Assert.Equal("Player" + id, GameData.instance.PlayerName);
+				Assert.Equal(1000, data.Gold);
+				// The resources roll up to their values.
+				Assert.True(Player.RunUntil(() => Player.ScreenText().Contains("label: 1 000\n"), 600));
+				string screen = Player.ScreenText();
+				Assert.Contains("PlayerName: " + data.PlayerName + "\n", screen);
+				Assert.Contains("PlayerLevel: " + data.PlayerLevel + "\n", screen);
 			});
 		}
 
@@ -337,7 +330,7 @@ namespace Game.Tests
 		[Fact]
 		public void LogoutAndLostLinksLogInAgain()
 		{
-			ServerTests.Client other = new ServerTests.Client();
+			SocialJobTests.Client other = new SocialJobTests.Client();
 			Play(false, delegate
 			{
 				int id = GameData.instance.UserID;

@@ -34,15 +34,16 @@ namespace Game.Tests
 			server.Stop();
 			Player.Reset();
 			GameDefine.VERSION = VERSION_TYPE.EDITOR;
+			Directory.Delete(run, true);
 		}
 
 		/// <summary>
 		/// A player on a link of its own with its role made, the guide reached at this task (0: not
 		/// begun, past the last: done).
 		/// </summary>
-		internal static ServerTests.Client Role(string device, string name, short guide)
+		internal static SocialJobTests.Client Role(string device, string name, short guide)
 		{
-			ServerTests.Client c = new ServerTests.Client();
+			SocialJobTests.Client c = new SocialJobTests.Client();
 			c.GuestLogin(device);
 			PtUserRoleCreateInfo create = new PtUserRoleCreateInfo();
 			create.RoleName = name;
@@ -70,7 +71,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The player of this device, whom the game logs in as a guest.
 		/// </summary>
-		static ServerTests.Client Me(short guide = 100)
+		static SocialJobTests.Client Me(short guide = 100)
 		{
 			return Role(SystemInfo.deviceUniqueIdentifier, "", guide);
 		}
@@ -137,7 +138,7 @@ namespace Game.Tests
 		/// </summary>
 		static PtCntUserSelfInfo Self(out PtCntUserRoleInfo role)
 		{
-			ServerTests.Client me = new ServerTests.Client();
+			SocialJobTests.Client me = new SocialJobTests.Client();
 			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			me.SendMsg(me.Sid, LoginSend.C2LS_UserEnterGame());
 			OutStream os = me.NextOf(METHODS.ID_LS2C_UserEnterGameOK_Send1);
@@ -157,7 +158,7 @@ namespace Game.Tests
 		[Fact]
 		public void TaskProgressFollowsThePlayerAndItsAwardIsTaken()
 		{
-			ServerTests.Client me = Me();
+			SocialJobTests.Client me = Me();
 			me.SendMsg(me.Sid, BuildSend.C2LS_BuildingUpgrade(1, 1, Now(-120)));
 			me.NextOf(METHODS.ID_LS2C_BuildingUpgradeOK);
 			me.SendMsg(me.Sid, BuildSend.C2LS_BuildingFinish(2, 1, Now()));
@@ -182,7 +183,7 @@ namespace Game.Tests
 			Assert.True(Player.Click("InfoBackPanel/CloseInfoBtn"));
 			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
 
-			me = new ServerTests.Client();
+			me = new SocialJobTests.Client();
 			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			me.SendMsg(me.Sid, TaskSend.C2LS_TakeTaskAward(3));
 			me.NextOf(METHODS.ID_LS2C_TakeTaskAwardFail);
@@ -244,8 +245,9 @@ namespace Game.Tests
 			Assert.True(Player.Click("UIContainer/CashShopBtn"));
 			Assert.True(Player.Click("UIContainer/ShopListPanel/4/2001"));
 			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
-			Assert.Equal(gold + data.Max_Gold / 10, data.Gold);
-			Assert.Equal(cash - SceneMain.EC_GOLD_NEED_CASH(data.Max_Gold / 10), data.Cash);
+			// A tenth of what the castle (1000) and the gold store (1500) hold, at 200 gold a cash rounded up.
+			Assert.Equal(gold + 250, data.Gold);
+			Assert.Equal(cash - 2, data.Cash);
 			cash = data.Cash;
 			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
 
@@ -259,7 +261,7 @@ namespace Game.Tests
 
 			PtCntUserRoleInfo role = new PtCntUserRoleInfo();
 			Assert.True(SpinWait.SpinUntil(() => Self(out role).ProtectHoldSeconds == hold + 3600, 3000));
-			Assert.Equal(gold + data.Max_Gold / 10, role.Gold);
+			Assert.Equal(gold + 250, role.Gold);
 		}
 
 		/// <summary>

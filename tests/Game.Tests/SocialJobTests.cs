@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Threading;
+using HTSocket;
 using protocol;
 using UnityEngine;
 using VirtualWorld;
@@ -17,6 +20,97 @@ namespace Game.Tests
 	[Collection("GameServer")]
 	public class SocialJobTests : IDisposable
 	{
+		/// <summary>
+		/// The client's link, keeping the replies: proxy messages as they come, game replies unwrapped.
+		/// </summary>
+		internal class Client : HtNetLinkWork
+		{
+			public int Sid = -1;
+			readonly ManualResetEventSlim connected = new ManualResetEventSlim();
+			readonly Queue<byte[]> replies = new Queue<byte[]>();
+
+			public Client() { Create(true); }
+
+			/// <summary>
+			/// Closes the link, and waits the moment the server takes to save the player at the close, so
+			/// that a test changing the player next doesn't change it while it is saved.
+			/// </summary>
+			public new void Destroy() { base.Destroy(); Thread.Sleep(100); }
+
+			public override void OnConnect(int sid, int refId) { Sid = sid; connected.Set(); }
+			public override void OnReceive(int sid, byte[] data)
+			{
+				OutStream os = new OutStream(data);
+				if (os.ReadShort() == METHODS.ID_PS2C_CommunitToClient) {
+					os.ReadShort();
+					os.ReadLong();
+					PtByteList inner;
+					METHODS.PtByteList_Read(os, out inner);
+					data = ConvertPtByteList2ArrForProtocol(inner);
+				}
+				replies.Enqueue(data);
+			}
+
+			public void Open(string host, int port)
+			{
+				connected.Reset();
+				Connect(host, port, 0);
+				Assert.True(connected.Wait(5000));
+			}
+
+			/// <summary>
+			/// The next reply, which must have the given id; the stream is left after the id.
+			/// </summary>
+			public OutStream Next(short id)
+			{
+				for (int i = 0; i < 500 && replies.Count == 0; i++) {
+					Update();
+					Thread.Sleep(10);
+				}
+				OutStream os = new OutStream(replies.Dequeue());
+				Assert.Equal(id, os.ReadShort());
+				return os;
+			}
+
+			/// <summary>
+			/// The next reply with the given id, passing over the others.
+			/// </summary>
+			public OutStream NextOf(short id)
+			{
+				for (int i = 0; i < 500; i++) {
+					Update();
+					while (replies.Count > 0) {
+						OutStream os = new OutStream(replies.Dequeue());
+						if (os.ReadShort() == id) {
+							return os;
+						}
+					}
+					Thread.Sleep(10);
+				}
+				throw new TimeoutException("no reply " + id);
+			}
+
+			/// <summary>
+			/// Logs in as a guest through the agent, as Netbase does, up to the login reply and the session code.
+			/// </summary>
+			public void GuestLogin(string device)
+			{
+				Open(GameDefine.GAME_NETWORK_ADDRESS, GameServer.POLICY_PORT);
+				Open(GameDefine.GAME_NETWORK_ADDRESS, GameDefine.GAME_NETWORK_PORT);
+				SendMsg(Sid, protocol.ServerCommunit_PS6C.ClientCallback.SendCallback.C2PAS_AllocEntryPS(), false);
+				OutStream os = Next(METHODS.ID_PAS2C_AllocEntryPSResult);
+				os.ReadString();
+				string addr = os.ReadString();
+				short port = os.ReadShort();
+				Assert.True(GameMain.VersionCodeCheck(os.ReadString()));
+				CloseLink(Sid);
+				Open(addr, port);
+				SendMsg(Sid, LoginSend.C2AS_UserLoginWithMacCode(device, 0));
+				Next(METHODS.ID_AS2C_UserLoginWithMacCodeOK);
+				Next(METHODS.ID_PS2C_SendReconnXcode);
+			}
+		}
+
 		readonly string run = Path.Combine(Path.GetTempPath(), "SocialJobTests-" + Guid.NewGuid().ToString("N"));
 		GameServer server;
 
@@ -43,14 +137,15 @@ namespace Game.Tests
 		{
 			server.Stop();
 			Player.Reset();
+			Directory.Delete(run, true);
 		}
 
 		/// <summary>
 		/// A new player on a link of its own, with a role of this name, past the newbie guide.
 		/// </summary>
-		static ServerTests.Client NewPlayer(string device, string name)
+		static Client NewPlayer(string device, string name)
 		{
-			ServerTests.Client c = new ServerTests.Client();
+			Client c = new Client();
 			c.GuestLogin(device);
 			PtUserRoleCreateInfo create = new PtUserRoleCreateInfo();
 			create.RoleName = name;
@@ -64,12 +159,12 @@ namespace Game.Tests
 		/// <summary>
 		/// The player of this device, whom the game logs in as a guest.
 		/// </summary>
-		static ServerTests.Client Me(string name)
+		static Client Me(string name)
 		{
 			return NewPlayer(SystemInfo.deviceUniqueIdentifier, name);
 		}
 
-		static int CreateGuild(ServerTests.Client chairman, string name, byte joinAuditType)
+		static int CreateGuild(Client chairman, string name, byte joinAuditType)
 		{
 			chairman.SendMsg(chairman.Sid, GuildSend.C2RS_CreateGuild(name, 0, "", "", joinAuditType, 0));
 			PtGuildInfo guild;
@@ -176,9 +271,9 @@ namespace Game.Tests
 		[Fact]
 		public void MailIsCountedReadDeletedAndCleared()
 		{
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			Client bob = NewPlayer("bob", "Bob");
 			int guildID = CreateGuild(bob, "Knights", 1);
-			ServerTests.Client me = Me("Ann");
+			Client me = Me("Ann");
 			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
 			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
 			me.Destroy();
@@ -216,7 +311,7 @@ namespace Game.Tests
 			Assert.DoesNotContain("MailType:", Player.ScreenText());
 
 			// A new login finds the box as it was left.
-			me = new ServerTests.Client();
+			me = new Client();
 			me.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			me.SendMsg(me.Sid, protocol.MailProto.ClientCallback.SendCallback.C2BS_GetMyMailList(1));
 			OutStream os = me.NextOf(METHODS.ID_BS2C_GetMyMailListOK);
@@ -235,11 +330,11 @@ namespace Game.Tests
 		public void ChatReachesThePlayersOnline()
 		{
 			string english = LanguageConfig.ELanguage.English.ToString();
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			Client bob = NewPlayer("bob", "Bob");
 			int guildID = CreateGuild(bob, "Knights", 1);
 			bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Hello all"));
 			bob.NextOf(METHODS.ID_RS2C_WorldChatOK);
-			ServerTests.Client me = Me("Ann");
+			Client me = Me("Ann");
 			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
 			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
 			me.Destroy();
@@ -287,11 +382,11 @@ namespace Game.Tests
 		[Fact]
 		public void RankListsShowThePlayersAndGuilds()
 		{
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			Client bob = NewPlayer("bob", "Bob");
 			int knights = CreateGuild(bob, "Knights", 1);
-			ServerTests.Client carl = NewPlayer("carl", "Carl");
+			Client carl = NewPlayer("carl", "Carl");
 			CreateGuild(carl, "Owls", 1);
-			ServerTests.Client me = Me("Ann");
+			Client me = Me("Ann");
 			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(knights));
 			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
 			me.Destroy();
@@ -329,7 +424,7 @@ namespace Game.Tests
 			Me("Ann").Destroy();
 			int hall = GuildHall();
 			MiscJobTests.Soldiers(server, SystemInfo.deviceUniqueIdentifier, 10);
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			Client bob = NewPlayer("bob", "Bob");
 			Boot();
 			GameData data = GameData.instance;
 
@@ -404,7 +499,7 @@ namespace Game.Tests
 		[Fact]
 		public void AGuildIsFoundJoinedHandedOnAndLeft()
 		{
-			ServerTests.Client bob = NewPlayer("bob", "Bob");
+			Client bob = NewPlayer("bob", "Bob");
 			int guildID = CreateGuild(bob, "Knights", 1);
 			Me("Ann").Destroy();
 			int hall = GuildHall();

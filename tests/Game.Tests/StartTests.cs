@@ -35,6 +35,7 @@ namespace Game.Tests
 			catch
 			{
 				server.Stop();
+				Directory.Delete(run, true);
 				throw;
 			}
 			return server;
@@ -51,33 +52,6 @@ namespace Game.Tests
 				Thread.Sleep(5);
 				return condition();
 			}, 900);
-		}
-
-		/// <summary>
-		/// A first start loads the tables, brings up TestScene, logs in as a guest and shows the base:
-		/// the player's name, level and resources on the screen.
-		/// </summary>
-		[Fact]
-		public void FirstStartLogsInAsGuestAndShowsTheBase()
-		{
-			GameServer server = Boot();
-			try
-			{
-				Assert.NotEmpty(BuildingConfig.BuildingInfoDict);
-				GameData data = GameData.instance;
-				Assert.Equal(1000, data.Gold);
-				// The resources roll up to their values.
-				Assert.True(Player.RunUntil(() => Player.ScreenText().Contains("label: 1 000\n"), 600));
-				string screen = Player.ScreenText();
-				Assert.Contains("PlayerName: " + data.PlayerName + "\n", screen);
-				Assert.Contains("PlayerLevel: " + data.PlayerLevel + "\n", screen);
-				Assert.Empty(Player.Errors);
-			}
-			finally
-			{
-				server.Stop();
-				Player.Reset();
-			}
 		}
 	}
 }

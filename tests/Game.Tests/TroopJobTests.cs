@@ -30,7 +30,7 @@ namespace Game.Tests
 		{
 			server.DataFolder = Path.Combine(run, "Server");
 			server.Start();
-			ServerTests.Client c = new ServerTests.Client();
+			SocialJobTests.Client c = new SocialJobTests.Client();
 			c.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			PtUserRoleCreateInfo create = new PtUserRoleCreateInfo();
 			create.RoleName = string.Empty;
@@ -47,6 +47,7 @@ namespace Game.Tests
 		{
 			server.Stop();
 			Player.Reset();
+			Directory.Delete(run, true);
 		}
 
 		/// <summary>
