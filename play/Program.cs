@@ -72,14 +72,14 @@ public static class Program
 				said = Help;
 				break;
 			case "click":
-				said = Said(GameObject.Find(path), Player.Click(path));
+				said = Said(Player.At(path), Player.Click(path));
 				break;
 			case "press":
 			case "release":
-				said = Said(GameObject.Find(path), Player.Press(path, cmd == "press"));
+				said = Said(Player.At(path), Player.Press(path, cmd == "press"));
 				break;
 			case "type":
-				said = Said(GameObject.Find(path), Player.Type(path, rest));
+				said = Said(Player.At(path), Player.Type(path, rest));
 				break;
 			case "field":
 				Player.TypeGuiText(int.Parse(path), rest);

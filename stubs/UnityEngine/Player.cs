@@ -314,11 +314,56 @@ namespace UnityEngine
 			GUI.typed[index] = text;
 		}
 
-		// Presses and releases the active object at this path (GameObject.Find), sending OnPress(true),
+		// The active object at a typed path (a name or "A/B/C", a leading '/' starting at a root, as GameObject.Find),
+		// through whichever of several same-named objects holds the rest of the path; null if none. Unlike the
+		// code's own lookups, it makes no blank placeholders.
+		public static GameObject At(string path)
+		{
+			string[] parts = path.Trim('/').Split('/');
+			foreach (GameObject root in roots.ToArray())
+			{
+				GameObject go = At(root, parts, 0, path.StartsWith("/"));
+				if (go != null)
+					return go;
+			}
+			return null;
+		}
+
+		// The object at parts[i..] from go (here: go must be parts[i]; else go or one of its descendants).
+		static GameObject At(GameObject go, string[] parts, int i, bool here)
+		{
+			if (go.destroyed)
+				return null;
+			if (go.name == parts[i])
+			{
+				if (i == parts.Length - 1)
+				{
+					if (go.active)
+						return go;
+				}
+				else
+					foreach (Transform child in go.transform.children.ToArray())
+					{
+						GameObject found = At(child.gameObject, parts, i + 1, true);
+						if (found != null)
+							return found;
+					}
+			}
+			if (!here)
+				foreach (Transform child in go.transform.children.ToArray())
+				{
+					GameObject found = At(child.gameObject, parts, i, false);
+					if (found != null)
+						return found;
+				}
+			return null;
+		}
+
+		// Presses and releases the active object at this typed path (At), sending OnPress(true),
 		// OnPress(false) and OnClick to its active, enabled scripts; false if it isn't there or can't be clicked.
 		public static bool Click(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = At(path);
 			if (!Clickable(go))
 				return false;
 			Deliver(go, "OnPress", true);
@@ -330,7 +375,7 @@ namespace UnityEngine
 		// Types text into the active object at this path, as the UI library sends typed characters (OnInput).
 		public static bool Type(string path, string text)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = At(path);
 			if (go == null)
 				return false;
 			Deliver(go, "OnInput", text);
@@ -339,7 +384,7 @@ namespace UnityEngine
 
 		public static bool Press(string path, bool pressed)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = At(path);
 			if (!Clickable(go))
 				return false;
 			Deliver(go, "OnPress", pressed);
