@@ -162,14 +162,14 @@ public static class Scenes
 		main.tag = "MainCamera";
 		main.cullingMask = ~(1 << UILayer);
 
-		// The UI: the root, scaled so that a unit is a pixel of the 768 high layout, and under it an
-		// orthographic camera over the UI layer, with UIContainer and the panels under the camera.
+		// The UI: the root, and under it an orthographic camera over the UI layer that sees a unit as a pixel
+		// of the 768 high layout (so what the code makes and moves under the UI keeps a scale of one), with
+		// UIContainer and the panels under the camera.
 		GameObject uiRoot = Add("UI Root", null);
 		uiRoot.layer = UILayer;
-		uiRoot.transform.localScale = Vector3.one * (2f / 768f);
 		Camera ui = Add("UICamera", uiRoot.transform).AddComponent<Camera>();
 		ui.orthographic = true;
-		ui.orthographicSize = 1f;
+		ui.orthographicSize = 384f;
 		ui.depth = 1f;
 		ui.cullingMask = 1 << UILayer;
 		GameObject container = Add("UIContainer", ui.transform);
@@ -179,6 +179,9 @@ public static class Scenes
 		// The shop items, named after the ids of the buildings (the guide finds building id at [id - 2]),
 		// shields, diamond packs and resource packs.
 		r.ShopItemList = Items(r.transform, "ShopItemList", 2, 47);
+		// The shop's pages, and the prompts' labels, wait off the screen while nothing shows them.
+		(r.ShopItemListContainer = Add("ShopItemListContainer", r.transform).transform).localPosition = new Vector3(2500f, 0f, 0f);
+		(r.InteractiveTextList = Add("InteractiveTextList", r.transform)).transform.localPosition = new Vector3(2500f, 0f, 0f);
 		r.ProtectShopItemList = Items(r.transform, "ProtectShopItemList", 1, 3);
 		r.CashShopItemList = Items(r.transform, "CashShopItemList", 1001, 5);
 		r.ResourceItemList = Items(r.transform, "ResourceItemList", 2001, 6);
@@ -380,6 +383,7 @@ public static class Scenes
 		// Settings, opened from the main screen: music, sound, language, help, contact us and log out.
 		Message(r.MainUIPanel.transform, "SettingBtn", main, "SettingBtnFunc");
 		Transform set = r.SystemSetPanel = Add("SystemSetPanel", r.transform).transform;
+		set.localPosition = new Vector3(2500f, 0f, 0f);
 		Closes(set, AnimationEvent.PanelType.SystemSetting);
 		Message(set, "CloseBtn", main, "SystemSetPanelCloseBtnFunc");
 		r.MusicOpenSelect = On<MusicOpenBtn>(set, "MusicOpenBtn").transform.Find("Select");
@@ -389,6 +393,9 @@ public static class Scenes
 		r.SystemSetPanel_Language = set.Find("Language");
 		r.ChinaOpenSelect = On<ChinaBtn>(set, "Language/ChinaBtn").transform.Find("Select");
 		r.EnglishOpenSelect = On<EnglishBtn>(set, "Language/EnglishBtn").transform.Find("Select");
+		// The on/off marks are sprites.
+		foreach (Transform mark in new Transform[] { r.MusicOpenSelect, r.MusicCloseSelect, r.SoundOpenSelect, r.SoundCloseSelect, r.ChinaOpenSelect, r.EnglishOpenSelect })
+			mark.gameObject.AddComponent<UISprite>().spriteName = "select";
 		On<HelpBtnScript>(set, "HelpBtn").HelpKind = HelpBtnScript.HelpType.Normal;
 		On<HelpBtnScript>(r.MainUIPanel.transform, "Vip").HelpKind = HelpBtnScript.HelpType.Vip;
 		On<ContactUsBtn>(set, "ContactUsBtn");
@@ -425,6 +432,11 @@ public static class Scenes
 		On<ProtectTimeAddBtn>(r.MainUIPanel.transform, "ProtectTime");
 		// The box that asks to pay cash: OK pays, the close button doesn't, the shop button goes to the cash shop.
 		Transform pay = r.UseCashUIPanel = Add("UseCashUIPanel", r.transform).transform;
+		r.UseCashTitle = Add("UseCashTitle", pay).AddComponent<UILabel>();
+		r.UseCashContext = Add("UseCashContext", pay).AddComponent<UILabel>();
+		r.UseCashNeedCash = Add("UseCashNeedCash", pay).AddComponent<UILabel>();
+		r.UseCashGoToShop = Add("UseCashGoToShop", pay).AddComponent<UILabel>();
+		r.UseCashSprite = Add("UseCashSprite", pay).transform;
 		Message(pay, "OKBtn", main, "UseCashBtnFunc");
 		Message(pay, "CloseBtn", main, "UseCashCloseBtnFunc");
 		On<GoToCashShopBtnScript>(pay, "GoToShopBtn");
@@ -522,6 +534,10 @@ public static class Scenes
 		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
 		r.WarUIPanel = Add("WarUIPanel", r.transform).transform;
 		Message(r.WarUIPanel, "WarBackBtn", main, "WarBackBtnFunc");
+		// The war's labels are on the war panel and the next search's price on its panel, which hide them.
+		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor", "ProportionNum" })
+			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarUIPanel).AddComponent<UILabel>());
+		r.FindEnemyCost = Add("FindEnemyCost", r.EnemyNextPanel.transform).AddComponent<UILabel>();
 		On<TuituReturnBtn>(r.WarUIPanel, "TuituReturnBtn");
 		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
 		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
@@ -529,6 +545,7 @@ public static class Scenes
 		// The troop items, named after their troops' ids (21 and on: magic, 31 and on: beasts, whose
 		// items past these are copies of item 32).
 		r.WarSoilderItemContainer = Add("WarSoilderItemContainer", r.transform).transform;
+		r.WarSoilderItemContainer.localPosition = new Vector3(2500f, 0f, 0f);
 		for (int id = 1; id <= 40; id++)
 		{
 			GameObject item = WithContent(id.ToString(), r.WarSoilderItemContainer, "1", "Level", "Select", "Sprite");

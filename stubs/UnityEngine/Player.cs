@@ -433,8 +433,8 @@ namespace UnityEngine
 					mb.Call(message, value);
 		}
 
-		// The screen as text: for each active object of the scene, in hierarchy order, what its parts show
-		// (label texts, sprite names), indented by depth; then the IMGUI controls of the last frame.
+		// The screen as text: for each active object of the scene that a camera shows, in hierarchy order, what
+		// its parts show (label texts, sprite names), indented by depth; then the IMGUI controls of the last frame.
 		public static string ScreenText()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -451,11 +451,22 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					string text = c.ScreenText();
-					if (text != null)
+					if (text != null && Seen(go))
 						sb.Append(' ', depth * 2).Append(go.name).Append(": ").Append(text).Append('\n');
 				}
 			foreach (Transform child in go.transform.children)
 				Print(child.gameObject, depth + 1, sb);
+		}
+
+		// Whether a camera shows the object's place: one that sees the layer of its root (the UI library draws
+		// widgets on the layer of their UI root's panels, whatever their own layer).
+		static bool Seen(GameObject go)
+		{
+			int layer = go.transform.root.gameObject.layer;
+			foreach (Camera cam in Camera.Active())
+				if ((cam.cullingMask & (1 << layer)) != 0 && cam.Shows(go.transform.position))
+					return true;
+			return false;
 		}
 	}
 }

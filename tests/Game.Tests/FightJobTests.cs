@@ -198,7 +198,7 @@ namespace Game.Tests
 			Assert.True(Wait(() => Shows("WarReportFight: win_EN\n")));
 			string screen = Player.ScreenText();
 			Assert.Contains("WarTotalDamage: 100 %\n", screen);
-			Assert.Contains("AttackWarCup: gold\n", screen);
+			Assert.Equal("gold", UIReference.instance.AttackWarCup.GetComponent<UISprite>().spriteName);
 			Assert.Contains("WarCupNum: 30\n", screen);
 			int loot = WarManager.instance.TotalWarRobGold;
 			Assert.Contains("WarGoldNum: " + loot + "\n", screen);

@@ -380,12 +380,12 @@ namespace Game.Tests
 					int id = GameData.instance.UserID;
 					UIReference r = UIReference.instance;
 					Assert.Equal(LanguageConfig.ELanguage.China, GameData.LanguageType);
-					string china = LanguageConfig.GetText(110002);
+					string china = LanguageConfig.GetText(150013);
 					Assert.True(Shows(china));
 					Click("MainUIPanel/SettingBtn");
 					Assert.True(r.ChinaOpenSelect.gameObject.active);
 					Click("Language/EnglishBtn");
-					Assert.True(Shows("Gold Mine"));
+					Assert.True(Shows("Can train"));
 					Assert.False(Shows(china));
 					Assert.True(r.EnglishOpenSelect.gameObject.active);
 					Assert.False(r.ChinaOpenSelect.gameObject.active);
@@ -393,7 +393,7 @@ namespace Game.Tests
 					StartAgain();
 					AtBase(id);
 					Assert.Equal(LanguageConfig.ELanguage.English, GameData.LanguageType);
-					Assert.True(Shows("Gold Mine"));
+					Assert.True(Shows("Can train"));
 					Click("MainUIPanel/SettingBtn");
 					Click("Language/ChinaBtn");
 					Assert.True(Shows(china));

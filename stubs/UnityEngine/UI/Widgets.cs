@@ -24,10 +24,10 @@ public class UIWidget : MonoBehaviour
 	{
 	}
 
-	// Whether the widget shows: enabled and not faded out.
+	// Whether the widget shows: enabled and not faded out (below an alpha of a tenth it can hardly be seen).
 	protected bool Shown
 	{
-		get { return enabled && mColor.a > 0f; }
+		get { return enabled && mColor.a >= 0.1f; }
 	}
 }
 
