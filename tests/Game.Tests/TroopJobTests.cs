@@ -30,7 +30,7 @@ namespace Game.Tests
 		{
 			server.DataFolder = Path.Combine(run, "Server");
 			server.Start();
-			ServerTests.Client c = new ServerTests.Client();
+			SocialJobTests.Client c = new SocialJobTests.Client();
 			c.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			PtUserRoleCreateInfo create = new PtUserRoleCreateInfo();
 			create.RoleName = string.Empty;
@@ -47,6 +47,7 @@ namespace Game.Tests
 		{
 			server.Stop();
 			Player.Reset();
+			Directory.Delete(run, true);
 		}
 
 		/// <summary>
@@ -342,7 +343,7 @@ namespace Game.Tests
 		[Fact]
 		public void SummonBeastsInTheBeastPen()
 		{
-			ServerTests.Client c = new ServerTests.Client();
+			SocialJobTests.Client c = new SocialJobTests.Client();
 			c.GuestLogin(SystemInfo.deviceUniqueIdentifier);
 			SocialJobTests.CreateGuild(c, "Knights", 1);
 			c.Destroy();
@@ -353,7 +354,7 @@ namespace Game.Tests
 			Type("click MainUIPanel/ShopBtn");
 			Type("click ShopUIPanel/MilitaryShopBtn");
 			Type("click ShopListPanel/2/47");
-			Type("drag 480 320 300 200");
+			Type("drag 481 321 300 200");
 			Type("click CreateBuildingUIPanel/CBOKBtn");
 			Player.RunFor(11f);
 			PtCntUserBuildInfo built = (PtCntUserBuildInfo)me.Role.BuildList[me.Role.BuildList.Count - 1];
