@@ -2627,7 +2627,7 @@ public class BuildingManager : MonoBehaviour
         mUIMain.SetCBCurCorrdRight(CurCorrdRight);
     }
 
-    public void ShowUseCash(USECASH_TYPE type, int data1, DateTime time1, List<TNRB_DELEGATE> UseCashToDoList, TNRN_DELEGATE UseCashNotToDo)
+    public void ShowUseCash(USECASH_TYPE type, int data1, DateTime time1, List<TNRB_DELEGATE> UseCashToDoList, TNRN_DELEGATE UseCashNotToDo = null)
     {
         switch (type)
         {
@@ -3495,7 +3495,7 @@ public class BuildingManager : MonoBehaviour
 		if(udi.PosX == 0 || udi.PosY == 0)
 		{
 			int tt=0;
-			MAP_CORRD o_ldmc = new MAP_CORRD();
+			MAP_CORRD o_ldmc = null;
 			while(true)
 			{
 				tt++;

@@ -280,7 +280,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Input fed to the game (Input.mousePosition, GetMouseButton*, GetAxis, acceleration).
+		// Input fed to the game (Input.mousePosition, GetMouseButton*, GetAxis).
 		public static void SetMousePosition(Vector3 position)
 		{
 			Input.mouse = position;
@@ -297,11 +297,6 @@ namespace UnityEngine
 			Input.axes[axisName] = value;
 		}
 
-		public static void SetAcceleration(Vector3 acceleration)
-		{
-			Input.accel = acceleration;
-		}
-
 		// IMGUI: the next GUI.Button with this caption returns true once.
 		public static void ClickGuiButton(string caption)
 		{
@@ -314,11 +309,56 @@ namespace UnityEngine
 			GUI.typed[index] = text;
 		}
 
-		// Presses and releases the active object at this path (GameObject.Find), sending OnPress(true),
+		// The active object at a typed path (a name or "A/B/C", a leading '/' starting at a root, as GameObject.Find),
+		// through whichever of several same-named objects holds the rest of the path; null if none. Unlike the
+		// code's own lookups, it makes no blank placeholders.
+		public static GameObject At(string path)
+		{
+			string[] parts = path.Trim('/').Split('/');
+			foreach (GameObject root in roots.ToArray())
+			{
+				GameObject go = At(root, parts, 0, path.StartsWith("/"));
+				if (go != null)
+					return go;
+			}
+			return null;
+		}
+
+		// The object at parts[i..] from go (here: go must be parts[i]; else go or one of its descendants).
+		static GameObject At(GameObject go, string[] parts, int i, bool here)
+		{
+			if (go.destroyed)
+				return null;
+			if (go.name == parts[i])
+			{
+				if (i == parts.Length - 1)
+				{
+					if (go.active)
+						return go;
+				}
+				else
+					foreach (Transform child in go.transform.children.ToArray())
+					{
+						GameObject found = At(child.gameObject, parts, i + 1, true);
+						if (found != null)
+							return found;
+					}
+			}
+			if (!here)
+				foreach (Transform child in go.transform.children.ToArray())
+				{
+					GameObject found = At(child.gameObject, parts, i, false);
+					if (found != null)
+						return found;
+				}
+			return null;
+		}
+
+		// Presses and releases the active object at this typed path (At), sending OnPress(true),
 		// OnPress(false) and OnClick to its active, enabled scripts; false if it isn't there or can't be clicked.
 		public static bool Click(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = At(path);
 			if (!Clickable(go))
 				return false;
 			Deliver(go, "OnPress", true);
@@ -330,7 +370,7 @@ namespace UnityEngine
 		// Types text into the active object at this path, as the UI library sends typed characters (OnInput).
 		public static bool Type(string path, string text)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = At(path);
 			if (go == null)
 				return false;
 			Deliver(go, "OnInput", text);
@@ -339,7 +379,7 @@ namespace UnityEngine
 
 		public static bool Press(string path, bool pressed)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = At(path);
 			if (!Clickable(go))
 				return false;
 			Deliver(go, "OnPress", pressed);
@@ -388,8 +428,8 @@ namespace UnityEngine
 					mb.Call(message, value);
 		}
 
-		// The screen as text: for each active object of the scene, in hierarchy order, what its parts show
-		// (label texts, sprite names), indented by depth; then the IMGUI controls of the last frame.
+		// The screen as text: for each active object of the scene that a camera shows, in hierarchy order, what
+		// its parts show (label texts, sprite names), indented by depth; then the IMGUI controls of the last frame.
 		public static string ScreenText()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -406,11 +446,22 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 				{
 					string text = c.ScreenText();
-					if (text != null)
+					if (text != null && Seen(go))
 						sb.Append(' ', depth * 2).Append(go.name).Append(": ").Append(text).Append('\n');
 				}
 			foreach (Transform child in go.transform.children)
 				Print(child.gameObject, depth + 1, sb);
+		}
+
+		// Whether a camera shows the object's place: one that sees the layer of its root (the UI library draws
+		// widgets on the layer of their UI root's panels, whatever their own layer).
+		static bool Seen(GameObject go)
+		{
+			int layer = go.transform.root.gameObject.layer;
+			foreach (Camera cam in Camera.Active())
+				if ((cam.cullingMask & (1 << layer)) != 0 && cam.Shows(go.transform.position))
+					return true;
+			return false;
 		}
 	}
 }
