@@ -498,8 +498,11 @@ public static class Scenes
 		r.CBOKBtn = On<CBOKBtnScript>(create, "CBOKBtn").transform;
 		On<CBCancelBtnScript>(create, "CBCancelBtn");
 
-		r.PanelAttrList = WithContent("PanelAttrList", r.transform);
+		// The upgrade button is on the info panel's list, and the panel starts closed.
+		r.InfoPanel = Add("InfoPanel", r.transform);
+		r.PanelAttrList = WithContent("PanelAttrList", r.InfoPanel.transform);
 		Message(r.PanelAttrList.transform, "UpgradeBtn", main, "OnUpgradeBtnFunc");
+		r.InfoPanel.SetActiveRecursively(false);
 		r.BuildCancelBoxPanel = WithContent("BuildCancelBoxPanel", r.transform).transform;
 		On<BuildCancelYesBtn>(r.BuildCancelBoxPanel, "YesBtn");
 		On<BuildCancelCancelBtn>(r.BuildCancelBoxPanel, "CancelBtn");

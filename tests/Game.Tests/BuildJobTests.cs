@@ -241,6 +241,9 @@ namespace Game.Tests
 		{
 			Test(Start(a => { }), delegate
 			{
+				// The upgrade button is on its panel, not there before the panel opens.
+				Type("click PanelAttrList/UpgradeBtn");
+				Assert.Empty(Player.Errors);
 				// The gold mine's second level waits for the castle's.
 				Tap(At(2));
 				Act(PlayerAction.Upgrade);
