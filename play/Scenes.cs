@@ -496,6 +496,7 @@ public static class Scenes
 		r.InShopReturnBtn = On<InShopReturnBtnScript>(r.InShopUIPanel.transform, "InShopReturnBtn").gameObject;
 		Transform create = r.CreateBuildingUIPanel = Add("CreateBuildingUIPanel", r.transform).transform;
 		r.CBOKBtn = On<CBOKBtnScript>(create, "CBOKBtn").transform;
+		r.CBOKBtnSprite = Add("CBOKBtnSprite", r.CBOKBtn).AddComponent<UISprite>();
 		On<CBCancelBtnScript>(create, "CBCancelBtn");
 
 		r.PanelAttrList = WithContent("PanelAttrList", r.transform);
@@ -530,15 +531,20 @@ public static class Scenes
 		Player.Scripts["WorldBtnItem"] = new System.Type[] { typeof(MenuBtn) };
 
 		On<MapBtnScript>(r.MainBottomLeft.transform, "BottomLeft Panel/MapBtn");
-		(r.SearchPlayerBtn = WithContent("SearchPlayerBtn", r.transform)).AddComponent<SearchPlayerBtn>();
+		// The world's search button, honour and trophies are on the panel that opens and closes with the world.
+		r.MilitaryExploitsPanel = Add("MilitaryExploitsPanel", r.transform);
+		(r.SearchPlayerBtn = WithContent("SearchPlayerBtn", r.MilitaryExploitsPanel.transform)).AddComponent<SearchPlayerBtn>();
+		r.Honor = WithContent("Honor", r.MilitaryExploitsPanel.transform);
+		r.Trophy = WithContent("Trophy", r.MilitaryExploitsPanel.transform);
 		On<AttackTargetUserBtn>(ui, "AttackTargetUserBtn");
 		LoadingShadeScript shade = ui.Find("LoadingShade Panel").GetComponent<LoadingShadeScript>();
 		shade.ReturnHomeBtn = On<BackHomeBtn>(shade.transform, "ReturnHomeBtn").transform;
-		r.EnemyNextPanel = Add("EnemyNextPanel", r.transform);
-		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
+		shade.ReturnHomeBtnBG = Add("ReturnHomeBtnBG", shade.ReturnHomeBtn).AddComponent<UISlicedSprite>();
 		r.WarUIPanel = Add("WarUIPanel", r.transform).transform;
 		Message(r.WarUIPanel, "WarBackBtn", main, "WarBackBtnFunc");
-		// The war's labels are on the war panel and the next search's price on its panel, which hide them.
+		r.EnemyNextPanel = Add("EnemyNextPanel", r.WarUIPanel);
+		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
+		// The war's labels are on the war panel and the next search's price on its panel in it, which hide them.
 		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor", "ProportionNum" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarUIPanel).AddComponent<UILabel>());
 		r.FindEnemyCost = Add("FindEnemyCost", r.EnemyNextPanel.transform).AddComponent<UILabel>();
@@ -555,6 +561,7 @@ public static class Scenes
 			GameObject item = WithContent(id.ToString(), r.WarSoilderItemContainer, "1", "Level", "Select", "Sprite");
 			item.AddComponent<WarSoilderItemButton>();
 			r.WarSoilderItemList.Add(item.transform);
+			r.WarSoilderCountLabelList.Add(item.transform.Find("1").gameObject.AddComponent<UILabel>());
 		}
 		GameObject used = Template("WarSoilderItem", r.transform, "IconSpr");
 		On<UILabel>(used.transform, "Num");
