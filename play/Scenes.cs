@@ -484,9 +484,15 @@ public static class Scenes
 	static void BuildUI(UIReference r, GameObject rig)
 	{
 		GameObject main = r.gameObject;
+		// The action bar's buttons wait off the screen, where the code puts them back, until they show at PlayerActionPosi.
 		Transform bar = r.PlayerActionPanel = Add("PlayerActionPanel", r.transform).transform;
+		bar.localPosition = new Vector3(2500f, 0f, 0f);
 		for (int i = 0; i <= (int)PlayerAction.Notify; i++)
 			r.PlayerActionList.Add(On<PlayerActionBtnScript>(WithContent(((PlayerAction)i).ToString(), bar, "SourceNum", "SourceType").transform, "").transform);
+		// The upgrade's price and the finish's cash are on their buttons, named after their fields.
+		r.PA1_SourceType = Add("PA1_SourceType", bar.Find("Upgrade")).AddComponent<UISprite>();
+		r.PA1_SourceNum = Add("PA1_SourceNum", bar.Find("Upgrade")).AddComponent<UILabel>();
+		r.PA3_SourceNum = Add("PA3_SourceNum", bar.Find("FinishNow")).AddComponent<UILabel>();
 
 		Transform shop = (r.ShopUIPanel = Add("ShopUIPanel", r.transform)).transform;
 		r.DefenseShopBtn = On<DefenseShopBtnScript>(shop, "DefenseShopBtn").transform;
@@ -720,6 +726,19 @@ public static class Scenes
 		beasts.UP_BeastUpBtn = BeastButton(beasts.BeastUpGradePanel.transform, "UpgradeBeastBtn", BeastUIBtn.BottonType.UpgradeBeastBtn).AddComponent<UIGrayscale2>();
 		beasts.BeastEvolutionPanel = Add("BeastEvolutionPanel", panel);
 		beasts.EV_BeastEvBtn = BeastButton(beasts.BeastEvolutionPanel.transform, "EvolutionBtn", BeastUIBtn.BottonType.EvolutionBtn).AddComponent<UIGrayscale2>();
+		// The labels, sprites and bars are on the panels that show and hide them, named after their fields: the cage's
+		// beast's (EX_) and the beasts' count on the management panel, the guild points on the summons, a beast's info
+		// (SI_), level-up (UP_) and evolution (EV_) on theirs.
+		beasts.BeastNum = Add("BeastNum", manage).AddComponent<UILabel>();
+		beasts.BeastPageNum = Add("BeastPageNum", manage).AddComponent<UILabel>();
+		beasts.mGuildScore = Add("mGuildScore", summon).AddComponent<UILabel>();
+		Dictionary<string, Transform> panels = new Dictionary<string, Transform> { { "EX_", manage }, { "SI_", info }, { "UP_", beasts.BeastUpGradePanel.transform }, { "EV_", beasts.BeastEvolutionPanel.transform } };
+		foreach (System.Reflection.FieldInfo f in typeof(SummonedBeastManager).GetFields())
+			if (f.Name.Length > 3 && panels.ContainsKey(f.Name.Substring(0, 3)) && f.GetValue(beasts) == null)
+			{
+				GameObject go = Add(f.Name, panels[f.Name.Substring(0, 3)]);
+				f.SetValue(beasts, f.FieldType == typeof(Transform) ? go.transform : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
+			}
 	}
 
 	static GameObject BeastButton(Transform parent, string path, BeastUIBtn.BottonType type)

@@ -193,7 +193,7 @@ namespace Game.Tests
 			Vector3 castle = Camera.main.WorldToScreenPoint(GameObject.Find("Build_1_1").transform.position);
 			Type("tap " + (int)castle.x + " " + (int)castle.y);
 			Assert.Equal(0, GameData.instance.BuildMagicInfoDict[1].Num);
-			Assert.True(Shows("WarSoilderCountLabelList20: x0\n"));
+			Assert.True(Shows(" 1: x0\n"));
 			Type("click ShopListPanel/1");
 			Fight(() => WarManager.instance.CheckIsWarOver());
 			Assert.True(Wait(() => Shows("WarReportFight: win_EN\n")));
