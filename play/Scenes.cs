@@ -445,6 +445,10 @@ public static class Scenes
 		Message(pay, "CloseBtn", main, "UseCashCloseBtnFunc");
 		On<GoToCashShopBtnScript>(pay, "GoToShopBtn");
 		r.ConsumeCloseBtn = Add("ConsumeCloseBtn", r.transform);
+		// The resources' rollers of the consume panel are on it, which the code moves off the screen.
+		r.ConsumeUIPanel = Add("ConsumeUIPanel", r.transform);
+		foreach (string name in new string[] { "ConsumeGoldRoller", "ConsumeCrystalRoller", "ConsumeCashRoller", "ConsumeMarrowRoller" })
+			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.ConsumeUIPanel.transform).AddComponent<UIRollerNumber>());
 		r.ConsumeCloseBtn.AddComponent<ConsumeCloseBtnScript>();
 
 		// Renaming: in the guide's panel, or for cash in the box that tapping the player's name opens.
