@@ -445,6 +445,10 @@ public static class Scenes
 		Message(pay, "CloseBtn", main, "UseCashCloseBtnFunc");
 		On<GoToCashShopBtnScript>(pay, "GoToShopBtn");
 		r.ConsumeCloseBtn = Add("ConsumeCloseBtn", r.transform);
+		// The resources' rollers of the consume panel are on it, which the code moves off the screen.
+		r.ConsumeUIPanel = Add("ConsumeUIPanel", r.transform);
+		foreach (string name in new string[] { "ConsumeGoldRoller", "ConsumeCrystalRoller", "ConsumeCashRoller", "ConsumeMarrowRoller" })
+			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.ConsumeUIPanel.transform).AddComponent<UIRollerNumber>());
 		r.ConsumeCloseBtn.AddComponent<ConsumeCloseBtnScript>();
 
 		// Renaming: in the guide's panel, or for cash in the box that tapping the player's name opens.
@@ -484,9 +488,15 @@ public static class Scenes
 	static void BuildUI(UIReference r, GameObject rig)
 	{
 		GameObject main = r.gameObject;
+		// The action bar's buttons wait off the screen, where the code puts them back, until they show at PlayerActionPosi.
 		Transform bar = r.PlayerActionPanel = Add("PlayerActionPanel", r.transform).transform;
+		bar.localPosition = new Vector3(2500f, 0f, 0f);
 		for (int i = 0; i <= (int)PlayerAction.Notify; i++)
 			r.PlayerActionList.Add(On<PlayerActionBtnScript>(WithContent(((PlayerAction)i).ToString(), bar, "SourceNum", "SourceType").transform, "").transform);
+		// The upgrade's price and the finish's cash are on their buttons, named after their fields.
+		r.PA1_SourceType = Add("PA1_SourceType", bar.Find("Upgrade")).AddComponent<UISprite>();
+		r.PA1_SourceNum = Add("PA1_SourceNum", bar.Find("Upgrade")).AddComponent<UILabel>();
+		r.PA3_SourceNum = Add("PA3_SourceNum", bar.Find("FinishNow")).AddComponent<UILabel>();
 
 		Transform shop = (r.ShopUIPanel = Add("ShopUIPanel", r.transform)).transform;
 		r.DefenseShopBtn = On<DefenseShopBtnScript>(shop, "DefenseShopBtn").transform;
@@ -496,6 +506,7 @@ public static class Scenes
 		r.InShopReturnBtn = On<InShopReturnBtnScript>(r.InShopUIPanel.transform, "InShopReturnBtn").gameObject;
 		Transform create = r.CreateBuildingUIPanel = Add("CreateBuildingUIPanel", r.transform).transform;
 		r.CBOKBtn = On<CBOKBtnScript>(create, "CBOKBtn").transform;
+		r.CBOKBtnSprite = Add("CBOKBtnSprite", r.CBOKBtn).AddComponent<UISprite>();
 		On<CBCancelBtnScript>(create, "CBCancelBtn");
 
 		// The upgrade button is on the info panel's list, and the panel starts closed.
@@ -533,15 +544,20 @@ public static class Scenes
 		Player.Scripts["WorldBtnItem"] = new System.Type[] { typeof(MenuBtn) };
 
 		On<MapBtnScript>(r.MainBottomLeft.transform, "BottomLeft Panel/MapBtn");
-		(r.SearchPlayerBtn = WithContent("SearchPlayerBtn", r.transform)).AddComponent<SearchPlayerBtn>();
+		// The world's search button, honour and trophies are on the panel that opens and closes with the world.
+		r.MilitaryExploitsPanel = Add("MilitaryExploitsPanel", r.transform);
+		(r.SearchPlayerBtn = WithContent("SearchPlayerBtn", r.MilitaryExploitsPanel.transform)).AddComponent<SearchPlayerBtn>();
+		r.Honor = WithContent("Honor", r.MilitaryExploitsPanel.transform);
+		r.Trophy = WithContent("Trophy", r.MilitaryExploitsPanel.transform);
 		On<AttackTargetUserBtn>(ui, "AttackTargetUserBtn");
 		LoadingShadeScript shade = ui.Find("LoadingShade Panel").GetComponent<LoadingShadeScript>();
 		shade.ReturnHomeBtn = On<BackHomeBtn>(shade.transform, "ReturnHomeBtn").transform;
-		r.EnemyNextPanel = Add("EnemyNextPanel", r.transform);
-		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
+		shade.ReturnHomeBtnBG = Add("ReturnHomeBtnBG", shade.ReturnHomeBtn).AddComponent<UISlicedSprite>();
 		r.WarUIPanel = Add("WarUIPanel", r.transform).transform;
 		Message(r.WarUIPanel, "WarBackBtn", main, "WarBackBtnFunc");
-		// The war's labels are on the war panel and the next search's price on its panel, which hide them.
+		r.EnemyNextPanel = Add("EnemyNextPanel", r.WarUIPanel);
+		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
+		// The war's labels are on the war panel and the next search's price on its panel in it, which hide them.
 		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor", "ProportionNum" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarUIPanel).AddComponent<UILabel>());
 		r.FindEnemyCost = Add("FindEnemyCost", r.EnemyNextPanel.transform).AddComponent<UILabel>();
@@ -558,6 +574,7 @@ public static class Scenes
 			GameObject item = WithContent(id.ToString(), r.WarSoilderItemContainer, "1", "Level", "Select", "Sprite");
 			item.AddComponent<WarSoilderItemButton>();
 			r.WarSoilderItemList.Add(item.transform);
+			r.WarSoilderCountLabelList.Add(item.transform.Find("1").gameObject.AddComponent<UILabel>());
 		}
 		GameObject used = Template("WarSoilderItem", r.transform, "IconSpr");
 		On<UILabel>(used.transform, "Num");
@@ -716,6 +733,19 @@ public static class Scenes
 		beasts.UP_BeastUpBtn = BeastButton(beasts.BeastUpGradePanel.transform, "UpgradeBeastBtn", BeastUIBtn.BottonType.UpgradeBeastBtn).AddComponent<UIGrayscale2>();
 		beasts.BeastEvolutionPanel = Add("BeastEvolutionPanel", panel);
 		beasts.EV_BeastEvBtn = BeastButton(beasts.BeastEvolutionPanel.transform, "EvolutionBtn", BeastUIBtn.BottonType.EvolutionBtn).AddComponent<UIGrayscale2>();
+		// The labels, sprites and bars are on the panels that show and hide them, named after their fields: the cage's
+		// beast's (EX_) and the beasts' count on the management panel, the guild points on the summons, a beast's info
+		// (SI_), level-up (UP_) and evolution (EV_) on theirs.
+		beasts.BeastNum = Add("BeastNum", manage).AddComponent<UILabel>();
+		beasts.BeastPageNum = Add("BeastPageNum", manage).AddComponent<UILabel>();
+		beasts.mGuildScore = Add("mGuildScore", summon).AddComponent<UILabel>();
+		Dictionary<string, Transform> panels = new Dictionary<string, Transform> { { "EX_", manage }, { "SI_", info }, { "UP_", beasts.BeastUpGradePanel.transform }, { "EV_", beasts.BeastEvolutionPanel.transform } };
+		foreach (System.Reflection.FieldInfo f in typeof(SummonedBeastManager).GetFields())
+			if (f.Name.Length > 3 && panels.ContainsKey(f.Name.Substring(0, 3)) && f.GetValue(beasts) == null)
+			{
+				GameObject go = Add(f.Name, panels[f.Name.Substring(0, 3)]);
+				f.SetValue(beasts, f.FieldType == typeof(Transform) ? go.transform : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
+			}
 	}
 
 	static GameObject BeastButton(Transform parent, string path, BeastUIBtn.BottonType type)
