@@ -44,6 +44,7 @@ public static class Scenes
 		"MainUIPanel: BFReportBtn BottomLeft BottomRight BuildQueue CashBar CrystalBar DailyRewardButton EXPBar GoldBar Honour LeftMain_BG Level MapBtn PlayerName ProtectTime RankListBtn RightMain_BG RotaBtn SettingBtn ShopBtn Task TopCenter TopLeft TopRight Vip",
 		"MessageBoxPanel: CancelBtn CenterYesBtn CloseBtn Text Time Title YesBtn",
 		"NewbieGuide: Arrow Collider NewbieGuideOKBtn NewbieGuideText Npc Soilder continue",
+		"Soilder: IconSpr Num",
 		"Plane1_Container: Plane",
 		"Plane2_Container: Plane",
 		"Plane3_Container: Plane",
@@ -473,6 +474,7 @@ public static class Scenes
 			r.PlayerActionList.Add(On<PlayerActionBtnScript>(WithContent(((PlayerAction)i).ToString(), bar, "SourceNum", "SourceType").transform, "").transform);
 
 		Transform shop = (r.ShopUIPanel = Add("ShopUIPanel", r.transform)).transform;
+		r.SourceShopBtn = Message(shop, "SourceShopBtn", main, "SourceShopBtnFunc").transform;
 		r.DefenseShopBtn = On<DefenseShopBtnScript>(shop, "DefenseShopBtn").transform;
 		r.MilitaryShopBtn = On<MilitaryShopBtnScript>(shop, "MilitaryShopBtn").transform;
 		r.DecorateShopBtn = On<DecorateShopBtnScript>(shop, "DecorateShopBtn").transform;

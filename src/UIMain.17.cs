@@ -321,6 +321,15 @@ public partial class UIMain : MonoBehaviour
         OpenInShop(INSHOP_STATE.CashShop_State);
     }
 
+    public void SourceShopBtnFunc()
+    {
+        if (NewbieGuideIsShielOperation(OperationEnum.eOpe_ClickSourceShopBtn))
+            return;
+
+        NewbieGuideResponse(OperationEnum.eOpe_ClickSourceShopBtn);
+        OpenInShop(INSHOP_STATE.SourceShop_State);
+    }
+
     public void DefenseShopBtnFunc()
     {
         if (NewbieGuideIsShielOperation(OperationEnum.eOpe_ClickDefseShopBtn))

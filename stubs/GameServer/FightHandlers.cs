@@ -97,12 +97,16 @@ public partial class GameServer
 	}
 	
 	/// <summary>
-	/// The attacker's shield ends with an attack, as the client's CancelProtectTime ends it.
+	/// The attacker's shield ends with an attack on a player (no enemy: a stage), as the client's
+	/// CancelProtectTime ends it.
 	/// </summary>
 	private Fight StartFight(Session s, Account enemy)
 	{
-		s.Account.Self.ProtectStartTime = NEVER;
-		s.Account.Self.ProtectHoldSeconds = 0;
+		if(enemy != null)
+		{
+			s.Account.Self.ProtectStartTime = NEVER;
+			s.Account.Self.ProtectHoldSeconds = 0;
+		}
 		Fight f = new Fight();
 		f.Attacker = s.Account;
 		f.Enemy = enemy;
@@ -567,7 +571,7 @@ public partial class GameServer
 	/// <summary>
 	/// The end of a stage: the client's cup (3 all destroyed, 2 the castle and half, 1 the castle or
 	/// half, 0 lost), kept on the stage if it is better; the first gold cup of a stage counts a
-	/// trophy and gives the stage's experience.
+	/// trophy, and its castle destroyed gives the stage's experience, as the client counts them.
 	/// </summary>
 	private void OnTuituFightOver(Session s, OutStream os)
 	{
@@ -594,10 +598,13 @@ public partial class GameServer
 		{
 			if(result == 3 && t.BreakState != 3)
 			{
-				exp = mStages[tuituID * 1000 + pointID][3];
 				a.Role.TuituGoldCup++;
-				AddExp(a, exp);
 				TaskProgress(a, EnumTaskCondType.ETCT_GetCupInTuituFight, 0, 0);
+			}
+			if(f.CastleDestroyed)
+			{
+				exp = mStages[tuituID * 1000 + pointID][3];
+				AddExp(a, exp);
 			}
 			t.BreakState = Math.Max(t.BreakState, result);
 			t.C_BreakTimes++;
