@@ -30,12 +30,14 @@ public partial class UIMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the current panel. Every panel closes back to the main screen; the callers that must
-    /// return elsewhere (visit, rank list, use-cash prompts) change the state themselves.
+    /// Leaves the current panel: back to the selected building's actions (the guide's "Tap Finish
+    /// Now." after an upgrade), else to the main screen; the callers that must return elsewhere
+    /// (visit, rank list, use-cash prompts) change the state themselves.
     /// </summary>
     public void ExitUIState()
     {
-        ChangeUIState(UI_State.Main_State);
+        if (!BuildingManager.instance.CheckBuildingSelectedState())
+            ChangeUIState(UI_State.Main_State);
     }
     #endregion
 
