@@ -13,7 +13,7 @@ namespace Game.Tests
 	/// buttons clicked by path, game time let pass; each checked on the screen, in the game's state and,
 	/// after a new login, in what the server stand-in kept. A new role has the castle (1) at the centre,
 	/// gold mine (2), crystal mine (3), gold store (4), crystal store (5), army camp (6), barracks (7) and
-	/// two trees (8, 9), 1000 gold and crystal, 500 cash and one builder.
+	/// two trees (8, 9), 1000 gold and crystal, 1000 cash and one builder.
 	/// </summary>
 	[Collection("GameServer")]
 	public class BuildJobTests
@@ -380,12 +380,12 @@ namespace Game.Tests
 				Assert.Equal(950, Data.Gold);
 				Assert.True(Shows("BuildQueueText: 0/1\n"));
 				Player.RunFor(11f);
-				Assert.True(StartTests.RunUntil(() => Data.Cash == 500 + GameServer.DEBRIS_CASH));
+				Assert.True(StartTests.RunUntil(() => Data.Cash == 1000 + GameServer.DEBRIS_CASH));
 				Assert.False(Manager.BuildingInfoDict.ContainsKey(9));
 
 				StartAgain();
 				Assert.False(Data.PlayerDebrisInfoDict.ContainsKey(9));
-				Assert.Equal(500 + GameServer.DEBRIS_CASH, Data.Cash);
+				Assert.Equal(1000 + GameServer.DEBRIS_CASH, Data.Cash);
 				Assert.Equal(5, Data.PlayerExp);
 			});
 		}
