@@ -279,7 +279,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A closed stage can't be chosen; the first one, chosen and dropped and chosen again, is
-		/// attacked: its monsters and tower fight back, its castle falls, its gold and the stage's
+		/// attacked: its monsters fight back, its castle falls, its gold and the stage's
 		/// experience reach the player and the map marks it passed and opens the next.
 		/// </summary>
 		[Fact]
