@@ -217,7 +217,8 @@ public class GameData
     private void OtherInfoInit()
     {
         PlayerBuildInfoDict = new Dictionary<int, CntUserBuildInfo>();
-        // The building lists kept by kind are of the buildings of the last login.
+        // The troop and spell lists received next read the military buildings before BuildDataProcessing:
+        // the lists kept by kind of the last login go.
         SourceBuildList = MilitaryBuildList = DefenseBuildList = WallBuildList = DecorateBuildList = BeastBuildList = null;
         BuildTrainInfoDict = new Dictionary<int, CntUserTrainBuildInfo>();
         BuildTroopInfoDict = new Dictionary<int, CntUserTroopInfo>();
@@ -988,6 +989,7 @@ public class GameData
         DefenseBuildDataProcessing();
         WallBuildDataProcessing();
         DecorateBuildDataProcessing();
+        GuildBuildDataProcessing();
         DebrisDataProcessing();
 		
 		BeastBuildDataProcessing();
@@ -1147,6 +1149,12 @@ public class GameData
             if (itor.BuildItemID == 17 && itor.Level > 0)
             {
                 Max_Magics = BuildingLevelConfig.Military_GetDictInfo(17, itor.Level).Queuelength;
+                // A level ended here opens its spell, as BuidingMilitary's BuildingEndConstruct does.
+                CntUserMagicInfo magic = BuildMagicInfoDict[BuildingLevelConfig.Military_GetDictInfo(17, itor.Level).ArmsType];
+                if (magic.Level <= 0)
+                {
+                    magic.Level = 1;
+                }
             }
         }
     }
@@ -1262,6 +1270,20 @@ public class GameData
     /// </summary>
     private void DecorateBuildDataProcessing()
     {
+    }
+
+    /// <summary>
+    /// A guild hall in construction holds a builder until the hall itself ends it (BuildingGuild).
+    /// </summary>
+    private void GuildBuildDataProcessing()
+    {
+        foreach (CntUserBuildInfo itor in PlayerBuildInfoDict.Values)
+        {
+            if (itor.State == BuildingState.CONSTRUCTION && BuildingConfig.GetBuildingInfo(itor.BuildItemID).BuildingClass == BUILDING_TYPE.Guild)
+            {
+                RemainQueues--;
+            }
+        }
     }
 
     private void DebrisDataProcessing()

@@ -24,10 +24,10 @@ public class UIWidget : MonoBehaviour
 	{
 	}
 
-	// Whether the widget shows: enabled and not faded out.
+	// Whether the widget shows: enabled and not faded out (below an alpha of a tenth it can hardly be seen).
 	protected bool Shown
 	{
-		get { return enabled && mColor.a > 0f; }
+		get { return enabled && mColor.a >= 0.1f; }
 	}
 }
 
@@ -56,9 +56,10 @@ public class UILabel : UIWidget
 		get { return mText.Split('\n').Length; }
 	}
 
+	// As the UI library's label does, the two characters \n in a text show as a line break.
 	public override string ScreenText()
 	{
-		return Shown && mText.Length > 0 ? mText : null;
+		return Shown && mText.Length > 0 ? mText.Replace("\\n", "\n") : null;
 	}
 }
 
