@@ -115,6 +115,18 @@ namespace Game.Tests
 			return StartTests.RunUntil(condition);
 		}
 
+		/// <summary>
+		/// Waits up to the given game seconds, at the pace of the clock (a battle).
+		/// </summary>
+		static bool Wait(Func<bool> condition, int seconds)
+		{
+			return Player.RunUntil(() =>
+			{
+				Thread.Sleep(5);
+				return condition();
+			}, seconds * 30);
+		}
+
 		static bool Shows(string text)
 		{
 			return Player.ScreenText().Contains(text);
@@ -300,7 +312,9 @@ namespace Game.Tests
 		/// <summary>
 		/// A new player's guide goes on at taps on it and at the buttons it guards, and refuses one it
 		/// shields at the time; the arrow tower built and finished ends its first task, and a new login
-		/// resumes at the second.
+		/// resumes at the second. Its soldiers, sent one by one, win its first stage; a builder, a
+		/// training, a second stage, the castle's upgrade, a name, a beast pen and a beast summoned with
+		/// the new role's cash end it, with the shield kept and the experience the client shows.
 		/// </summary>
 		[Fact]
 		public void TheNewbieGuideWalksItsStepsAndSavesTheTaskReached()
@@ -348,6 +362,77 @@ namespace Game.Tests
 			Assert.True(Shows("NewbieGuideText: Tap the ground to send your soldiers.\n"));
 			Assert.True(SpinWait.SpinUntil(() => ((PtCntUserTroopInfo)me.Role.TroopList[0]).Num == 10, 3000));
 			Assert.Equal(3, me.Self.NewGuidePos);
+
+			for (int x = 300; x <= 660; x += 40)
+			{
+				Type("tap " + x + " 46");
+				Type("frames 120");
+			}
+			Assert.True(Wait(() => Shows("NewbieGuideText: Victory! Tap OK to go home.\n"), 120));
+			Type("click ExitTuituWarBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Add a builder to build faster.\n")));
+			Type("click MainUIPanel/BuildQueue/BuildQueueAddBtn");
+			Type("click UseCashUIPanel/OKBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Now train an army.\n")));
+			Type("click NewbieGuide(Clone)/Collider");
+			Tap(GameObject.Find("Build_7_7").transform);
+			Type("click PlayerActionPanel/TrainsTroops");
+			Type("press CurraheeUIPanel/1");
+			Type("frames 90");
+			Type("release CurraheeUIPanel/1");
+			Assert.True(Shows("NewbieGuideText: Your camps are full. Finish the training at once.\n"));
+			Type("click CurraheeUIPanel/CurraheeUseCashBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Let's conquer more lands.\n")));
+			Type("click NewbieGuide(Clone)/Collider");
+			Type("click MapBtn");
+			Type("click ShopListPanel/172001");
+			Type("click world1/stage1_2/ButtonStage");
+			Type("click StageAttack/AttackBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Send your troops!\n")));
+			for (int x = 300; x <= 660; x += 20)
+				Type("tap " + x + " 46");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Well fought! Tap OK to go home.\n"), 120));
+			Type("click ExitTuituWarBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: A bigger castle allows more buildings.\n")));
+			Type("click NewbieGuide(Clone)/Collider");
+			Tap(GameObject.Find("Build_1_1").transform);
+			Type("click PlayerActionPanel/Upgrade");
+			Type("click PanelAttrList/UpgradeBtn");
+			Assert.True(Shows("NewbieGuideText: Tap Finish Now.\n"));
+			Type("click PlayerActionPanel/FinishNow");
+			Type("click UseCashUIPanel/OKBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Choose a name for yourself.\n")));
+			Type("type ChangeNamePanel/NameInput Bob");
+			Type("click ChangeNamePanel/OKBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Beasts fight for you. Build a beast pen.\n")));
+			Type("click NewbieGuide(Clone)/Collider");
+			Type("click MainUIPanel/ShopBtn");
+			Type("click ShopUIPanel/MilitaryShopBtn");
+			Type("click ShopListPanel/2/47");
+			Transform pen = manager.mCurBuilding.BuildingTF;
+			Vector3 from = Camera.main.WorldToScreenPoint(pen.position);
+			place = Camera.main.WorldToScreenPoint(new Vector3(-9.5f, 0f, 0.5f));
+			Type("drag " + (int)from.x + " " + (int)from.y + " " + (int)place.x + " " + (int)place.y);
+			Type("click CreateBuildingUIPanel/CBOKBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: Your beast pen is ready.\n")));
+			Type("click NewbieGuide(Clone)/Collider");
+			Tap(pen);
+			Type("click PlayerActionPanel/BeastSummone");
+			Type("click SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn");
+			Assert.True(Wait(() => Shows("NewbieGuideText: A new beast! Close this window.\n")));
+			Type("click SummonedBeastPanel/BackPanel/CloseBtn");
+			Type("click SummonedBeastPanel/BackPanel/CloseBtn");
+			Assert.False(UIMain.instance.isNewbieGuide);
+			Assert.Equal(1000 - 353 - 330, GameData.instance.Cash);
+			Assert.Empty(Player.Errors);
+			Assert.True(SpinWait.SpinUntil(() => me.Self.NewGuidePos > TutorialConfig.maxTaskID && me.Role.Exp == GameData.instance.PlayerExp, 3000));
+			Assert.True(me.Self.ProtectHoldSeconds > 0);
+		}
+
+		static void Tap(Transform building)
+		{
+			Vector3 p = Camera.main.WorldToScreenPoint(building.position);
+			Type("tap " + (int)p.x + " " + (int)p.y);
 		}
 
 		/// <summary>
