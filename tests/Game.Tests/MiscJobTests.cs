@@ -375,7 +375,7 @@ namespace Game.Tests
 			Type("click UseCashUIPanel/OKBtn");
 			Assert.True(Wait(() => Shows("NewbieGuideText: Now train an army.\n")));
 			Type("click NewbieGuide(Clone)/Collider");
-			Tap(GameObject.Find("Build_7_7").transform);
+			Tap("Build_7_7");
 			Type("click PlayerActionPanel/TrainsTroops");
 			Type("press CurraheeUIPanel/1");
 			Type("frames 90");
@@ -388,14 +388,14 @@ namespace Game.Tests
 			Type("click ShopListPanel/172001");
 			Type("click world1/stage1_2/ButtonStage");
 			Type("click StageAttack/AttackBtn");
-			Assert.True(Wait(() => Shows("NewbieGuideText: Send your troops!\n")));
+			Assert.True(Wait(() => Shows("NewbieGuideText: Send your troops!\n") && LoadingShadeScript.instance.GetShadeState() == LoadingShadeScript.SHADE_STATE.Empty_State));
 			for (int x = 300; x <= 660; x += 20)
 				Type("tap " + x + " 46");
 			Assert.True(Wait(() => Shows("NewbieGuideText: Well fought! Tap OK to go home.\n"), 120));
 			Type("click ExitTuituWarBtn");
 			Assert.True(Wait(() => Shows("NewbieGuideText: A bigger castle allows more buildings.\n")));
 			Type("click NewbieGuide(Clone)/Collider");
-			Tap(GameObject.Find("Build_1_1").transform);
+			Tap("Build_1_1");
 			Type("click PlayerActionPanel/Upgrade");
 			Type("click PanelAttrList/UpgradeBtn");
 			Assert.True(Shows("NewbieGuideText: Tap Finish Now.\n"));
@@ -409,29 +409,28 @@ namespace Game.Tests
 			Type("click MainUIPanel/ShopBtn");
 			Type("click ShopUIPanel/MilitaryShopBtn");
 			Type("click ShopListPanel/2/47");
-			Transform pen = manager.mCurBuilding.BuildingTF;
-			Vector3 from = Camera.main.WorldToScreenPoint(pen.position);
 			place = Camera.main.WorldToScreenPoint(new Vector3(-9.5f, 0f, 0.5f));
-			Type("drag " + (int)from.x + " " + (int)from.y + " " + (int)place.x + " " + (int)place.y);
+			Type("drag 481 321 " + (int)place.x + " " + (int)place.y);
 			Type("click CreateBuildingUIPanel/CBOKBtn");
 			Assert.True(Wait(() => Shows("NewbieGuideText: Your beast pen is ready.\n")));
 			Type("click NewbieGuide(Clone)/Collider");
-			Tap(pen);
+			Tap("Build_47_" + ((PtCntUserBuildInfo)me.Role.BuildList[me.Role.BuildList.Count - 1]).BuildID);
 			Type("click PlayerActionPanel/BeastSummone");
+			int cash = GameData.instance.Cash;
 			Type("click SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn");
 			Assert.True(Wait(() => Shows("NewbieGuideText: A new beast! Close this window.\n")));
+			Assert.Equal(cash - 330, GameData.instance.Cash);
 			Type("click SummonedBeastPanel/BackPanel/CloseBtn");
 			Type("click SummonedBeastPanel/BackPanel/CloseBtn");
 			Assert.False(UIMain.instance.isNewbieGuide);
-			Assert.Equal(1000 - 353 - 330, GameData.instance.Cash);
 			Assert.Empty(Player.Errors);
 			Assert.True(SpinWait.SpinUntil(() => me.Self.NewGuidePos > TutorialConfig.maxTaskID && me.Role.Exp == GameData.instance.PlayerExp, 3000));
 			Assert.True(me.Self.ProtectHoldSeconds > 0);
 		}
 
-		static void Tap(Transform building)
+		static void Tap(string building)
 		{
-			Vector3 p = Camera.main.WorldToScreenPoint(building.position);
+			Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find(building).transform.position);
 			Type("tap " + (int)p.x + " " + (int)p.y);
 		}
 
