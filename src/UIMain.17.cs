@@ -30,13 +30,13 @@ public partial class UIMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the current panel: back to the selected building's actions (the guide's "Tap Finish
-    /// Now." after an upgrade), else to the main screen; the callers that must return elsewhere
-    /// (visit, rank list, use-cash prompts) change the state themselves.
+    /// Leaves the current panel: the upgrade panel back to the selected building's actions, which now
+    /// offer to finish it (the guide's "Tap Finish Now."), every other panel to the main screen; the
+    /// callers that must return elsewhere (visit, rank list, use-cash prompts) change the state themselves.
     /// </summary>
     public void ExitUIState()
     {
-        if (!BuildingManager.instance.CheckBuildingSelectedState())
+        if (mCurState != UI_State.BuildingUpgrade_State || !BuildingManager.instance.CheckBuildingSelectedState())
             ChangeUIState(UI_State.Main_State);
     }
     #endregion

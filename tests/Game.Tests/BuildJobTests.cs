@@ -437,12 +437,12 @@ namespace Game.Tests
 			{
 				Type("click MainUIPanel/BuildQueue/BuildQueueAddBtn");
 				Type("click UseCashUIPanel/OKBtn");
-				Assert.Equal(250, Data.Cash);
+				Assert.Equal(750, Data.Cash);
 				Assert.True(Shows("BuildQueueText: 2/2\n"));
 
 				StartAgain();
 				Assert.Equal(2, Data.TotalQueues);
-				Assert.Equal(250, Data.Cash);
+				Assert.Equal(750, Data.Cash);
 			});
 		}
 
