@@ -30,12 +30,14 @@ public partial class UIMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the current panel. Every panel closes back to the main screen; the callers that must
-    /// return elsewhere (visit, rank list, use-cash prompts) change the state themselves.
+    /// Leaves the current panel: the upgrade panel back to the selected building's actions, which now
+    /// offer to finish it (the guide's "Tap Finish Now."), every other panel to the main screen; the
+    /// callers that must return elsewhere (visit, rank list, use-cash prompts) change the state themselves.
     /// </summary>
     public void ExitUIState()
     {
-        ChangeUIState(UI_State.Main_State);
+        if (mCurState != UI_State.BuildingUpgrade_State || !BuildingManager.instance.CheckBuildingSelectedState())
+            ChangeUIState(UI_State.Main_State);
     }
     #endregion
 
@@ -319,6 +321,15 @@ public partial class UIMain : MonoBehaviour
 
         NewbieGuideResponse(OperationEnum.eOpe_ClickCashShopBtn);
         OpenInShop(INSHOP_STATE.CashShop_State);
+    }
+
+    public void SourceShopBtnFunc()
+    {
+        if (NewbieGuideIsShielOperation(OperationEnum.eOpe_ClickSourceShopBtn))
+            return;
+
+        NewbieGuideResponse(OperationEnum.eOpe_ClickSourceShopBtn);
+        OpenInShop(INSHOP_STATE.SourceShop_State);
     }
 
     public void DefenseShopBtnFunc()
