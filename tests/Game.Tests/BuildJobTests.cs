@@ -180,7 +180,9 @@ namespace Game.Tests
 			Test(Start(a => a.Role.Gold = 250), delegate
 			{
 				Type("click MainUIPanel/ShopBtn");
-				Type("click ShopUIPanel/DefenseShopBtn");
+				// The resources shop lists the mines and stores.
+				Type("click ShopUIPanel/SourceShopBtn");
+				Assert.True(Shows("Name: Crystal Mine\n"));
 				Type("click InShopUIPanel/InShopReturnBtn");
 				Assert.Equal(UIMain.UI_State.Shop_State, UIMain.instance.curUIState);
 				// Too little gold: the guild hall's 500 isn't taken, the box offers cash instead.
