@@ -514,6 +514,7 @@ public static class Scenes
 		// The upgrade button is on the info panel's list, and the panel starts closed.
 		r.InfoPanel = Add("InfoPanel", r.transform);
 		r.PanelAttrList = WithContent("PanelAttrList", r.InfoPanel.transform);
+		r.CommonPanel = WithContent("CommonPanel", r.InfoPanel.transform);
 		Message(r.PanelAttrList.transform, "UpgradeBtn", main, "OnUpgradeBtnFunc");
 		r.InfoPanel.SetActiveRecursively(false);
 		r.BuildCancelBoxPanel = WithContent("BuildCancelBoxPanel", r.transform).transform;
@@ -567,6 +568,11 @@ public static class Scenes
 		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
 		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
 		On<ExitTuituWarBtn>(r.WarOverPanel.transform, "ExitTuituWarBtn");
+		// The stage's resources are on the box that moves to the touched stage, its battle's pass and loot on its info panel.
+		r.mStageRes = Add("mStageRes", r.transform);
+		r.StageInfoPanel = WithContent("StageInfoPanel", r.transform);
+		foreach (string name in new string[] { "mStageGold", "mStageCrystal", "mStageMarrow", "PassProportionNum", "PassGoldNum", "PassCrystalNum", "PassMarrowNum" })
+			typeof(UIReference).GetField(name).SetValue(r, Add(name, (name[0] == 'm' ? r.mStageRes : r.StageInfoPanel).transform).AddComponent<UILabel>());
 		// The troop items, named after their troops' ids (21 and on: magic, 31 and on: beasts, whose
 		// items past these are copies of item 32).
 		r.WarSoilderItemContainer = Add("WarSoilderItemContainer", r.transform).transform;
@@ -656,6 +662,15 @@ public static class Scenes
 			r.CurraheeChooseItemList.Add(item.AddComponent<CurraheeChooseSoilderBtnScript>().transform);
 		r.CurraheeUseCashBtn = On<UIDisable>(r.CurraheeUIPanel.transform, "CurraheeUseCashBtn");
 		r.CurraheeUseCashBtn.gameObject.AddComponent<CurraheeUseCashBtnScript>();
+		// The training panel's labels are on it (the choices' on theirs, the timer's and the target's on their panels),
+		// which moves off the screen to hide them.
+		foreach (Transform item in r.CurraheeChooseItemList)
+		{
+			r.CurraheeChooseCostList.Add(Add("CurraheeChooseCost", item).AddComponent<UILabel>());
+			r.CurraheeChooseBuildNeedList.Add(Add("CurraheeChooseBuildNeed", item).AddComponent<UILabel>());
+		}
+		foreach (string name in new string[] { "CurraheeTime Panel/CurraheeTotalTime", "CurraheeTime Panel/CurraheeNeedCashLabel", "CurraheeTrainMaxLabel", "CurraheePopulationMaxLabel", "TargetGo/TargetPopulationLabel" })
+			typeof(UIReference).GetField(name.Substring(name.LastIndexOf('/') + 1)).SetValue(r, On<UILabel>(r.CurraheeUIPanel.transform, name));
 
 		r.MagicWishUIPanel = WithContent("MagicWishUIPanel", r.transform).transform;
 		foreach (GameObject item in Items(r.MagicWishUIPanel, "MagicChooseItemList", 1, 5))
