@@ -679,6 +679,14 @@ public static class Scenes
 			On<PracticeMagicInfoBtnScript>(r.MagicWishUIPanel, "Info/" + id);
 		r.MagicUseCashBtn = On<UIDisable>(r.MagicWishUIPanel, "MagicUseCashBtn");
 		r.MagicUseCashBtn.gameObject.AddComponent<PracticeUseCashBtnScript>();
+		// The spell panel's labels are on it as the training panel's are.
+		foreach (Transform item in r.MagicChooseItemList)
+		{
+			r.MagicChooseCostList.Add(Add("MagicChooseCost", item).AddComponent<UILabel>());
+			r.MagicChooseBuildNeedList.Add(Add("MagicChooseBuildNeed", item).AddComponent<UILabel>());
+		}
+		foreach (string name in new string[] { "MagicTime Panel/MagicTotalTime", "MagicTime Panel/MagicNeedCashLabel", "MagicPopulationMaxLabel", "TargetMagicLabel" })
+			typeof(UIReference).GetField(name.Substring(name.LastIndexOf('/') + 1)).SetValue(r, On<UILabel>(r.MagicWishUIPanel, name));
 
 		Transform lab = r.ResearchUIPanel = Add("ResearchUIPanel", r.transform).transform;
 		foreach (GameObject item in Items(lab, "ReserachItemList", 1, 10))
