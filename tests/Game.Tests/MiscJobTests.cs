@@ -332,12 +332,16 @@ namespace Game.Tests
 			Assert.Equal(UIMain.UI_State.Shop_State, UIMain.instance.curUIState);
 			Type("click ShopUIPanel/DefenseShopBtn");
 			Assert.True(Shows("NewbieGuideText: Pick the Arrow Tower.\n"));
+			BuildingManager manager = BuildingManager.instance;
 			Transform pages = GameObject.Find("ShopListPanel").transform;
 			for (int i = 0; i < pages.GetChildCount(); i++)
 				if (pages.GetChild(i).Find("9") != null)
+				{
+					Type("click ShopListPanel/" + pages.GetChild(i).name + "/12");
+					Assert.Null(manager.mCurBuilding.BuildingTF);
 					Type("click ShopListPanel/" + pages.GetChild(i).name + "/9");
+				}
 			Assert.True(Shows("NewbieGuideText: Place it and tap OK.\n"));
-			BuildingManager manager = BuildingManager.instance;
 			Vector3 tower = Camera.main.WorldToScreenPoint(manager.mCurBuilding.BuildingTF.position);
 			Vector3 place = Camera.main.WorldToScreenPoint(new Vector3(9.5f, 0f, 0.5f));
 			Type("drag " + (int)tower.x + " " + (int)tower.y + " " + (int)place.x + " " + (int)place.y);
@@ -345,6 +349,8 @@ namespace Game.Tests
 			Assert.True(Shows("NewbieGuideText: Building takes time. Tap the tower.\n"));
 			Type("tap " + (int)place.x + " " + (int)place.y);
 			Assert.True(Shows("NewbieGuideText: Tap Finish Now to complete it at once.\n"));
+			Type("click PlayerActionPanel/Cancel");
+			Type("click MessageBoxPanel/YesBtn");
 			Type("click PlayerActionPanel/FinishNow");
 			Type("click UseCashUIPanel/OKBtn");
 			Assert.True(Wait(() => Shows("NewbieGuideText: Enemies are coming! Watch your tower.\n")));
