@@ -461,7 +461,8 @@ namespace Game.Tests
 		/// <summary>
 		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there (a
 		/// second is refused) and turns while the turn button is held and the pointer moves; it is
-		/// levelled with marrow and taken back. A beast at its top level evolves with crystal and a copy of itself, and one
+		/// levelled with marrow and taken back. A beast at its top level evolves with a copy of itself and the crystal bought
+		/// into a top-level castle and crystal store, and one
 		/// chosen in the decomposition mode is broken into marrow once asked. A new login shows them.
 		/// </summary>
 		[Fact]
@@ -476,9 +477,20 @@ namespace Game.Tests
 			Beasts(2, 1, 1);
 			Beasts(3, 1, 18);
 			me.Role.Marrow = 100;
-			me.Role.Crystal = 60000;
+			for (int i = 0; i < me.Role.BuildList.Count; i++)
+			{
+				PtCntUserBuildInfo store = (PtCntUserBuildInfo)me.Role.BuildList[i];
+				if (store.BuildItemID == 1 || store.BuildItemID == 5)
+					store.Level = 3;
+				me.Role.BuildList[i] = store;
+			}
 			Boot();
 			GameData data = GameData.instance;
+			Type("click MainUIPanel/ShopBtn");
+			Type("click CashShopBtn");
+			Type("click ShopListPanel/10/2006");
+			Type("click UseCashUIPanel/OKBtn");
+			Type("click ConsumeCloseBtn");
 			Act(pen, "BeastManagement");
 			Assert.True(Shows("BeastNum: 21/30\n"));
 			const string list = "SummonedBeastPanel/BeastManagementPanel/";
@@ -510,7 +522,7 @@ namespace Game.Tests
 			Click(list + "BeastItemPanel/0/Items/0/Info/0");
 			Click("SummonedBeastPanel/BeastInfoPanel/BeastEvolutionBtn");
 			Click("SummonedBeastPanel/BeastEvolutionPanel/EvolutionBtn");
-			Until(() => data.Crystal == 10000);
+			Until(() => data.Crystal == 6000);
 			Click("SummonedBeastPanel/BackPanel/BackBtn");
 			Click(list + "EntDecompositionModeBtn");
 			Click(list + "BeastItemPanel/0/Items/19/Decompose/19");
@@ -521,7 +533,7 @@ namespace Game.Tests
 			Assert.Equal(100, data.Marrow);
 			Settle(() => me.Role.BeastList.Count == 19);
 			Assert.Equal(100, me.Role.Marrow);
-			Assert.Equal(10000, me.Role.Crystal);
+			Assert.Equal(6000, me.Role.Crystal);
 			Assert.Equal(0, Beast(2).BeastID);
 			Assert.Equal(2, Beast(3).Level);
 
