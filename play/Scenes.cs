@@ -42,7 +42,7 @@ public static class Scenes
 		"MagicWishUIPanel: MagicTime+Panel StopWishLabel",
 		"MainTopLeft: PlayerLevel",
 		"MainUIPanel: BFReportBtn BottomLeft BottomRight BuildQueue CashBar CrystalBar DailyRewardButton EXPBar GoldBar Honour LeftMain_BG Level MapBtn PlayerName ProtectTime RankListBtn RightMain_BG RotaBtn SettingBtn ShopBtn Task TopCenter TopLeft TopRight Vip",
-		"MessageBoxPanel: CancelBtn CenterYesBtn CloseBtn Text Time Title YesBtn",
+		"MessageBoxPanel: Text Time Title",
 		"NewbieGuide: Arrow Collider NewbieGuideOKBtn NewbieGuideText Npc Soilder continue",
 		"Soilder: IconSpr Num",
 		"Plane1_Container: Plane",
@@ -79,6 +79,7 @@ public static class Scenes
 		"BuildingSlider: Slider Time",
 		"UpgradeBtn: Icon Num",
 		"SoldierItem: Level soldier",
+		"SoldierInfoItem: Level Num soldier",
 	};
 
 	static readonly Dictionary<BUILDING_TYPE, System.Type> BuildingScripts = new Dictionary<BUILDING_TYPE, System.Type>
@@ -99,9 +100,12 @@ public static class Scenes
 			Add("StartLoad", null).AddComponent<StartLoad>();
 			Add("TextureInit", null).AddComponent<TextureInit>();
 		});
+		// The debug boot scene has no StartLoad: once TextureInit (which the game's data needs) is awake,
+		// the game's data and tables load as StartLoad loads them, before a button loads TestScene.
 		Player.RegisterScene(DebugBoot, delegate
 		{
-			Add("NextScene", null).AddComponent<NextScene>();
+			Add("TextureInit", null).AddComponent<TextureInit>();
+			Add("NextScene", null).AddComponent<NextScene>().StartCoroutine(LoadTables());
 		});
 		Player.RegisterScene(Test, BuildTestScene);
 		foreach (string line in Content)
@@ -115,6 +119,13 @@ public static class Scenes
 		Player.Unset.Add("BuildingBeast.mBeastManager");
 		Player.Unset.Add("BuildingBeast.mMonster");
 		Player.Unset.Add("BuildingDefense.mCurrentAttackBhv");
+	}
+
+	static System.Collections.IEnumerator LoadTables()
+	{
+		yield return null;
+		GameData.instance.Init();
+		typeof(StartLoad).GetMethod("LoadConfig", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(new StartLoad(), null);
 	}
 
 	static void BuildTestScene()
@@ -146,11 +157,9 @@ public static class Scenes
 
 		// The building prefabs carry the script of their class (debris: GameObject/mapobject/debris), and
 		// the ground that rays find buildings' places on is layer 9.
-		// (The debug boot scene loads no tables.)
-		if (BuildingConfig.BuildingInfoDict != null)
-			foreach (BuildingConfig.BuildingInfo b in BuildingConfig.BuildingInfoDict.Values)
-				if (BuildingScripts.ContainsKey(b.BuildingClass))
-					Player.Scripts[b.BuildingClass == BUILDING_TYPE.Debris ? "debris" : b.Model] = new System.Type[] { BuildingScripts[b.BuildingClass] };
+		foreach (BuildingConfig.BuildingInfo b in BuildingConfig.BuildingInfoDict.Values)
+			if (BuildingScripts.ContainsKey(b.BuildingClass))
+				Player.Scripts[b.BuildingClass == BUILDING_TYPE.Debris ? "debris" : b.Model] = new System.Type[] { BuildingScripts[b.BuildingClass] };
 		GameObject ground = Add("Ground", null);
 		ground.layer = 9;
 		BoxCollider land = ground.AddComponent<BoxCollider>();
@@ -242,6 +251,9 @@ public static class Scenes
 		chat.InputFeild = Add("InputFeild", panel);
 		UIInput input = chat.InputFeild.AddComponent<UIInput>();
 		chat.Inputmsg = input.label = Add("Inputmsg", chat.InputFeild.transform).AddComponent<UILabel>();
+		// Closed, as CloseChatPanl leaves it: the panel on, what is on it off.
+		foreach (Transform child in panel)
+			child.gameObject.SetActiveRecursively(false);
 
 		// Rank lists: the main screen's button, the panel's tabs and close button, the player and guild rows.
 		RankListManager rank = ui.Find("RankListPanel").GetComponent<RankListManager>();

@@ -424,7 +424,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheInfoPanelShowsABuildingAndCloses()
 		{
-			Test(Start(a => { }), delegate
+			Test(Start(a => { PtCntUserTroopInfo t = (PtCntUserTroopInfo)a.Role.TroopList[0]; t.Num = 10; a.Role.TroopList[0] = t; }), delegate
 			{
 				Tap(At(2));
 				Act(PlayerAction.Info);
@@ -432,6 +432,10 @@ namespace Game.Tests
 				Assert.True(Shows("Label: Produces gold.\n"));
 				Type("click InfoBackPanel/CloseInfoBtn");
 				Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
+				// The army camp's info lists its troops.
+				Tap(At(6));
+				Act(PlayerAction.Info);
+				Assert.True(Shows("Num: x10\n"));
 			});
 		}
 

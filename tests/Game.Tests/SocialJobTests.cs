@@ -343,6 +343,7 @@ namespace Game.Tests
 			const string chat = "UICamera/ChatManager/";
 			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatOpenPanelBtn/OpenBtnLabel").EndsWith("Bob[-]:Hello all")));
 			int cash = GameData.instance.Cash;
+			Assert.False(Player.Click(chat + "ChatPanl/CloseChatPanlBtn"));
 			Click(chat + "ChatOpenPanelBtn");
 			Assert.Equal(UIMain.UI_State.ChatUI_State, UIMain.instance.curUIState);
 			Type(chat + "ChatPanl/InputFeild", "Hi Bob");

@@ -15,9 +15,10 @@ namespace Game.Tests
 	{
 		/// <summary>
 		/// Starts the server stand-in and the game, in a new run folder, and runs the game from the boot
-		/// scene to the base view of a first guest login. The caller stops the server.
+		/// scene (or the debug boot scene, by its "net" button) to the base view of a first guest login.
+		/// The caller stops the server.
 		/// </summary>
-		public static GameServer Boot()
+		public static GameServer Boot(bool debug = false)
 		{
 			string run = Path.Combine(Path.GetTempPath(), "GameRun-" + Guid.NewGuid().ToString("N"));
 			GameServer server = new GameServer();
@@ -28,7 +29,9 @@ namespace Game.Tests
 				Player.Reset();
 				Player.RunFolder = Path.Combine(run, "Client");
 				Scenes.Register();
-				Player.LoadScene(Scenes.Boot);
+				Player.LoadScene(debug ? Scenes.DebugBoot : Scenes.Boot);
+				if (debug)
+					Program.Run("button net");
 				Assert.True(Player.RunUntil(() => Player.LoadedLevel == Scenes.Test, 10));
 				Assert.True(RunUntil(() => UIMain.instance.curUIState == UIMain.UI_State.Main_State), Player.Errors.Count > 0 ? Player.Errors[0].ToString() : "");
 			}
@@ -39,6 +42,20 @@ namespace Game.Tests
 				throw;
 			}
 			return server;
+		}
+
+		/// <summary>
+		/// The debug boot scene has no StartLoad, so it loads the tables the game needs itself.
+		/// </summary>
+		[Fact]
+		public void TheDebugBootScenesNetButtonStartsTheGame()
+		{
+			GuildSpointInfoConfig.Dict = null;
+			GameServer server = Boot(true);
+			server.Stop();
+			Assert.Empty(Player.Errors);
+			Player.Reset();
+			Directory.Delete(Path.GetDirectoryName(server.DataFolder), true);
 		}
 
 		/// <summary>
