@@ -1156,6 +1156,15 @@ public class GameData
                     magic.Level = 1;
                 }
             }
+            if (itor.BuildItemID == 7 && itor.Level > 0)
+            {
+                // As the barracks' BuildingEndUpgrade does, a level ended here opens its troop.
+                CntUserTroopInfo troop = BuildTroopInfoDict[BuildingLevelConfig.Military_GetDictInfo(7, itor.Level).ArmsType];
+                if (troop.Level <= 0)
+                {
+                    troop.Level = 1;
+                }
+            }
         }
     }
 	

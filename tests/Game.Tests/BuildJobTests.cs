@@ -256,7 +256,7 @@ namespace Game.Tests
 				// The barracks' panel shows the troop its next level trains.
 				Tap(At(7));
 				Act(PlayerAction.Upgrade);
-				Assert.True(Shows("soldier: icon_copter\n"));
+				Assert.True(Shows("soldier: icon_thief\n"));
 				Type("click PanelAttrList/UpgradeBtn");
 
 				Tap(At(1));

@@ -220,6 +220,41 @@ namespace Game.Tests
 			Assert.Equal(crystal, data.Crystal);
 		}
 
+		/// <summary>
+		/// A barracks level opens one troop: the upgrade ended here opens troop 3, which trains, and
+		/// the troops above show the level that opens them; the next upgrade, ended while the player
+		/// was away, opens troop 4 at the new login.
+		/// </summary>
+		[Fact]
+		public void UpgradeTheBarracksForItsNextTroop()
+		{
+			PtCntUserBuildInfo castle = (PtCntUserBuildInfo)me.Role.BuildList[0];
+			castle.Level = 3;
+			me.Role.BuildList[0] = castle;
+			Boot();
+			Act("Build_7_7", "Upgrade");
+			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
+			Player.RunFor(61f);
+			Act("Build_7_7", "TrainsTroops");
+			Assert.True(Shows("CurraheeChooseBuildNeed: Unlocked at barracks level 3\n"));
+			Hold("UIContainer/CurraheeUIPanel/3", 0f);
+			Assert.Equal(3, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[0].TroopItemID);
+			Click("UIContainer/ConsumeCloseBtn");
+			Act("Build_7_7", "Upgrade");
+			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
+			Settle(() => ((PtCntUserBuildInfo)me.Role.BuildList[6]).State == BuildingState.UPGRADING);
+			PtCntUserBuildInfo barracks = (PtCntUserBuildInfo)me.Role.BuildList[6];
+			barracks.UpdStartTime = DateTime.Now.AddSeconds(-3600).ToString("yyyy-MM-dd HH:mm:ss");
+			me.Role.BuildList[6] = barracks;
+
+			Boot();
+			Assert.Equal(1, GameData.instance.BuildTroopInfoDict[3].Level);
+			Act("Build_7_7", "TrainsTroops");
+			Hold("UIContainer/CurraheeUIPanel/4", 0f);
+			Assert.Equal(4, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[1].TroopItemID);
+			Assert.Empty(Player.Errors);
+		}
+
 		static int Level(bool magic, GameServer.Account a, int id)
 		{
 			foreach (object o in magic ? (System.Collections.ArrayList)a.Role.MagicList : a.Role.TroopList)
