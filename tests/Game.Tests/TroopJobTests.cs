@@ -312,6 +312,36 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// A troop's research running at a logout goes on at the next login; the laboratory's upgrade
+		/// holds it, also across a login, and it ends that much later. A new login shows its level.
+		/// </summary>
+		[Fact]
+		public void ResearchGoesOnAcrossLoginsAndALabUpgrade()
+		{
+			string lab = Build(GameServer.LABORATORY, 215, 215);
+			PtCntUserBuildInfo castle = (PtCntUserBuildInfo)me.Role.BuildList[0];
+			castle.Level = 2;
+			me.Role.BuildList[0] = castle;
+			Boot();
+			Act(lab, "Research");
+			Click("UIContainer/ResearchUIPanel/1");
+			Click("UIContainer/SoilderInfoPanel/SI_UpgradeSoilderBtn");
+			Boot();
+			Act(lab, "Upgrade");
+			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
+			Boot();
+			GameData data = GameData.instance;
+			Player.RunFor(65f);
+			Assert.Equal(1, data.BuildTroopInfoDict[1].Level);
+			Player.RunFor(30f);
+			Assert.Equal(2, data.BuildTroopInfoDict[1].Level);
+			Settle(() => Level(false, me, 1) == 2);
+
+			Boot();
+			Assert.Equal(2, GameData.instance.BuildTroopInfoDict[1].Level);
+		}
+
+		/// <summary>
 		/// In the laboratory a spell's research is paid in crystal and raises its level once its time
 		/// has passed; a spell the spell factory hasn't opened (the login ended its construction) can't
 		/// be chosen. A new login shows the level.
