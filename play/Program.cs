@@ -72,14 +72,17 @@ public static class Program
 				said = Help;
 				break;
 			case "click":
-				said = Said(Player.At(path), Player.Click(path));
-				break;
 			case "press":
-			case "release":
-				said = Said(Player.At(path), Player.Press(path, cmd == "press"));
-				break;
 			case "type":
-				said = Said(Player.At(path), Player.Type(path, rest));
+				// No touch reaches what the cameras don't show (as screen prints it).
+				GameObject at = Player.At(path);
+				if (at != null && !Player.Seen(at))
+					said = "not on the screen: " + Name(at);
+				else
+					said = Said(at, cmd == "click" ? Player.Click(path) : cmd == "press" ? Player.Press(path, true) : Player.Type(path, rest));
+				break;
+			case "release":
+				said = Said(Player.At(path), Player.Press(path, false));
 				break;
 			case "field":
 				Player.TypeGuiText(int.Parse(path), rest);

@@ -351,6 +351,8 @@ public static class Scenes
 			guild.WSoldierBackSpr.Add(Add("Back", troop).AddComponent<UISprite>());
 			guild.WSoldierCountLab.Add(Add("Count", troop).AddComponent<UILabel>());
 		}
+		// The labels and sprites of the create (C_), info (I_), upgrade (U) and war (W) panels are on them.
+		PrefixedOnPanels(guild, new Dictionary<string, Transform> { { "C_", create }, { "I_", info }, { "U", upgrade }, { "W", war } });
 	}
 
 	static GameObject GuildButton(Transform parent, string path, Btn type)
@@ -435,7 +437,7 @@ public static class Scenes
 		foreach (GameObject item in r.ResourceItemList)
 			item.AddComponent<ShopItemLogic>();
 		On<ProtectTimeAddBtn>(r.MainUIPanel.transform, "ProtectTime");
-		// The box that asks to pay cash: OK pays, the close button doesn't, the shop button goes to the cash shop.
+		// The box that asks to pay cash: OK pays, the close button doesn't, the shop button goes to the cash shop; it starts closed.
 		Transform pay = r.UseCashUIPanel = Add("UseCashUIPanel", r.transform).transform;
 		r.UseCashTitle = Add("UseCashTitle", pay).AddComponent<UILabel>();
 		r.UseCashContext = Add("UseCashContext", pay).AddComponent<UILabel>();
@@ -445,6 +447,7 @@ public static class Scenes
 		Message(pay, "OKBtn", main, "UseCashBtnFunc");
 		Message(pay, "CloseBtn", main, "UseCashCloseBtnFunc");
 		On<GoToCashShopBtnScript>(pay, "GoToShopBtn");
+		pay.localPosition = new Vector3(2500f, 0f, 0f);
 		r.ConsumeCloseBtn = Add("ConsumeCloseBtn", r.transform);
 		// The resources' rollers of the consume panel are on it, which the code moves off the screen.
 		r.ConsumeUIPanel = Add("ConsumeUIPanel", r.transform);
@@ -459,6 +462,10 @@ public static class Scenes
 		Transform box = r.ChangeNameUseCashUI = Add("ChangeNameUseCashUI", r.transform).transform;
 		Closes(box, AnimationEvent.PanelType.ChangenameUseCash);
 		RenameButton(r.MainUIPanel.transform, "PlayerName", ChangeNameUseCashBtnScript.BtnType.Open);
+		// The main screen's labels, marks and rollers are on it, which the code moves off the screen to hide them
+		// (the name on its button, the builders' on the builder queue, the finished tasks' on the task button).
+		OnPanel(r, r.MainUIPanel.transform, "PlayerName", "PlayerLevel", "PlayerEXP", "PlayerVipLevel", "ProtectTime/ProtectTimeText", "BuildQueue/BuildQueueText", "Honour/MainHonourText",
+			"MaxGoldNum", "MaxCrystalNum", "MaxMarrowNum", "CashRollNum", "CrystalRollNum", "GoldRollNum", "MarrowRoolNum", "Task/TaskFinishLabel", "Task/TaskFinishSprite");
 		RenameButton(box, "CloseBtn", ChangeNameUseCashBtnScript.BtnType.Close);
 		RenameButton(box, "OKBtn", ChangeNameUseCashBtnScript.BtnType.ChangeName).Name = TextInput(box, "NameInput").label;
 
@@ -491,13 +498,13 @@ public static class Scenes
 		GameObject main = r.gameObject;
 		// The action bar's buttons wait off the screen, where the code puts them back, until they show at PlayerActionPosi.
 		Transform bar = r.PlayerActionPanel = Add("PlayerActionPanel", r.transform).transform;
-		bar.localPosition = new Vector3(2500f, 0f, 0f);
 		for (int i = 0; i <= (int)PlayerAction.Notify; i++)
 			r.PlayerActionList.Add(On<PlayerActionBtnScript>(WithContent(((PlayerAction)i).ToString(), bar, "SourceNum", "SourceType").transform, "").transform);
 		// The upgrade's price and the finish's cash are on their buttons, named after their fields.
 		r.PA1_SourceType = Add("PA1_SourceType", bar.Find("Upgrade")).AddComponent<UISprite>();
 		r.PA1_SourceNum = Add("PA1_SourceNum", bar.Find("Upgrade")).AddComponent<UILabel>();
 		r.PA3_SourceNum = Add("PA3_SourceNum", bar.Find("FinishNow")).AddComponent<UILabel>();
+		bar.localPosition = new Vector3(2500f, 0f, 0f);
 
 		Transform shop = (r.ShopUIPanel = Add("ShopUIPanel", r.transform)).transform;
 		r.SourceShopBtn = Message(shop, "SourceShopBtn", main, "SourceShopBtnFunc").transform;
@@ -568,6 +575,10 @@ public static class Scenes
 		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
 		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
 		On<ExitTuituWarBtn>(r.WarOverPanel.transform, "ExitTuituWarBtn");
+		// A battle's result is on it too (the code opens it as the war report panel), and it starts closed.
+		r.WarReportPanel = r.WarOverPanel.transform;
+		r.WarReportPanel.localPosition = new Vector3(2500f, 0f, 0f);
+		OnPanel(r, r.WarReportPanel, "WarTotalDamage", "WarCrystalNum", "WarCupNum", "WarGoldNum", "WarMarrowNum", "WarReportFight");
 		// The stage's resources are on the box that moves to the touched stage, its battle's pass and loot on its info panel.
 		r.mStageRes = Add("mStageRes", r.transform);
 		r.StageInfoPanel = WithContent("StageInfoPanel", r.transform);
@@ -687,6 +698,15 @@ public static class Scenes
 		}
 		foreach (string name in new string[] { "MagicTime Panel/MagicTotalTime", "MagicTime Panel/MagicNeedCashLabel", "MagicPopulationMaxLabel", "TargetMagicLabel" })
 			typeof(UIReference).GetField(name.Substring(name.LastIndexOf('/') + 1)).SetValue(r, On<UILabel>(r.MagicWishUIPanel, name));
+		// The spells in store are its items too, with their level, count and icon.
+		for (int i = 0; i < 5; i++)
+		{
+			Transform store = Add("StoreMagic", r.MagicWishUIPanel).transform;
+			r.StoreMagicList.Add(store);
+			r.StoreMagicLevelList.Add(Add("Level", store).AddComponent<UILabel>());
+			r.StoreMagicCountList.Add(Add("Count", store).AddComponent<UILabel>());
+			r.StoreMagicIconList.Add(Add("Icon", store).AddComponent<UISprite>());
+		}
 
 		Transform lab = r.ResearchUIPanel = Add("ResearchUIPanel", r.transform).transform;
 		foreach (GameObject item in Items(lab, "ReserachItemList", 1, 10))
@@ -696,10 +716,23 @@ public static class Scenes
 		r.ResearchUpgradeInfo = Add("ResearchUpgradeInfo", lab).transform;
 		On<CancelUpgradeSoilderBtnScript>(r.ResearchUpgradeInfo, "CancelBtn");
 		r.ResearchNeedCashBtnGray = Message(r.ResearchUpgradeInfo, "UseCashBtn", main, "ResearchUseCashBtnFunc").AddComponent<UIGrayscale2>();
+		// The lab's items show their level and price, the running research its levels, icons, time and cash.
+		foreach (Transform item in r.ReserachItemList)
+		{
+			r.ResearchLvList.Add(Add("ResearchLv", item).AddComponent<UILabel>());
+			r.ReserachCostList.Add(Add("ReserachCost", item).AddComponent<UILabel>());
+		}
+		foreach (Transform item in r.ReserachMagicItemList)
+		{
+			r.ResearchMagicLvList.Add(Add("ResearchMagicLv", item).AddComponent<UILabel>());
+			r.ReserachMagicCostList.Add(Add("ReserachMagicCost", item).AddComponent<UILabel>());
+		}
+		OnPanel(r, r.ResearchUpgradeInfo, "ResearchCur_Lv", "ResearchNext_Lv", "ResearchCur_Icon", "ResearchNext_Icon", "ResearchNeedCashLabel", "ResearchNeedTimeLabel");
 		r.SoilderInfoPanel = Add("SoilderInfoPanel", r.transform).transform;
 		r.SI_UpgradeSoilderBtn = On<EnsureResearchSoilderBtnScript>(r.SoilderInfoPanel, "SI_UpgradeSoilderBtn").transform;
 		r.MagicInfoPanel = Add("MagicInfoPanel", r.transform).transform;
 		r.MI_UpgradeMagicBtn = On<EnsureResearchMagicBtnScript>(r.MagicInfoPanel, "MI_UpgradeMagicBtn").transform;
+		PrefixedOnPanels(r, new Dictionary<string, Transform> { { "SI_", r.SoilderInfoPanel }, { "MI_", r.MagicInfoPanel } });
 		// The upgrade buttons show only while their info panel is open for an upgrade.
 		r.SI_UpgradeSoilderBtn.gameObject.active = r.MI_UpgradeMagicBtn.gameObject.active = false;
 	}
@@ -771,6 +804,31 @@ public static class Scenes
 				GameObject go = Add(f.Name, panels[f.Name.Substring(0, 3)]);
 				f.SetValue(beasts, f.FieldType == typeof(Transform) ? go.transform : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
 			}
+	}
+
+	// The script's fields named after the paths' last names (a widget, script or Transform each), made at the paths under the panel.
+	static void OnPanel(Component script, Transform panel, params string[] paths)
+	{
+		foreach (string path in paths)
+		{
+			System.Reflection.FieldInfo f = script.GetType().GetField(path.Substring(path.LastIndexOf('/') + 1));
+			f.SetValue(script, Part(panel.Find(path).gameObject, f.FieldType));
+		}
+	}
+
+	// The script's fields named with a panel's prefix, left unset, made on that panel, named after them.
+	static void PrefixedOnPanels(Component script, Dictionary<string, Transform> panels)
+	{
+		foreach (System.Reflection.FieldInfo f in script.GetType().GetFields())
+			foreach (KeyValuePair<string, Transform> panel in panels)
+				if (f.Name.StartsWith(panel.Key) && typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(script) == null)
+					f.SetValue(script, Part(Add(f.Name, panel.Value), f.FieldType));
+	}
+
+	// The object's Transform, or a new component of the type on it.
+	static object Part(GameObject go, System.Type type)
+	{
+		return type == typeof(Transform) ? go.transform : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
 	}
 
 	static GameObject BeastButton(Transform parent, string path, BeastUIBtn.BottonType type)

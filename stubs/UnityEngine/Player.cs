@@ -455,7 +455,7 @@ namespace UnityEngine
 
 		// Whether a camera shows the object's place: one that sees the layer of its root (the UI library draws
 		// widgets on the layer of their UI root's panels, whatever their own layer).
-		static bool Seen(GameObject go)
+		public static bool Seen(GameObject go)
 		{
 			int layer = go.transform.root.gameObject.layer;
 			foreach (Camera cam in Camera.Active())

@@ -209,6 +209,14 @@ namespace Game.Tests
 				Assert.Equal(BuildingState.CONSTRUCTION, Build(unique).State);
 				Assert.True(Shows("BuildQueueText: 0/1\n") && Shows("Time: 10s\n"));
 				Assert.NotNull(Manager.BuildingInfoDict[unique].BuildingTF.Find("scaffold_3(Clone)"));
+				// Its OK button is off the screen now: a click typed on it is said and not run.
+				TextWriter console = Console.Out;
+				StringWriter said = new StringWriter();
+				Console.SetOut(said);
+				Type("click CreateBuildingUIPanel/CBOKBtn");
+				Console.SetOut(console);
+				Assert.Contains("CBOKBtn: not on the screen", said.ToString());
+				Assert.Empty(Player.Errors);
 
 				Vector3 placed = Manager.BuildingInfoDict[unique].BuildingTF.position;
 

@@ -142,13 +142,14 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The map and the search for an enemy, past the box that warns of the shield.
+		/// The map and the search for an enemy, past the box that warns of the shield while there is one.
 		/// </summary>
-		static void Search()
+		static void Search(bool shield = true)
 		{
 			Type("click MapBtn");
 			Type("click SearchPlayerBtn");
-			Type("click AlertCamera/MessageBoxPanel/YesBtn");
+			if (shield)
+				Type("click AlertCamera/MessageBoxPanel/YesBtn");
 			Assert.True(Wait(Ready));
 		}
 
@@ -229,7 +230,8 @@ namespace Game.Tests
 			Type("click ReturnHomeBtn");
 			Assert.True(Wait(Home));
 
-			Search();
+			// The first search ended the shield.
+			Search(false);
 			Type("click WarBackBtn");
 			Assert.True(Wait(Home));
 			Assert.True(Shows("PlayerName: " + GameData.instance.PlayerName + "\n"));

@@ -479,7 +479,7 @@ namespace Game.Tests
 			Type(name, new string('\b', Text(name + "/Label").Length) + "Knights");
 			Click(GUILD + "CreateModifyGuildPanel/CheckBox3");
 			Click(GUILD + "CreateModifyGuildPanel/CreatBtn");
-			Assert.True(StartTests.RunUntil(() => Text(GUILD + "I_GuildName") == "Knights"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "GuildInfoPanel/I_GuildName") == "Knights"));
 			Assert.Equal(1000, data.Gold);
 
 			bob.SendMsg(bob.Sid, GuildSend.C2LS_ApplyJoinGuild(data.GuildID));
@@ -510,7 +510,7 @@ namespace Game.Tests
 			Assert.True(StartTests.RunUntil(() => data.TCGoldTimes == 1));
 			Assert.Equal(800, data.Gold);
 			Assert.Empty(Player.Errors);
-			Assert.Equal("20/1000", Text(GUILD + "UGuildExp"));
+			Assert.Equal("20/1000", Text(GUILD + "GuildUpgradePanel/UGuildExp"));
 			Click(GUILD + "GuildUpgradePanel/CloseBtn");
 
 			Act(hall, PlayerAction.GuildWar);
@@ -521,7 +521,7 @@ namespace Game.Tests
 			Assert.True(Player.Press(GUILD + "GuildWarPanel/Map/1/DonateSoldierPanel/1", true));
 			Player.RunFrames(1);
 			Assert.True(Player.Press(GUILD + "GuildWarPanel/Map/1/DonateSoldierPanel/1", false));
-			Assert.True(StartTests.RunUntil(() => Text(GUILD + "WMyViePower") == "1"));
+			Assert.True(StartTests.RunUntil(() => Text(GUILD + "GuildWarPanel/WMyViePower") == "1"));
 			Assert.Equal(troops - 1, data.BuildTroopInfoDict[1].Num);
 			Click(GUILD + "GuildWarPanel/CloseBtn");
 
@@ -564,7 +564,7 @@ namespace Game.Tests
 			Assert.True(StartTests.RunUntil(() => Text(GUILD + "SearchGuildPanel/DraggPanel/0/GuildName") == "Knights"));
 			Click(GUILD + "SearchGuildPanel/DraggPanel/0");
 			Click(GUILD + "SearchGuildPanel/DraggPanel/0/LookGuildBtn");
-			Assert.Equal("Bob", Text(GUILD + "I_ChairMan"));
+			Assert.Equal("Bob", Text(GUILD + "GuildInfoPanel/I_ChairMan"));
 			Assert.Equal(LanguageConfig.GetText(700103), Text(GUILD + "GuildInfoPanel/JoinLeaveBtn/Label"));
 			Click(GUILD + "GuildInfoPanel/JoinLeaveBtn");
 			Assert.True(StartTests.RunUntil(() => data.GuildID == guildID));
