@@ -18,7 +18,7 @@ public static class Program
 		"click <path>               press and release the object at the path (OnPress, OnClick)\n" +
 		"press <path>, release <path>\n" +
 		"tap <x> <y>                tap the screen point (pixels from the bottom left)\n" +
-		"drag <x> <y> <x2> <y2>     press at the first point, move to the second, release\n" +
+		"drag <x> <y> <x2> <y2>     press at the first point, move to the second (an open list scrolls), release\n" +
 		"scroll <amount>            turn the mouse wheel for a frame (the zoom axis)\n" +
 		"type <path> <text>         type text into the input at the path (\"quote\" a path with spaces)\n" +
 		"field <n> <text>           type text into the n-th text field of the IMGUI\n" +
@@ -113,6 +113,7 @@ public static class Program
 				{
 					Player.RunFrames(1);
 					Player.SetMousePosition(Vector3.Lerp(from, to, i / 10f));
+					Player.Drag((to - from) * 0.1f);
 				}
 				Player.SetMouseButton(0, false);
 				if (hit != null)

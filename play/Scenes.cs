@@ -187,6 +187,14 @@ public static class Scenes
 		container.AddComponent<UIMain>();
 		container.AddComponent<UILogic>();
 		UIReference r = container.AddComponent<UIReference>();
+		// The scroll lists' camera (the shop's pages, the reports, the worlds...) sees the UI as the UI camera does,
+		// from where a drag moves it; it is off until a list opens.
+		Camera scroll = (r.ScrollUICamera = Add("ScrollUICamera", r.transform).transform).gameObject.AddComponent<Camera>();
+		scroll.orthographic = true;
+		scroll.orthographicSize = ui.orthographicSize;
+		scroll.depth = 2f;
+		scroll.cullingMask = ui.cullingMask;
+		r.ScrollUICamera.gameObject.active = false;
 		// The shop items, named after the ids of the buildings (the guide finds building id at [id - 2]),
 		// shields, diamond packs and resource packs.
 		r.ShopItemList = Items(r.transform, "ShopItemList", 2, 47);

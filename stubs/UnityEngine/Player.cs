@@ -386,6 +386,14 @@ namespace UnityEngine
 			return true;
 		}
 
+		// A drag of the pointer by delta screen pixels, as the UI library takes it: it scrolls the draggable cameras that are on.
+		public static void Drag(Vector2 delta)
+		{
+			foreach (MonoBehaviour mb in behaviours.ToArray())
+				if (mb is UIDraggableCamera && Runs(mb))
+					((UIDraggableCamera)mb).Drag(delta);
+		}
+
 		// Clicks what the cameras see at this screen point (as the UI camera's raycast against colliders);
 		// the object clicked, or null.
 		public static GameObject ClickAt(Vector2 screenPoint)

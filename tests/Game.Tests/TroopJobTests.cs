@@ -553,6 +553,7 @@ namespace Game.Tests
 			GameData data = GameData.instance;
 			Type("click MainUIPanel/ShopBtn");
 			Type("click CashShopBtn");
+			Type("drag 900 300 100 300");
 			Type("click ShopListPanel/10/2006");
 			Type("click UseCashUIPanel/OKBtn");
 			Type("click ConsumeCloseBtn");

@@ -180,6 +180,14 @@ public class UIDraggableCamera : MonoBehaviour
 		foreach (SpringPosition sp in GetComponents<SpringPosition>())
 			sp.enabled = false;
 	}
+
+	// Moves the camera against a drag of delta screen pixels, along the axes scale lets, in the units its camera sees.
+	public void Drag(Vector2 delta)
+	{
+		Camera cam = GetComponent<Camera>();
+		float unit = cam.orthographic ? 2f * cam.orthographicSize / Screen.height : 1f;
+		transform.localPosition -= new Vector3(delta.x * scale.x, delta.y * scale.y, 0f) * unit;
+	}
 }
 
 // Drags on this object move the given camera.
