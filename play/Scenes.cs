@@ -37,6 +37,8 @@ public static class Scenes
 		"FindPasswordPanel: FindPasswordEmailInput",
 		"NetLoginPanel: NetLoginAccountInput",
 		"HelpItem: HelpTitle HelpContent",
+		"LandReportItem: Honor Level Name Time",
+		"LandReportPane: LandReportPanelPromptText TotalHonornum",
 		"TitleInfo: Label",
 		"MagicChooseItemList: Backgroundspr Level",
 		"MagicWishUIPanel: MagicTime+Panel StopWishLabel",
@@ -408,6 +410,9 @@ public static class Scenes
 		// The back panel of help and the info panels, with their close button.
 		r.InfoBackPanel = Add("InfoBackPanel", r.transform);
 		On<CloseInfoBtn>(r.InfoBackPanel.transform, "CloseInfoBtn");
+		// The land report's prompt is on it, which moves off the screen when it closes.
+		r.LandReportPane = WithContent("LandReportPane", r.transform);
+		r.LandReportPanelPromptText = r.LandReportPane.transform.Find("LandReportPanelPromptText").gameObject;
 
 		// The message box: its yes buttons run the opener's OK callback, the others its close callback.
 		Transform box = (r.MessageBoxPanel = WithContent("MessageBoxPanel", r.transform)).transform;

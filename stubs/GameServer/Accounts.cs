@@ -34,6 +34,10 @@ public partial class GameServer
 		/// The day (yyyy-MM-dd) the daily reward was last taken.
 		/// </summary>
 		public string	LastDailyAward = string.Empty;
+		/// <summary>
+		/// When the account last logged out or dropped its link (empty: never).
+		/// </summary>
+		public string	LastLogout = string.Empty;
 	
 		/// <summary>
 		/// The link the account is logged in on, if any.
@@ -82,6 +86,7 @@ public partial class GameServer
 				METHODS.PtCntUserSelfInfo_Read(os, out a.Self);
 				METHODS.PtCntUserTaskList_Read(os, out a.Tasks);
 				a.LastDailyAward = os.ReadString();
+				a.LastLogout = os.ReadString();
 			}
 			mAccounts.Add(a);
 		}
@@ -106,6 +111,7 @@ public partial class GameServer
 			METHODS.PtCntUserSelfInfo_Write(w, a.Self);
 			METHODS.PtCntUserTaskList_Write(w, a.Tasks);
 			w.WriteString(a.LastDailyAward);
+			w.WriteString(a.LastLogout);
 		}
 		File.WriteAllBytes(Path.Combine(PlayerFolder, a.UserID + ".dat"), w.GetByteStream());
 	}

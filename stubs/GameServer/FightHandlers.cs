@@ -137,7 +137,7 @@ public partial class GameServer
 		{
 			BuildingConfig.BuildingInfo info = BuildingConfig.GetBuildingInfo(b.BuildItemID);
 			int type = info.BuildingType;
-			if(info.BuildingClass == BUILDING_TYPE.Source && b.Level > 0 && (type == resource + 1 || (type == 4 && resource < 3) || (type == 6 && resource == 3)))
+			if(info.BuildingClass == BUILDING_TYPE.Source && b.Level > 0 && ((type == resource + 1 || type == 4) && resource < 3 || (type == 6 && resource == 3)))
 			{
 				max += BuildingLevelConfig.Source_GetDictInfo(b.BuildItemID, b.Level).Capacity;
 			}
@@ -365,7 +365,7 @@ public partial class GameServer
 		
 		Fight f;
 		byte result = 0;
-		int gain = 0;
+		int gain = 0, exp = 0;
 		if(mFights.TryGetValue(s, out f) && f.Enemy != null && f.Enemy.UserID == matchedUserID)
 		{
 			mFights.Remove(s);
@@ -387,6 +387,11 @@ public partial class GameServer
 				{
 					e.Self.ProtectStartTime = Now();
 					e.Self.ProtectHoldSeconds = hours * 3600;
+				}
+				if(f.CastleDestroyed)
+				{
+					exp = BuildingLevelConfig.Build_GetDictInfo(1, Castle(e).Level).Exp;
+					AddExp(a, exp);
 				}
 				AddReport(f, result, -gain, videoName);
 				TaskProgress(a, EnumTaskCondType.ETCT_PlunderRescInMatchFight, 2, f.Loot[1]);
@@ -414,7 +419,7 @@ public partial class GameServer
 		m.WriteByte(result);
 		m.WriteInt(gain);
 		m.WriteInt(a.Role.Honor);
-		m.WriteInt(0);
+		m.WriteInt(exp);
 		m.WriteByte(a.Role.Level);
 		m.WriteInt(a.Role.Exp);
 		Reply(s, m);

@@ -201,6 +201,7 @@ public partial class GameServer
 			mSessions.Remove(s);
 			if(s.Account != null && mRunning)
 			{
+				s.Account.LastLogout = Now();
 				SaveAccount(s.Account);
 				s.Account.Session = null;
 			}

@@ -810,7 +810,7 @@ public partial class GameServer
 			giver.CrystalTimes = times;
 			giver.CrystalTime = now;
 		}
-		a.Role.Marrow += rescNum / 100;
+		Gain(a, 3, rescNum / 100);
 		a.Self.GuildScore += rescNum / 20;
 		int i = g.Members.FindIndex(x => x.UserID == a.UserID);
 		PtGuildMemberInfo member = g.Members[i];

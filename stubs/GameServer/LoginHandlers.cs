@@ -209,6 +209,7 @@ public partial class GameServer
 		Reply(s, m);
 		if(s.Account != null)
 		{
+			s.Account.LastLogout = Now();
 			SaveAccount(s.Account);
 			s.Account.Session = null;
 			s.Account.XCode = string.Empty;
@@ -249,8 +250,8 @@ public partial class GameServer
 	}
 	
 	/// <summary>
-	/// Sends the role in parts, Send1 to Send10, then SendOver; the task list follows when the
-	/// client asks for it.
+	/// Sends the role in parts, Send1 to Send10, the reports of the attacks since the last logout,
+	/// then SendOver; the task list follows when the client asks for it.
 	/// </summary>
 	private void OnUserEnterGame(Session s, OutStream os)
 	{
@@ -272,6 +273,14 @@ public partial class GameServer
 		SendPart(s, METHODS.ID_LS2C_UserEnterGameOK_Send6, guid, a.Role.MagicList, METHODS.PtCntUserMagicList_Write);
 		SendPart(s, METHODS.ID_LS2C_UserEnterGameOK_Send7, guid, a.Role.TuituList, METHODS.PtCntUserTuituList_Write);
 		SendPart(s, METHODS.ID_LS2C_UserEnterGameOK_Send10, guid, a.Role.BeastList, METHODS.PtCntUserBeastList_Write);
+		PtCntUserFightReportList away = Pt<PtCntUserFightReportList>(Reports(a.UserID).FindAll(r => string.CompareOrdinal(r.FightTime, a.LastLogout) >= 0));
+		if(away.Count > 0)
+		{
+			InStream offline = Msg(METHODS.ID_BS2C_HasOfflineFightOccupy);
+			offline.WriteString(a.LastLogout);
+			METHODS.PtCntUserFightReportList_Write(offline, away);
+			Reply(s, offline);
+		}
 		InStream over = Msg(METHODS.ID_LS2C_UserEnterGameOK_SendOver);
 		over.WriteInt(guid);
 		over.WriteInt(a.CashBuyGoldTimes);

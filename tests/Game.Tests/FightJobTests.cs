@@ -65,7 +65,7 @@ namespace Game.Tests
 		/// <summary>
 		/// A, whose shield an attack of its own has ended, is attacked by B by id: B looks over A's
 		/// base, sends a soldier and gives up, which leaves A the report of an attack that failed and
-		/// its replay. The game then starts on A.
+		/// its replay. The game then starts on A, with the land report of the attack, which it closes.
 		/// </summary>
 		void Attacked()
 		{
@@ -89,6 +89,9 @@ namespace Game.Tests
 			Assert.True(Wait(Home));
 			Start(A);
 			Assert.True(Wait(() => GameData.instance.FighReportList.Count == 1));
+			Assert.True(Wait(() => UI.curUIState == UIMain.UI_State.LandReport_State && Shows("Name: " + NameB + "\n")));
+			Type("click InfoBackPanel/CloseInfoBtn");
+			Assert.True(Home() && !Shows("LandReportPanelPromptText"));
 		}
 
 		static UIMain UI
@@ -174,7 +177,7 @@ namespace Game.Tests
 		/// <summary>
 		/// A spell cast on the castle and soldiers put down on the ground, who walk to the buildings and
 		/// destroy them all: the war-over panel shows the win, the gold cup, the loot and the honour,
-		/// which a new login still finds, with the troops and the spell used.
+		/// which a new login still finds, with the castle's experience and the troops and the spell used.
 		/// </summary>
 		[Fact]
 		public void ABattleWonBringsTheLootAndHonourHome()
@@ -206,8 +209,10 @@ namespace Game.Tests
 			Assert.True(loot > 0);
 			Type("click WarReturnBtn");
 			Assert.True(Wait(Home));
+			int exp = GameData.instance.PlayerExp;
 
 			Start(A);
+			Assert.Equal(exp, GameData.instance.PlayerExp);
 			Assert.Equal(920 + loot, GameData.instance.Gold);
 			Assert.Equal(30, GameData.instance.Honor);
 			Assert.Equal(0, GameData.instance.BuildTroopInfoDict[1].Num);

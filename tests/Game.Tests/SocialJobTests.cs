@@ -443,7 +443,8 @@ namespace Game.Tests
 		/// <summary>
 		/// A player builds a guild hall, which holds the builder for its 10 s over a new login too, and
 		/// from it founds a guild, takes in an applicant, sees the members, mails them, gives gold after a
-		/// new login, bids on a stronghold with a troop, puts the member out and disbands it.
+		/// new login (the marrow it brings beyond what the stores hold is lost), bids on a stronghold
+		/// with a troop, puts the member out and disbands it.
 		/// </summary>
 		[Fact]
 		public void AGuildIsFoundedAndRunFromTheGuildHall()
@@ -509,6 +510,7 @@ namespace Game.Tests
 			Click(GUILD + "GuildUpgradePanel/ContributeGoldBtn");
 			Assert.True(StartTests.RunUntil(() => data.TCGoldTimes == 1));
 			Assert.Equal(800, data.Gold);
+			Assert.Equal(0, Account(SystemInfo.deviceUniqueIdentifier).Role.Marrow);
 			Assert.Empty(Player.Errors);
 			Assert.Equal("20/1000", Text(GUILD + "UGuildExp"));
 			Click(GUILD + "GuildUpgradePanel/CloseBtn");
