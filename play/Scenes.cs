@@ -189,13 +189,19 @@ public static class Scenes
 		container.AddComponent<UIMain>();
 		container.AddComponent<UILogic>();
 		UIReference r = container.AddComponent<UIReference>();
-		// The scroll lists' camera (the shop's pages, the reports, the worlds...) sees the UI as the UI camera does,
-		// from where a drag moves it; it is off until a list opens.
+		// The scroll lists' camera: a viewport camera over the UI layer, on the screen between the open list's TopLeft and
+		// BottomRight (the shop's pages: the whole screen), which a drag moves; it is off until a list opens.
 		Camera scroll = (r.ScrollUICamera = Add("ScrollUICamera", r.transform).transform).gameObject.AddComponent<Camera>();
 		scroll.orthographic = true;
-		scroll.orthographicSize = ui.orthographicSize;
 		scroll.depth = 2f;
 		scroll.cullingMask = ui.cullingMask;
+		UIViewport view = scroll.gameObject.AddComponent<UIViewport>();
+		view.sourceCamera = ui;
+		view.fullSize = ui.orthographicSize;
+		float half = ui.orthographicSize * Screen.width / Screen.height;
+		r.ScrollUIPanel = Add("ScrollUIPanel", r.transform).transform;
+		Add("TopLeft", r.ScrollUIPanel).transform.localPosition = new Vector3(-half, ui.orthographicSize, 0f);
+		Add("BottomRight", r.ScrollUIPanel).transform.localPosition = new Vector3(half, -ui.orthographicSize, 0f);
 		r.ScrollUICamera.gameObject.active = false;
 		// The shop items, named after the ids of the buildings (the guide finds building id at [id - 2]),
 		// shields, diamond packs and resource packs.
@@ -584,6 +590,9 @@ public static class Scenes
 		(r.SearchPlayerBtn = WithContent("SearchPlayerBtn", r.MilitaryExploitsPanel.transform)).AddComponent<SearchPlayerBtn>();
 		r.Honor = WithContent("Honor", r.MilitaryExploitsPanel.transform);
 		r.Trophy = WithContent("Trophy", r.MilitaryExploitsPanel.transform);
+		// Closed, as OpenCloseMilitaryExploitsPanel leaves it: off and off the screen.
+		r.MilitaryExploitsPanel.SetActiveRecursively(false);
+		r.MilitaryExploitsPanel.transform.localPosition = new Vector3(2500f, 0f, 0f);
 		On<AttackTargetUserBtn>(ui, "AttackTargetUserBtn");
 		LoadingShadeScript shade = ui.Find("LoadingShade Panel").GetComponent<LoadingShadeScript>();
 		shade.ReturnHomeBtn = On<BackHomeBtn>(shade.transform, "ReturnHomeBtn").transform;

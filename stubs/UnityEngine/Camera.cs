@@ -86,12 +86,13 @@ namespace UnityEngine
 			return transform.position + transform.rotation * Local(position, position.z);
 		}
 
-		// Whether the point of the world is in the camera's view: within its rect (and in front of a perspective camera).
+		// Whether the point of the world is in the camera's view: within its rect (and in front of a perspective camera);
+		// an empty view shows nothing.
 		internal bool Shows(Vector3 position)
 		{
 			Vector3 p = WorldToScreenPoint(position);
 			Rect r = pixelRect;
-			return p.x >= r.x && p.x <= r.x + r.width && p.y >= r.y && p.y <= r.y + r.height && (orthographic || (p.z >= nearClipPlane && p.z <= farClipPlane));
+			return HalfHeight > 0f && r.width > 0f && r.height > 0f && p.x >= r.x && p.x <= r.x + r.width && p.y >= r.y && p.y <= r.y + r.height && (orthographic || (p.z >= nearClipPlane && p.z <= farClipPlane));
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position)
