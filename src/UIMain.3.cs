@@ -546,13 +546,13 @@ public partial class UIMain : MonoBehaviour
             }
 
             
-            // A locked choice also gets the locked background and a requirement text with the
-            // barracks level that opens it: level n opens troop n + 1 (BuildingLevelInfo's ArmsType).
+            // A locked choice also gets the locked background and a requirement text with its id
+            // filled in.
             if (cache_item.soilder_id > armytype)//base2.1
             {
                 cache_item.backgroundspr.spriteName = "soldier_frame_BG_3";
                 List<int> lockparams=new List<int>();
-                lockparams.Add(cache_item.soilder_id - 1);
+                lockparams.Add(cache_item.soilder_id);
                 cache_item.buildneed.text = ConvertReplaceString(LanguageConfig.GetText(150025),lockparams);
                 cache_item.buildneed.gameObject.SetActiveRecursively(true);
             }

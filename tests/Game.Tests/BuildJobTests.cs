@@ -264,7 +264,7 @@ namespace Game.Tests
 				// The barracks' panel shows the troop its next level trains.
 				Tap(At(7));
 				Act(PlayerAction.Upgrade);
-				Assert.True(Shows("soldier: icon_thief\n"));
+				Assert.True(Shows("soldier: icon_archer\n"));
 				Type("click PanelAttrList/UpgradeBtn");
 
 				Tap(At(1));

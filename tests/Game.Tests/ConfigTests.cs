@@ -24,7 +24,7 @@ namespace Game.Tests
 			Assert.Equal(1, BuildingConfig.BuildingSortList[0].x);
 			Assert.Equal(5, DebrisConfig.GetDebrisInfo(10101).AwardExp);
 			Assert.Equal(1000, BuildingLevelConfig.Source_GetDictInfo(1, 1).Capacity);
-			Assert.Equal(2, BuildingLevelConfig.Military_GetDictInfo(7, 1).ArmsType);
+			Assert.Equal(1, BuildingLevelConfig.Military_GetDictInfo(7, 1).ArmsType);
 			Assert.IsType<BuildingLevelConfig.BeastBuildLevelInfo>(BuildingLevelConfig.Build_GetDictInfo(47, 1));
 			Assert.Equal(20, BuildingLimitConfig.GetLimitLevelInfo(12, 2).Count);
 

@@ -221,9 +221,9 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A barracks level opens one troop: the upgrade ended here opens troop 3, which trains, and
-		/// the troops above show the level that opens them; the next upgrade, ended while the player
-		/// was away, opens troop 4 at the new login.
+		/// A barracks level opens its troop: the upgrade ended here opens troop 2, which trains, and
+		/// the troops above show the level that opens them, their id; the next upgrade, ended while
+		/// the player was away, opens troop 3 at the new login.
 		/// </summary>
 		[Fact]
 		public void UpgradeTheBarracksForItsNextTroop()
@@ -237,8 +237,9 @@ namespace Game.Tests
 			Player.RunFor(61f);
 			Act("Build_7_7", "TrainsTroops");
 			Assert.True(Shows("CurraheeChooseBuildNeed: Unlocked at barracks level 3\n"));
-			Hold("UIContainer/CurraheeUIPanel/3", 0f);
-			Assert.Equal(3, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[0].TroopItemID);
+			Assert.False(Shows("Unlocked at barracks level 2\n"));
+			Hold("UIContainer/CurraheeUIPanel/2", 0f);
+			Assert.Equal(2, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[0].TroopItemID);
 			Click("UIContainer/ConsumeCloseBtn");
 			Act("Build_7_7", "Upgrade");
 			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
@@ -248,10 +249,10 @@ namespace Game.Tests
 			me.Role.BuildList[6] = barracks;
 
 			Boot();
-			Assert.Equal(1, GameData.instance.BuildTroopInfoDict[3].Level);
+			Assert.Equal(1, GameData.instance.BuildTroopInfoDict[2].Level);
 			Act("Build_7_7", "TrainsTroops");
-			Hold("UIContainer/CurraheeUIPanel/4", 0f);
-			Assert.Equal(4, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[1].TroopItemID);
+			Hold("UIContainer/CurraheeUIPanel/3", 0f);
+			Assert.Equal(3, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[1].TroopItemID);
 			Assert.Empty(Player.Errors);
 		}
 
