@@ -277,6 +277,9 @@ namespace Game.Tests
 		public void ResearchATroopUpgrade()
 		{
 			string lab = Build(GameServer.LABORATORY, 215, 215);
+			PtCntUserBuildInfo barracks = (PtCntUserBuildInfo)me.Role.BuildList[6];
+			barracks.Level = 2;
+			me.Role.BuildList[6] = barracks;
 			Boot();
 			GameData data = GameData.instance;
 			Act(lab, "Research");
