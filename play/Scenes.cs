@@ -190,7 +190,7 @@ public static class Scenes
 		container.AddComponent<UILogic>();
 		UIReference r = container.AddComponent<UIReference>();
 		// The scroll lists' camera: a viewport camera over the UI layer, on the screen between the open list's TopLeft and
-		// BottomRight (the shop's pages: the whole screen), which a drag moves; it is off until a list opens.
+		// BottomRight (the whole screen), which a drag moves; it is off until a list opens.
 		Camera scroll = (r.ScrollUICamera = Add("ScrollUICamera", r.transform).transform).gameObject.AddComponent<Camera>();
 		scroll.orthographic = true;
 		scroll.depth = 2f;
@@ -198,10 +198,16 @@ public static class Scenes
 		UIViewport view = scroll.gameObject.AddComponent<UIViewport>();
 		view.sourceCamera = ui;
 		view.fullSize = ui.orthographicSize;
+		// Each list's corners (TopLeft, BottomRight), where SetLeftAndRigth finds them, are the screen's: the shop's pages,
+		// the stages (whose panel the UI stretches from the 1024 wide layout to the screen's width), the map files, the land
+		// report, the help and the tasks (the reports and the mail: FightUI).
 		float half = ui.orthographicSize * Screen.width / Screen.height;
-		r.ScrollUIPanel = Add("ScrollUIPanel", r.transform).transform;
-		Add("TopLeft", r.ScrollUIPanel).transform.localPosition = new Vector3(-half, ui.orthographicSize, 0f);
-		Add("BottomRight", r.ScrollUIPanel).transform.localPosition = new Vector3(half, -ui.orthographicSize, 0f);
+		Corners(r.ScrollUIPanel = Add("ScrollUIPanel", r.transform).transform, half);
+		Corners(r.StageScrollUIPanel = Add("StageScrollUIPanel", r.transform).transform, 512f);
+		Corners((r.MapScorllUIPanel = Add("MapScorllUIPanel", r.transform)).transform, half);
+		Corners((r.LandReportScorllUIPanel = Add("LandReportScorllUIPanel", r.transform)).transform, half);
+		Corners(r.HelpScorllUIPanel = Add("HelpScorllUIPanel", r.transform).transform, half);
+		Corners((r.TaskInfoScorllUIPanel = Add("TaskInfoScorllUIPanel", r.transform)).transform, half);
 		r.ScrollUICamera.gameObject.active = false;
 		// The shop items, named after the ids of the buildings (the guide finds building id at [id - 2]),
 		// shields, diamond packs and resource packs.
@@ -637,6 +643,10 @@ public static class Scenes
 		// A report row: the row opens the visit button, "first/red" takes revenge, "second/replay" plays the replay.
 		GameObject report = Template("WarReportItem", r.transform, "FightResult", "List", "CrystalNum", "HonorNum", "GoldNum", "Time", "Playname", "LevelNum", "grade", "back", "background", "second/replayDisable");
 		report.AddComponent<WarReportItemButton>();
+		// A row is tapped anywhere on it; the report and mail lists' corners.
+		report.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
+		Corners(r.BattleReportPanel.transform.Find("ReportView/Scroll"), 384f * Screen.width / Screen.height);
+		Corners(r.BattleReportPanel.transform.Find("MailView/Scroll"), 384f * Screen.width / Screen.height);
 		On<StrikeBackBtn>(report.transform, "first/red");
 		On<PlayBackBtn>(report.transform, "second/replay");
 		r.WarReportItem = report;
@@ -812,6 +822,8 @@ public static class Scenes
 		beasts.BeastItemPanel = Add("BeastItemPanel", manage).transform;
 		beasts.ItemsParent = Add("ItemsParent", manage);
 		beasts.ItemParent = WithContent("ItemParent", beasts.ItemsParent.transform, "Items");
+		// A page of rows, which a drag scrolls up and down.
+		beasts.ItemParent.AddComponent<UIDraggablePanel>().scale = new Vector3(0f, 1f, 0f);
 		Transform item = (beasts.ItemsBtns = WithContent("ItemsBtns", beasts.ItemsParent.transform)).transform;
 		BeastButton(item, "Info/ItemsInfoBtn", BeastUIBtn.BottonType.ItemsInfoBtn);
 		BeastButton(item, "Release/ReleaseBtn", BeastUIBtn.BottonType.ReleaseBtn);
@@ -954,6 +966,13 @@ public static class Scenes
 			items.Add(item);
 		}
 		return items;
+	}
+
+	// A scroll list's corners: the top left and bottom right of the 768 high layout, half its width from its centre.
+	static void Corners(Transform list, float half)
+	{
+		Add("TopLeft", list).transform.localPosition = new Vector3(-half, 384f, 0f);
+		Add("BottomRight", list).transform.localPosition = new Vector3(half, -384f, 0f);
 	}
 
 	static GameObject Add(string name, Transform parent)

@@ -386,12 +386,15 @@ namespace UnityEngine
 			return true;
 		}
 
-		// A drag of the pointer by delta screen pixels, as the UI library takes it: it scrolls the draggable cameras that are on.
+		// A drag of the pointer by delta screen pixels, as the UI library takes it: it scrolls the draggable cameras that are on,
+		// and the draggable panels whose place (their parent) is on the screen.
 		public static void Drag(Vector2 delta)
 		{
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb is UIDraggableCamera && Runs(mb))
 					((UIDraggableCamera)mb).Drag(delta);
+				else if (mb is UIDraggablePanel && Runs(mb) && Seen(mb.transform.parent.gameObject))
+					((UIDraggablePanel)mb).Drag(delta);
 		}
 
 		// Clicks what the cameras see at this screen point (as the UI camera's raycast against colliders);

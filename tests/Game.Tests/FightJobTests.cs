@@ -65,9 +65,10 @@ namespace Game.Tests
 		/// <summary>
 		/// A, whose shield an attack of its own has ended, is attacked by B by id: B looks over A's
 		/// base, sends a soldier and gives up, which leaves A the report of an attack that failed and
-		/// its replay. The game then starts on A, with the land report of the attack, which it closes.
+		/// its replay; then by C, more times. The game then starts on A, with the land report of the attacks, which it closes
+		/// (B's row, the last, after a drag up the screen).
 		/// </summary>
-		void Attacked()
+		void Attacked(int more = 0)
 		{
 			SocialJobTests.Client a = MiscJobTests.Role(A, "", 100);
 			a.SendMsg(a.Sid, FightSend.C2LS_FightOneRequest(1, 1, ""));
@@ -87,11 +88,37 @@ namespace Game.Tests
 			Assert.True(Wait(() => Shows("WarReportFight: lose_EN\n") && Directory.Exists(replays) && Directory.GetFiles(replays, "*", SearchOption.AllDirectories).Length == 1));
 			Type("click WarReturnBtn");
 			Assert.True(Wait(Home));
+			SocialJobTests.Client c = MiscJobTests.Role("C", "", 100);
+			for (int i = 0; i < more; i++)
+			{
+				c.SendMsg(c.Sid, FightSend.C2LS_FightOneRequest(1, IdA, ""));
+				c.NextOf(METHODS.ID_LS2C_FightOneRequestOK);
+				c.SendMsg(c.Sid, FightSend.C2LS_FightOver(2, IdA, "replay" + i));
+				c.NextOf(METHODS.ID_LS2C_FightOverOK);
+			}
+			c.Destroy();
 			Start(A);
-			Assert.True(Wait(() => GameData.instance.FighReportList.Count == 1));
-			Assert.True(Wait(() => UI.curUIState == UIMain.UI_State.LandReport_State && Shows("Name: " + NameB + "\n")));
+			Assert.True(Wait(() => GameData.instance.FighReportList.Count == 1 + more));
+			Assert.True(Wait(() => UI.curUIState == UIMain.UI_State.LandReport_State && Idle()));
+			Scrolled("LandReportItem(Clone)");
+			Assert.True(Shows("Name: " + NameB + "\n"));
 			Type("click InfoBackPanel/CloseInfoBtn");
 			Assert.True(Home() && !Shows("LandReportPanelPromptText"));
+		}
+
+		/// <summary>
+		/// The last of the open list's rows so named, on the screen (after a drag up it, if it wasn't).
+		/// </summary>
+		static Transform Scrolled(string row)
+		{
+			Transform last = null;
+			foreach (Transform t in UIReference.instance.ShopListPanel)
+				if (t.name == row && t.gameObject.active)
+					last = t;
+			if (!Player.Seen(last.gameObject))
+				Type("drag 480 100 480 500");
+			Assert.True(Player.Seen(last.gameObject));
+			return last;
 		}
 
 		static UIMain UI
@@ -362,9 +389,10 @@ namespace Game.Tests
 		[Fact]
 		public void TheAttackerOfAReportIsVisited()
 		{
-			Attacked();
+			Attacked(7);
 			Type("click BFReportBtn");
-			Type("click ShopListPanel/" + NameB);
+			Vector3 row = UIReference.instance.ScrollUICamera.camera.WorldToScreenPoint(Scrolled(NameB).position);
+			Type("tap " + (int)row.x + " " + (int)row.y);
 			Type("click VisitUserBtnPanel/CheckLookBtn");
 			Assert.True(Wait(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Visit_State && Idle()));
 			Assert.True(Shows("PlayerName: " + NameB + "\n"));

@@ -495,14 +495,26 @@ namespace Game.Tests
 			string file = Path.Combine(Application.dataPath, "Resources/MapData/stage1_1.bytes");
 			byte[] shipped = File.ReadAllBytes(file);
 			int count = new OutStream(shipped).ReadInt();
+			// Sixteen maps, more than a screen lists.
+			for (int i = 4; i <= 16; i++)
+				File.WriteAllBytes(file.Replace("1_1", "1_" + i), shipped);
 			Me().Destroy();
-			Boot();
 			try
 			{
+				Boot();
 				Type("click MainUIPanel/SettingBtn");
 				Type("click SystemSetPanel/LogoutBtn");
 				Type("click LoginPanel/NetLoginBtn");
 				Type("click NetLoginPanel/EditorBtn");
+				// The maps below the screen come up with a drag up it.
+				List<GameObject> below = new List<GameObject>();
+				for (int i = 1; i <= 16; i++)
+					if (!Player.Seen(GameObject.Find("ShopListPanel/stage1_" + i)))
+						below.Add(GameObject.Find("ShopListPanel/stage1_" + i));
+				Assert.Equal(6, below.Count);
+				Type("drag 480 100 480 500");
+				Type("wait 1");
+				Assert.True(below.TrueForAll(Player.Seen));
 				Assert.True(Shows("Label: stage1_1\n") && Shows("[GUI] Button: Save\n"));
 				Type("click ShopListPanel/stage1_1");
 				BuildingManager manager = BuildingManager.instance;
@@ -528,6 +540,8 @@ namespace Game.Tests
 			finally
 			{
 				File.WriteAllBytes(file, shipped);
+				for (int i = 4; i <= 16; i++)
+					File.Delete(file.Replace("1_1", "1_" + i));
 				GameData.instance.isEditor = false;
 			}
 		}

@@ -591,6 +591,11 @@ namespace Game.Tests
 			Until(() => data.Crystal == 6000);
 			Click("SummonedBeastPanel/BackPanel/BackBtn");
 			Click(list + "EntDecompositionModeBtn");
+			GameObject last = GameObject.Find(list + "BeastItemPanel/0/Items/19");
+			Assert.False(Player.Seen(last));
+			Type("drag 480 40 480 600");
+			Type("drag 480 40 480 600");
+			Assert.True(Player.Seen(last));
 			Click(list + "BeastItemPanel/0/Items/19/Decompose/19");
 			Assert.True(Shows("WillgetMarrowLabel: 20\n"));
 			Click(list + "DecompositionSureBtn");

@@ -162,10 +162,29 @@ public class UIDraggablePanel : MonoBehaviour
 {
 	// Where ResetPosition puts the content: (0, 0) its top left, (1, 1) its bottom right.
 	public Vector2 relativePositionOnReset = Vector2.zero;
+	// How far a drag moves the content along x and y (0 locks an axis).
+	public Vector3 scale = Vector3.one;
 
-	// Nothing drags the content here, so it never leaves its reset place.
+	Vector3 dragged;
+
+	// Takes the content back from where drags moved it.
 	public void ResetPosition()
 	{
+		transform.localPosition -= dragged;
+		dragged = Vector3.zero;
+	}
+
+	// Moves the content with a drag of delta screen pixels, along the axes scale lets, in the units of the UI's camera.
+	public void Drag(Vector2 delta)
+	{
+		foreach (Camera cam in Camera.Active())
+			if (cam.orthographic && (cam.cullingMask & (1 << transform.root.gameObject.layer)) != 0)
+			{
+				Vector3 move = new Vector3(delta.x * scale.x, delta.y * scale.y, 0f) * (2f * cam.orthographicSize / (cam.rect.height * Screen.height));
+				transform.localPosition += move;
+				dragged += move;
+				return;
+			}
 	}
 }
 
