@@ -65,8 +65,8 @@ namespace Game.Tests
 		/// <summary>
 		/// A, whose shield an attack of its own has ended, is attacked by B by id: B looks over A's
 		/// base, sends a soldier and gives up, which leaves A the report of an attack that failed and
-		/// its replay; then by C, more times. The game then starts on A, with the land report of the attacks, which it closes
-		/// (B's row, the last, after a drag up the screen).
+		/// its replay; then by C, more times. The game then starts on A, with the land report of the attacks (B's row, the
+		/// last, on the screen after a drag up it if need be), which it closes.
 		/// </summary>
 		void Attacked(int more = 0)
 		{
@@ -384,7 +384,8 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The attacker in a report is visited: its base and name come up, and home comes back.
+		/// The attacker in the last of eight reports, below the screen until a drag, is tapped and visited: its base and
+		/// name come up, and home comes back.
 		/// </summary>
 		[Fact]
 		public void TheAttackerOfAReportIsVisited()

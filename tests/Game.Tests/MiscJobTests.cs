@@ -486,7 +486,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The login panel's editor button lists the shipped maps; one chosen is set up as a stage's
+		/// The login panel's editor button lists the maps (those below the screen come up with a drag); one chosen is set up as a stage's
 		/// battle ground, the editor's Create adds a building or debris to it and Save writes the map file.
 		/// </summary>
 		[Fact]

@@ -524,7 +524,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there (a
+		/// In the beast pen's management: the list's pages turn, and a drag scrolls a page; a beast put in the cage shows there (a
 		/// second is refused) and turns while the turn button is held and the pointer moves; it is
 		/// levelled with marrow and taken back. A beast at its top level evolves with a copy of itself and the crystal bought
 		/// into a top-level castle and crystal store, and one
