@@ -528,7 +528,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there (a
+		/// In the beast pen's management: the list's pages turn, and a drag scrolls a page; a beast put in the cage shows there (a
 		/// second is refused) and turns while the turn button is held and the pointer moves; it is
 		/// levelled with marrow and taken back. A beast at its top level evolves with a copy of itself and the crystal bought
 		/// into a top-level castle and crystal store, and one
@@ -595,6 +595,11 @@ namespace Game.Tests
 			Until(() => data.Crystal == 6000);
 			Click("SummonedBeastPanel/BackPanel/BackBtn");
 			Click(list + "EntDecompositionModeBtn");
+			GameObject last = GameObject.Find(list + "BeastItemPanel/0/Items/19");
+			Assert.False(Player.Seen(last));
+			Type("drag 480 40 480 600");
+			Type("drag 480 40 480 600");
+			Assert.True(Player.Seen(last));
 			Click(list + "BeastItemPanel/0/Items/19/Decompose/19");
 			Assert.True(Shows("WillgetMarrowLabel: 20\n"));
 			Click(list + "DecompositionSureBtn");
