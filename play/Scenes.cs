@@ -243,11 +243,11 @@ public static class Scenes
 		r.MailItem.AddComponent<MailBGBtn>();
 		On<MailDeleteBtn>(r.MailItem.transform, "DeleteBtn");
 
-		// Chat: its buttons call ChatBtnControl by name; the input shows in Inputmsg.
+		// Chat: its buttons call ChatBtnControl, on an object of its own, by name; the input shows in Inputmsg.
 		r.MainUIPanel = WithContent("MainUIPanel", r.transform);
 		ChatManager chat = ui.Find("ChatManager").GetComponent<ChatManager>();
 		chat.MainUIPanel = r.MainUIPanel;
-		GameObject control = chat.gameObject;
+		GameObject control = Add("ChatBtnControl", chat.transform);
 		control.AddComponent<ChatBtnControl>();
 		chat.ChatPanl = Add("ChatPanl", chat.transform);
 		Transform panel = chat.ChatPanl.transform;

@@ -375,6 +375,11 @@ namespace Game.Tests
 			Assert.Equal("For the guild", os.ReadString());
 			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/AlliancPanel/AllianceOutputmsg").Contains("Ann[-]:For the guild")));
 			bob.Destroy();
+
+			// Closed, the chat gives the main screen back: its shop button, typed, opens the shop.
+			Click(chat + "ChatPanl/CloseChatPanlBtn");
+			Program.Run("click MainUIPanel/ShopBtn");
+			Assert.Equal(UIMain.UI_State.Shop_State, UIMain.instance.curUIState);
 		}
 
 		/// <summary>
