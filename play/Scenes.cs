@@ -277,9 +277,10 @@ public static class Scenes
 		Message(r.MainUIPanel.transform, "RankListBtn", r.gameObject, "OpenRankList");
 		rank.PlayerRankBtn = RankButton(rank, rank.transform, "PlayerRankButton", OnRankListBtnScript.BtnState.PlayerRankBtn).transform;
 		rank.GuildRankBtn = RankButton(rank, rank.transform, "GuildRankButton", OnRankListBtnScript.BtnState.GuildRankBtn).transform;
-		rank.CloesBtn = RankButton(rank, rank.transform, "CloseBtn", OnRankListBtnScript.BtnState.RankCloseBtn).transform;
+		rank.CloesBtn = RankButton(rank, rank.transform, "BackPanel/CloseBtn", OnRankListBtnScript.BtnState.RankCloseBtn).transform;
 		r.iPlayerRankListPanel = Add("iPlayerRankListPanel", rank.transform).transform;
 		r.iGuildRankListPanel = Add("iGuildRankListPanel", rank.transform).transform;
+		Closed(rank.gameObject);
 		GameObject playerRow = Template("RankListItem", r.transform);
 		playerRow.AddComponent<RankListItemButton>();
 		r.RankListItem = playerRow;
@@ -288,6 +289,7 @@ public static class Scenes
 		r.RankGuildListItem = guildRow;
 		r.LookGuildBtnPanel = Add("LookGuildBtnPanel", r.transform).transform;
 		On<CheckLookBtn>(r.LookGuildBtnPanel, "CheckLookBtn");
+		Closed(r.LookGuildBtnPanel.gameObject);
 		GuildUI(ui.Find("GuildUIPanel").GetComponent<GuildManager>());
 	}
 
@@ -413,7 +415,7 @@ public static class Scenes
 		On<OpenAccountBindBtn>(r.AccountBind, "AccountBindOpen/OpenAccountBindBtn");
 		On<AccountBindOKBtn>(r.AccountBind, "AccountBindPanel/OKBtn");
 		On<AccountBindPanelCloseBtn>(r.AccountBind, "AccountBindPanel/CloseBtn");
-		Closes(r.AccountBind.Find("AccountBindPanel"), AnimationEvent.PanelType.AcountBind);
+		Closed(Closes(r.AccountBind.Find("AccountBindPanel"), AnimationEvent.PanelType.AcountBind).gameObject);
 
 		// Settings, opened from the main screen: music, sound, language, help, contact us and log out.
 		Message(r.MainUIPanel.transform, "SettingBtn", main, "SettingBtnFunc");
@@ -438,6 +440,7 @@ public static class Scenes
 		// The back panel of help and the info panels, with their close button.
 		r.InfoBackPanel = Add("InfoBackPanel", r.transform);
 		On<CloseInfoBtn>(r.InfoBackPanel.transform, "CloseInfoBtn");
+		Closed(r.InfoBackPanel);
 		// The land report's prompt is on it, which moves off the screen when it closes.
 		r.LandReportPane = WithContent("LandReportPane", r.transform);
 		r.LandReportPanelPromptText = r.LandReportPane.transform.Find("LandReportPanelPromptText").gameObject;
@@ -460,9 +463,8 @@ public static class Scenes
 		On<TaskTakeAwardBtnScript>(task.transform, "TakeAwardBtn");
 		r.TaskItem = task;
 
-		// The shop: the main screen's button, the cash shop's button, its packs and the shields' button.
+		// The shop: the main screen's button, the cash shop's packs and the shields' button.
 		Message(r.MainUIPanel.transform, "ShopBtn", main, "ShopBtnFunc");
-		r.CashShopBtn = On<CashShopBtnScript>(r.transform, "CashShopBtn").transform;
 		foreach (GameObject item in r.CashShopItemList)
 			item.AddComponent<BuyDiamondBtnScript>();
 		foreach (GameObject item in r.ResourceItemList)
@@ -479,12 +481,11 @@ public static class Scenes
 		Message(pay, "CloseBtn", main, "UseCashCloseBtnFunc");
 		On<GoToCashShopBtnScript>(pay, "GoToShopBtn");
 		pay.localPosition = new Vector3(2500f, 0f, 0f);
-		r.ConsumeCloseBtn = Add("ConsumeCloseBtn", r.transform);
-		// The resources' rollers of the consume panel are on it, which the code moves off the screen.
+		// The resources' rollers and the close button of the consume panel are on it, which the code moves off the screen.
 		r.ConsumeUIPanel = Add("ConsumeUIPanel", r.transform);
 		foreach (string name in new string[] { "ConsumeGoldRoller", "ConsumeCrystalRoller", "ConsumeCashRoller", "ConsumeMarrowRoller" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.ConsumeUIPanel.transform).AddComponent<UIRollerNumber>());
-		r.ConsumeCloseBtn.AddComponent<ConsumeCloseBtnScript>();
+		(r.ConsumeCloseBtn = Add("ConsumeCloseBtn", r.ConsumeUIPanel.transform)).AddComponent<ConsumeCloseBtnScript>();
 
 		// Renaming: in the guide's panel, or for cash in the box that tapping the player's name opens.
 		r.ChangeNamePanel = Add("ChangeNamePanel", r.transform).transform;
@@ -499,6 +500,7 @@ public static class Scenes
 			"MaxGoldNum", "MaxCrystalNum", "MaxMarrowNum", "CashRollNum", "CrystalRollNum", "GoldRollNum", "MarrowRoolNum", "Task/TaskFinishLabel", "Task/TaskFinishSprite");
 		RenameButton(box, "CloseBtn", ChangeNameUseCashBtnScript.BtnType.Close);
 		RenameButton(box, "OKBtn", ChangeNameUseCashBtnScript.BtnType.ChangeName).Name = TextInput(box, "NameInput").label;
+		Closed(box.gameObject);
 
 		// The guide's panel (a prefab) takes taps anywhere on its collider and has an OK button.
 		Player.Scripts["Collider"] = new System.Type[] { typeof(NewbieGuideColliderBtn) };
@@ -539,6 +541,7 @@ public static class Scenes
 
 		Transform shop = (r.ShopUIPanel = Add("ShopUIPanel", r.transform)).transform;
 		r.SourceShopBtn = Message(shop, "SourceShopBtn", main, "SourceShopBtnFunc").transform;
+		r.CashShopBtn = On<CashShopBtnScript>(shop, "CashShopBtn").transform;
 		r.DefenseShopBtn = On<DefenseShopBtnScript>(shop, "DefenseShopBtn").transform;
 		r.MilitaryShopBtn = On<MilitaryShopBtnScript>(shop, "MilitaryShopBtn").transform;
 		r.DecorateShopBtn = On<DecorateShopBtnScript>(shop, "DecorateShopBtn").transform;
@@ -606,6 +609,7 @@ public static class Scenes
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarUIPanel).AddComponent<UILabel>());
 		r.FindEnemyCost = Add("FindEnemyCost", r.EnemyNextPanel.transform).AddComponent<UILabel>();
 		On<TuituReturnBtn>(r.WarUIPanel, "TuituReturnBtn");
+		Closed(r.WarUIPanel.gameObject);
 		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
 		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
 		On<ExitTuituWarBtn>(r.WarOverPanel.transform, "ExitTuituWarBtn");
@@ -641,14 +645,18 @@ public static class Scenes
 		On<PlayBackBtn>(report.transform, "second/replay");
 		r.WarReportItem = report;
 		On<BattleReportPanelReportTab>(r.BattleReportPanel.transform, "ReportTab");
+		Closed(r.BattleReportPanel);
 		r.ReplayPanel = WithContent("ReplayPanel", r.transform, "Time", "TimeLabel", "ChangeSpeedBtn/Label").transform;
 		On<ReplayButton>(r.ReplayPanel, "ChangeSpeedBtn").Function = "ChangeSpeed";
 		On<ReplayButton>(r.ReplayPanel, "RestartBtn").Function = "RestartReplay";
 		On<ReplayButton>(r.ReplayPanel, "ReturnBtn").Function = "ReturnHome";
+		r.ReplayPanel.gameObject.SetActiveRecursively(false);
 		r.VisitUserBtnPanel = Add("VisitUserBtnPanel", r.transform).transform;
 		On<CheckLookBtn>(r.VisitUserBtnPanel, "CheckLookBtn");
+		Closed(r.VisitUserBtnPanel.gameObject);
 		r.VisitUserPanel = WithContent("VisitUserPanel", r.transform).transform;
 		Message(r.VisitUserPanel, "ReturnHouseBtn", main, "VisitReturnHouseBtnFunc");
+		Closed(r.VisitUserPanel.gameObject);
 
 		// The stages: the world's close button, the stage list's return, the attack button and the background that drops the choice.
 		r.MapBackPanel = Add("MapBackPanel", r.transform).transform;
@@ -657,6 +665,8 @@ public static class Scenes
 		r.StageSelectPanel = Add("StageSelectPanel", r.transform);
 		On<SelectStageBackButton>(r.StageSelectPanel.transform, "Background");
 		r.mAttckBtn = On<AttackButton>(Add("StageAttack", r.transform).transform, "AttackBtn").gameObject;
+		Closed(r.mAttckBtn);
+		r.mAttckBtn.transform.parent.gameObject.active = false;
 	}
 
 	// The buttons that the scene's inspector wires to a method taking the item they sit on, or to the
@@ -838,6 +848,9 @@ public static class Scenes
 				GameObject go = Add(f.Name, panels[f.Name.Substring(0, 3)]);
 				f.SetValue(beasts, f.FieldType == typeof(Transform) ? go.transform : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
 			}
+		// Closed, as CloseBeastUI leaves it: the panel on, what is on it off.
+		foreach (Transform child in panel)
+			child.gameObject.SetActiveRecursively(false);
 	}
 
 	// The script's fields named after the paths' last names (a widget, script or Transform each), made at the paths under the panel.
@@ -884,6 +897,13 @@ public static class Scenes
 		ChangeNameUseCashBtnScript button = On<ChangeNameUseCashBtnScript>(parent, path);
 		button.btnType = type;
 		return button;
+	}
+
+	// Closed, as the code leaves a panel it parks: off, and off the screen.
+	static void Closed(GameObject panel)
+	{
+		panel.SetActiveRecursively(false);
+		panel.transform.localPosition = new Vector3(2500f, 0f, 0f);
 	}
 
 	// A panel whose "disappear" clip ends with the event that closes it, on the AnimationEvent of its kind.

@@ -221,7 +221,7 @@ namespace Game.Tests
 			Boot();
 			int cash = GameData.instance.Cash;
 			Assert.True(Player.Click("UIContainer/MainUIPanel/ShopBtn"));
-			Assert.True(Player.Click("UIContainer/CashShopBtn"));
+			Assert.True(Player.Click("UIContainer/ShopUIPanel/CashShopBtn"));
 			Assert.True(Player.Click("UIContainer/ShopListPanel/0/1001"));
 			IOSIAP.Receipt = "receipt";
 			try
@@ -238,7 +238,7 @@ namespace Game.Tests
 			Assert.True(Player.Click("UIContainer/ShopListPanel/2/1003"));
 			Assert.Equal(cash, GameData.instance.Cash);
 
-			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
+			Assert.True(Player.Click("UIContainer/ConsumeUIPanel/ConsumeCloseBtn"));
 			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
 		}
 
@@ -254,14 +254,14 @@ namespace Game.Tests
 			GameData data = GameData.instance;
 			int gold = data.Gold, cash = data.Cash, hold = data.ProtectHoldSeconds;
 			Assert.True(Player.Click("UIContainer/MainUIPanel/ShopBtn"));
-			Assert.True(Player.Click("UIContainer/CashShopBtn"));
+			Assert.True(Player.Click("UIContainer/ShopUIPanel/CashShopBtn"));
 			Assert.True(Player.Click("UIContainer/ShopListPanel/4/2001"));
 			Assert.True(Player.Click("UseCashUIPanel/OKBtn"));
 			// A tenth of what the castle (1000) and the gold store (1500) hold, at 200 gold a cash rounded up.
 			Assert.Equal(gold + 250, data.Gold);
 			Assert.Equal(cash - 2, data.Cash);
 			cash = data.Cash;
-			Assert.True(Player.Click("UIContainer/ConsumeCloseBtn"));
+			Assert.True(Player.Click("UIContainer/ConsumeUIPanel/ConsumeCloseBtn"));
 
 			Assert.True(Player.Click("UIContainer/MainUIPanel/ProtectTime"));
 			Assert.True(Shows("Name: Shield (1 hour)\n"));
@@ -307,6 +307,28 @@ namespace Game.Tests
 			PtCntUserRoleInfo role;
 			Self(out role);
 			Assert.Equal("Carl", role.RoleName);
+		}
+
+		/// <summary>
+		/// At home the panels the code parks are closed, as the code leaves them: typed into and
+		/// clicked, the rename box takes no cash, the bind panel binds nothing, and the battle's,
+		/// stage's, replay's and beast summon's buttons run nothing.
+		/// </summary>
+		[Fact]
+		public void TheParkedPanelsStartClosed()
+		{
+			Me().Destroy();
+			Boot();
+			int cash = GameData.instance.Cash;
+			foreach (string line in new string[] { "type ChangeNameUseCashUI/NameInput Bob", "click ChangeNameUseCashUI/OKBtn", "type AccountBindPanel/EmailInput a@b.cn",
+				"type AccountBindPanel/PasswordInput secret1", "click AccountBindPanel/OKBtn", "click WarBackBtn", "click FindEnemyBtn", "click TuituReturnBtn",
+				"click StageAttack/AttackBtn", "click RestartBtn", "click ReturnBtn", "click SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn" })
+				Type(line);
+			Player.RunFor(1f);
+			Assert.Equal(cash, GameData.instance.Cash);
+			Assert.Equal("", Account().EMail);
+			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
+			Assert.Empty(Player.Errors);
 		}
 
 		/// <summary>

@@ -416,7 +416,7 @@ namespace Game.Tests
 			Assert.Equal("2/50", Text(guilds + "Guild1/MemberNumber"));
 			Assert.Equal("Owls", Text(guilds + "Guild2/NameText"));
 			Assert.DoesNotContain("NameText: Bob\n", Player.ScreenText());
-			Click("UICamera/RankListPanel/CloseBtn");
+			Click("UICamera/RankListPanel/BackPanel/CloseBtn");
 			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
 
 			// A player's row shows the button that visits that player's base.

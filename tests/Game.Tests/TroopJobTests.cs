@@ -239,7 +239,7 @@ namespace Game.Tests
 			Assert.True(Shows("CurraheeChooseBuildNeed: Unlocked at barracks level 3\n"));
 			Hold("UIContainer/CurraheeUIPanel/3", 0f);
 			Assert.Equal(3, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[0].TroopItemID);
-			Click("UIContainer/ConsumeCloseBtn");
+			Click("UIContainer/ConsumeUIPanel/ConsumeCloseBtn");
 			Act("Build_7_7", "Upgrade");
 			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
 			Settle(() => ((PtCntUserBuildInfo)me.Role.BuildList[6]).State == BuildingState.UPGRADING);
