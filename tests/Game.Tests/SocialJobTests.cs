@@ -375,6 +375,11 @@ namespace Game.Tests
 			Assert.Equal("For the guild", os.ReadString());
 			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/AlliancPanel/AllianceOutputmsg").Contains("Ann[-]:For the guild")));
 			bob.Destroy();
+
+			// Closed, the chat gives the main screen back: its shop button, typed, opens the shop.
+			Click(chat + "ChatPanl/CloseChatPanlBtn");
+			Program.Run("click MainUIPanel/ShopBtn");
+			Assert.Equal(UIMain.UI_State.Shop_State, UIMain.instance.curUIState);
 		}
 
 		/// <summary>
@@ -411,7 +416,7 @@ namespace Game.Tests
 			Assert.Equal("2/50", Text(guilds + "Guild1/MemberNumber"));
 			Assert.Equal("Owls", Text(guilds + "Guild2/NameText"));
 			Assert.DoesNotContain("NameText: Bob\n", Player.ScreenText());
-			Click("UICamera/RankListPanel/CloseBtn");
+			Click("UICamera/RankListPanel/BackPanel/CloseBtn");
 			Assert.Equal(UIMain.UI_State.Main_State, UIMain.instance.curUIState);
 
 			// A player's row shows the button that visits that player's base.

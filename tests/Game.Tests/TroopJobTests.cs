@@ -240,7 +240,7 @@ namespace Game.Tests
 			Assert.False(Shows("Unlocked at barracks level 2\n"));
 			Hold("UIContainer/CurraheeUIPanel/2", 0f);
 			Assert.Equal(2, GameData.instance.BuildTrainInfoDict[7].TrainInfoList[0].TroopItemID);
-			Click("UIContainer/ConsumeCloseBtn");
+			Click("UIContainer/ConsumeUIPanel/ConsumeCloseBtn");
 			Act("Build_7_7", "Upgrade");
 			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
 			Settle(() => ((PtCntUserBuildInfo)me.Role.BuildList[6]).State == BuildingState.UPGRADING);
