@@ -671,9 +671,12 @@ public static class Scenes
 		// The stages: the world's close button, the stage list's return, the attack button and the background that drops the choice.
 		r.MapBackPanel = Add("MapBackPanel", r.transform).transform;
 		On<CloseWorldBtn>(r.MapBackPanel, "CloseWorldBtn");
+		r.MapBackPanel.localPosition = new Vector3(2500f, 0f, 0f);
 		(r.TuituInfoBackPanelReturnBtn = Add("TuituInfoBackPanelReturnBtn", r.transform)).AddComponent<ReturnStageMenuBtn>();
+		r.TuituInfoBackPanelReturnBtn.active = false;
 		r.StageSelectPanel = Add("StageSelectPanel", r.transform);
 		On<SelectStageBackButton>(r.StageSelectPanel.transform, "Background");
+		r.StageSelectPanel.transform.localPosition = new Vector3(2500f, 0f, 0f);
 		r.mAttckBtn = On<AttackButton>(Add("StageAttack", r.transform).transform, "AttackBtn").gameObject;
 		Closed(r.mAttckBtn);
 		r.mAttckBtn.transform.parent.gameObject.active = false;

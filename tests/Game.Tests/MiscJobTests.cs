@@ -320,10 +320,16 @@ namespace Game.Tests
 			Me().Destroy();
 			Boot();
 			int cash = GameData.instance.Cash;
+			TextWriter console = Console.Out;
+			StringWriter said = new StringWriter();
+			Console.SetOut(said);
 			foreach (string line in new string[] { "type ChangeNameUseCashUI/NameInput Bob", "click ChangeNameUseCashUI/OKBtn", "type AccountBindPanel/EmailInput a@b.cn",
 				"type AccountBindPanel/PasswordInput secret1", "click AccountBindPanel/OKBtn", "click WarBackBtn", "click FindEnemyBtn", "click TuituReturnBtn",
-				"click StageAttack/AttackBtn", "click RestartBtn", "click ReturnBtn", "click SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn" })
+				"click StageAttack/AttackBtn", "click RestartBtn", "click ReturnBtn", "click SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn",
+				"click TuituInfoBackPanelReturnBtn", "click MapBackPanel/CloseWorldBtn", "click StageSelectPanel/Background" })
 				Type(line);
+			Console.SetOut(console);
+			Assert.DoesNotContain(": hit ", said.ToString());
 			Player.RunFor(1f);
 			Assert.Equal(cash, GameData.instance.Cash);
 			Assert.Equal("", Account().EMail);
