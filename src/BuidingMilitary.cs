@@ -1819,9 +1819,7 @@ public class BuidingMilitary : BuildingBase
             mTUSoilderItem.icon.spriteName = TroopDescribeConfig.GetInfo(mResearchInfo.TroopItemID).Icon;
             mTUSoilderItem.icon.MakePixelPerfect();
 
-            // DateTime is immutable and the result is discarded here, so UpdStartTime is never
-            // changed. Only curFinishResearchTime moves.
-            this.mResearchInfo.UpdStartTime.AddSeconds(upgradetime);
+            this.mResearchInfo.UpdStartTime = this.mResearchInfo.UpdStartTime.AddSeconds(upgradetime);
             this.curFinishResearchTime = curFinishResearchTime.AddSeconds(upgradetime);
         }
         ChangeResearchSoilderFlag(temp);
@@ -1838,7 +1836,7 @@ public class BuidingMilitary : BuildingBase
             mTUMagicItem.icon.spriteName = MagicInfoConfig.GetDesInfo(mResearchMagicInfo.MagicItemID).Icon;
             mTUMagicItem.icon.MakePixelPerfect();
 
-            this.mResearchMagicInfo.UpdStartTime.AddSeconds(upgradetime);
+            this.mResearchMagicInfo.UpdStartTime = this.mResearchMagicInfo.UpdStartTime.AddSeconds(upgradetime);
             this.curFinishResearchMagicTime = curFinishResearchMagicTime.AddSeconds(upgradetime);
         }
         ChangeResearchMagicFlag(temp);
@@ -2227,6 +2225,7 @@ public class BuidingMilitary : BuildingBase
                     break;
                 case MILITARY_BUILDING_TYPE.Research:
                     ResearchSoilderStopForUpgrade();
+                    ResearchMagicStopForUpgrade();
                     break;
                 case MILITARY_BUILDING_TYPE.AdvanceSkill:
                     PracticeMagicStopForUpgrade();
@@ -2285,7 +2284,10 @@ public class BuidingMilitary : BuildingBase
                     UpgradeTime = BuildingLevelConfig.Military_GetDictInfo(this.mBuildItemInfo.ID, (byte)(this.mBuildInfo.Level - 1)).Time;
                 }
 
-                ResearchSoilderConsumeForUpgrade(UpgradeTime);
+                if (ResearchMagicFlag == 2)
+                    ResearchMagicConsumeForUpgrade(UpgradeTime);
+                else
+                    ResearchSoilderConsumeForUpgrade(UpgradeTime);
 
                 MagicUpgradeInfo = MagicInfoConfig.GetMagicUpgradeInfo(mBuildInfo.Level);
                 break;

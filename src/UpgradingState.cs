@@ -4,7 +4,7 @@
 public static class UpgradingState
 {
 	public const byte NORMAL = 0;
-	// Held by a laboratory upgrade (BuidingMilitary's research flag 2). A running research is 1, and a
-	// held one keeps 1 here and in the server stand-in: no record is given this value.
+	// Held by a laboratory upgrade (BuidingMilitary's research flag 2); a running research is 1. The
+	// server stand-in holds it while the upgrade runs and after it ran out, when the login adds its time.
 	public const byte RESEARCH = 2;
 }

@@ -301,6 +301,10 @@ public partial class GameServer
 			return;
 		}
 		
+		if(b.BuildItemID == LABORATORY)
+		{
+			HoldResearch(a, -1);
+		}
 		b.State = BuildingState.UPGRADING;
 		b.UpdStartTime = time;
 		a.Role.BuildList[index] = b;
@@ -451,7 +455,7 @@ public partial class GameServer
 	{
 		os.ReadInt();
 		int buildID = os.ReadInt();
-		os.ReadString();
+		string time = os.ReadString();
 		byte backType = os.ReadByte();
 		int backNum = os.ReadInt();
 		Account a = s.Account;
@@ -472,6 +476,10 @@ public partial class GameServer
 		}
 		else
 		{
+			if(b.BuildItemID == LABORATORY)
+			{
+				HoldResearch(a, Ran(b, time));
+			}
 			b.State = BuildingState.NORMAL;
 			a.Role.BuildList[index] = b;
 		}
@@ -481,6 +489,14 @@ public partial class GameServer
 		m.WriteInt(b.RescStoreNum);
 		m.WriteString(b.LastRescOutTime);
 		Reply(s, m);
+	}
+	
+	/// <summary>
+	/// The whole seconds a building's work has run at this time, as the client counts them.
+	/// </summary>
+	private static int Ran(PtCntUserBuildInfo b, string time)
+	{
+		return HelperTool.Ceil((DateTime.Parse(time) - DateTime.Parse(b.UpdStartTime)).TotalSeconds);
 	}
 	
 	/// <summary>
@@ -500,6 +516,10 @@ public partial class GameServer
 		{
 			Fail(s, METHODS.ID_LS2C_BuildingAccelerateFail, index < 0 ? ERR_CANNOT_NOW : ERR_NO_CASH, buildID, time, cash);
 			return;
+		}
+		if(Build(a, index).BuildItemID == LABORATORY && Build(a, index).State == BuildingState.UPGRADING)
+		{
+			HoldResearch(a, Ran(Build(a, index), time));
 		}
 		int exp = Finish(a, index, time);
 		PtCntUserBuildInfo b = Build(a, index);

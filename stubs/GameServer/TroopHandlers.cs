@@ -27,7 +27,7 @@ public partial class GameServer
 
 	/// <summary>
 	/// A troop or spell of the role (PtCntUserTroopInfo or PtCntUserMagicInfo); State 1 while its next
-	/// level is researched since UpdStartTime.
+	/// level is researched since UpdStartTime, UpgradingState.RESEARCH while the laboratory's upgrade holds it.
 	/// </summary>
 	private class UnitEntry
 	{
@@ -321,7 +321,7 @@ public partial class GameServer
 		int itemID = os.ReadInt();
 		string time = os.ReadString();
 		UnitEntry u = Researched(s.Account, magic, itemID);
-		if(u == null || !Due(u.UpdStartTime, LevelOf(magic, itemID, u.Level, 0).UPTime, time))
+		if(u == null || !Due(u.UpdStartTime, LevelOf(magic, itemID, u.Level, 0).UPTime + (u.State == UpgradingState.RESEARCH ? HeldFor(s.Account) : 0), time))
 		{
 			Fail(s, magic ? METHODS.ID_LS2C_MagicUpgradeFinishFail : METHODS.ID_LS2C_TroopUpgradeFinishFail, ERR_CANNOT_NOW, itemID);
 			return;
@@ -585,6 +585,47 @@ public partial class GameServer
 	{
 		UnitEntry u = a == null || !a.HasRole ? null : ReadUnit(a, magic, id);
 		return u != null && u.State > 0 ? u : null;
+	}
+
+	/// <summary>
+	/// The laboratory's upgrade holds its research, as the client's research flag 2 does: when it starts
+	/// (ran < 0) a running research is held (UpgradingState.RESEARCH), one still held by an earlier
+	/// upgrade, which ran out, taking that upgrade's time into its start first; when it ends early (cash
+	/// or a cancel) after ran seconds, the held research's start moves by them and it runs again
+	/// (BuidingMilitary's BuildingEndUpgrade, CancelBuildingUpgrade). One that runs out leaves it held.
+	/// </summary>
+	private static void HoldResearch(Account a, int ran)
+	{
+		foreach(bool magic in new bool[] { false, true })
+		{
+			ArrayList list = magic ? (ArrayList)a.Role.MagicList : a.Role.TroopList;
+			for(int i = 0; i < list.Count; i++)
+			{
+				UnitEntry u = ReadUnit(a, magic, magic ? ((PtCntUserMagicInfo)list[i]).MagicItemID : ((PtCntUserTroopInfo)list[i]).TroopItemID);
+				if(u.State == UpgradingState.RESEARCH || (u.State > 0 && ran < 0))
+				{
+					u.UpdStartTime = DateTime.Parse(u.UpdStartTime).AddSeconds(ran >= 0 ? ran : u.State == UpgradingState.RESEARCH ? HeldFor(a) : 0).ToString("yyyy-MM-dd HH:mm:ss.fff");
+					u.State = ran >= 0 ? (byte)1 : UpgradingState.RESEARCH;
+					WriteUnit(a, magic, u);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The seconds the laboratory's upgrade holds a research: the whole of the one running, or of the
+	/// one from the level below once it ran out, as the login adds it (GameData.TroopDataProcessing).
+	/// </summary>
+	private static int HeldFor(Account a)
+	{
+		foreach(PtCntUserBuildInfo b in a.Role.BuildList)
+		{
+			if(b.BuildItemID == LABORATORY)
+			{
+				return BuildingLevelConfig.Military_GetDictInfo(LABORATORY, b.State == BuildingState.NORMAL ? b.Level - 1 : b.Level).Time;
+			}
+		}
+		return 0;
 	}
 
 	private static void ResearchDone(Account a, bool magic, UnitEntry u)

@@ -313,7 +313,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A troop's research running at a logout goes on at the next login; the laboratory's upgrade
-		/// holds it, also across a login, and it ends that much later. A new login shows its level.
+		/// holds it, also across a login, and it ends that much later, also after a login that follows
+		/// the upgrade's end. A new login shows its level.
 		/// </summary>
 		[Fact]
 		public void ResearchGoesOnAcrossLoginsAndALabUpgrade()
@@ -326,6 +327,7 @@ namespace Game.Tests
 			Act(lab, "Research");
 			Click("UIContainer/ResearchUIPanel/1");
 			Click("UIContainer/SoilderInfoPanel/SI_UpgradeSoilderBtn");
+			DateTime start = GameData.instance.BuildTroopInfoDict[1].UpdStartTime;
 			Boot();
 			Act(lab, "Upgrade");
 			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
@@ -333,12 +335,60 @@ namespace Game.Tests
 			GameData data = GameData.instance;
 			Player.RunFor(65f);
 			Assert.Equal(1, data.BuildTroopInfoDict[1].Level);
-			Player.RunFor(30f);
+			Boot();
+			data = GameData.instance;
+			RunTo(start.AddSeconds(30 + 60 - 1));
+			Assert.Equal(1, data.BuildTroopInfoDict[1].Level);
+			Player.RunFor(2f);
 			Assert.Equal(2, data.BuildTroopInfoDict[1].Level);
 			Settle(() => Level(false, me, 1) == 2);
 
 			Boot();
 			Assert.Equal(2, GameData.instance.BuildTroopInfoDict[1].Level);
+		}
+
+		/// <summary>
+		/// Runs the game until its clock shows this time.
+		/// </summary>
+		static void RunTo(DateTime time)
+		{
+			Player.RunFor((float)(time - GameTimeManager.instance.Local_Time).TotalSeconds);
+		}
+
+		/// <summary>
+		/// The laboratory's upgrade holds a spell's research too; cancelled, it gives the research its
+		/// run back, which then ends later by the time the upgrade ran, also after a login.
+		/// </summary>
+		[Fact]
+		public void ALabUpgradeCancelledGivesTheResearchItsRunBack()
+		{
+			string lab = Build(GameServer.LABORATORY, 215, 215);
+			Build(GameServer.SPELL_FACTORY, 185, 215);
+			PtCntUserBuildInfo castle = (PtCntUserBuildInfo)me.Role.BuildList[0];
+			castle.Level = 2;
+			me.Role.BuildList[0] = castle;
+			Boot();
+			GameData data = GameData.instance;
+			Act(lab, "Research");
+			Click("UIContainer/ResearchUIPanel/Magic/1");
+			Click("UIContainer/MagicInfoPanel/MI_UpgradeMagicBtn");
+			DateTime start = data.BuildMagicInfoDict[1].UpdStartTime;
+			Click("UIContainer/ConsumeCloseBtn");
+			Act(lab, "Upgrade");
+			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
+			Player.RunFor(30f);
+			Act(lab, "Cancel");
+			Click("UIContainer/MessageBoxPanel/YesBtn");
+			Player.RunFor(35f);
+			Assert.Equal(1, data.BuildMagicInfoDict[1].Level);
+
+			Boot();
+			data = GameData.instance;
+			RunTo(start.AddSeconds(60 + 30));
+			Assert.Equal(1, data.BuildMagicInfoDict[1].Level);
+			Player.RunFor(3f);
+			Assert.Equal(2, data.BuildMagicInfoDict[1].Level);
+			Settle(() => Level(true, me, 1) == 2);
 		}
 
 		/// <summary>
