@@ -42,7 +42,6 @@ public static class Scenes
 		"TitleInfo: Label",
 		"MagicChooseItemList: Backgroundspr Level",
 		"MagicWishUIPanel: MagicTime+Panel StopWishLabel",
-		"MainTopLeft: PlayerLevel",
 		"MainUIPanel: BFReportBtn BottomLeft BottomRight BuildQueue CashBar CrystalBar DailyRewardButton EXPBar GoldBar Honour LeftMain_BG Level MapBtn PlayerName ProtectTime RankListBtn RightMain_BG RotaBtn SettingBtn ShopBtn Task TopCenter TopLeft TopRight Vip",
 		"MessageBoxPanel: Text Time Title",
 		"NewbieGuide: Arrow Collider NewbieGuideOKBtn NewbieGuideText Npc Soilder continue",
@@ -352,12 +351,13 @@ public static class Scenes
 		TextInput(post, "PostInput");
 		GuildButton(post, "PostBtn", Btn.PostBtn);
 
-		Transform upgrade = guild.GuildUpgradePanel = Add("GuildUpgradePanel", g).transform;
+		// The upgrade and war panels are beside the guild screen, which the code parks while they show.
+		Transform upgrade = guild.GuildUpgradePanel = Add("GuildUpgradePanel", g.parent).transform;
 		GuildButton(upgrade, "ContributeGoldBtn", Btn.ContributeGoldBtn);
 		GuildButton(upgrade, "ContrubuteCrystalBtn", Btn.ContrubuteCrystalBtn);
 		GuildButton(upgrade, "CloseBtn", Btn.CloseUpgradeBtn);
 
-		Transform war = guild.GuildWarPanel = Add("GuildWarPanel", g).transform;
+		Transform war = guild.GuildWarPanel = Add("GuildWarPanel", g.parent).transform;
 		GuildButton(war, "CloseBtn", Btn.CloseWar);
 		GuildButton(war, "MapBackBtn", Btn.MapBackBtn);
 		guild.VieSpointBtn = GuildButton(war, "VieSpointBtn", Btn.VieSpointBtn);
@@ -381,6 +381,8 @@ public static class Scenes
 		}
 		// The labels and sprites of the create (C_), info (I_), upgrade (U) and war (W) panels are on them.
 		PrefixedOnPanels(guild, new Dictionary<string, Transform> { { "C_", create }, { "I_", info }, { "U", upgrade }, { "W", war } });
+		// The upgrade and war panels start off the screen, where their close leaves them.
+		upgrade.localPosition = war.localPosition = new Vector3(2500f, 0f, 0f);
 	}
 
 	static GameObject GuildButton(Transform parent, string path, Btn type)
@@ -493,10 +495,15 @@ public static class Scenes
 		Transform box = r.ChangeNameUseCashUI = Add("ChangeNameUseCashUI", r.transform).transform;
 		Closes(box, AnimationEvent.PanelType.ChangenameUseCash);
 		RenameButton(r.MainUIPanel.transform, "PlayerName", ChangeNameUseCashBtnScript.BtnType.Open);
-		// The main screen's labels, marks and rollers are on it, which the code moves off the screen to hide them
-		// (the name on its button, the builders' on the builder queue, the finished tasks' on the task button).
-		OnPanel(r, r.MainUIPanel.transform, "PlayerName", "PlayerLevel", "PlayerEXP", "PlayerVipLevel", "ProtectTime/ProtectTimeText", "BuildQueue/BuildQueueText", "Honour/MainHonourText",
-			"MaxGoldNum", "MaxCrystalNum", "MaxMarrowNum", "CashRollNum", "CrystalRollNum", "GoldRollNum", "MarrowRoolNum", "Task/TaskFinishLabel", "Task/TaskFinishSprite");
+		// The main screen's labels, marks and rollers are on its corner groups, which battles hide (on the main screen, which the
+		// code moves off the screen to hide it): the player's on the top left, the builders' and the shield's on the top centre,
+		// the resources' on the top right but the cash on its bar, the finished tasks' on the bottom right.
+		Transform corners = r.MainUIPanel.transform;
+		OnPanel(r, (r.MainTopLeft = Add("MainTopLeft", corners).AddComponent<UIAnchor>()).transform, "PlayerName", "PlayerLevel", "PlayerEXP", "PlayerVipLevel", "MainHonourText");
+		OnPanel(r, (r.MainTopCenter = Add("MainTopCenter", corners)).transform, "BuildQueueText", "ProtectTimeText");
+		OnPanel(r, (r.MainTopRight = Add("MainTopRight", corners).AddComponent<UIAnchor>()).transform, "MaxGoldNum", "MaxCrystalNum", "MaxMarrowNum", "CrystalRollNum", "GoldRollNum", "MarrowRoolNum");
+		OnPanel(r, r.MainTopRightCashBar = Add("MainTopRightCashBar", corners).transform, "CashRollNum");
+		OnPanel(r, (r.MainBottomRight = Add("MainBottomRight", corners).AddComponent<UIAnchor>()).transform, "TaskFinishLabel", "TaskFinishSprite");
 		RenameButton(box, "CloseBtn", ChangeNameUseCashBtnScript.BtnType.Close);
 		RenameButton(box, "OKBtn", ChangeNameUseCashBtnScript.BtnType.ChangeName).Name = TextInput(box, "NameInput").label;
 
@@ -762,6 +769,8 @@ public static class Scenes
 			r.ReserachMagicCostList.Add(Add("ReserachMagicCost", item).AddComponent<UILabel>());
 		}
 		OnPanel(r, r.ResearchUpgradeInfo, "ResearchCur_Lv", "ResearchNext_Lv", "ResearchCur_Icon", "ResearchNext_Icon", "ResearchNeedCashLabel", "ResearchNeedTimeLabel");
+		// The laboratory starts off the screen, where its close leaves it (a running research sets its labels while it's chosen).
+		lab.localPosition = new Vector3(2500f, 0f, 0f);
 		r.SoilderInfoPanel = Add("SoilderInfoPanel", r.transform).transform;
 		r.SI_UpgradeSoilderBtn = On<EnsureResearchSoilderBtnScript>(r.SoilderInfoPanel, "SI_UpgradeSoilderBtn").transform;
 		r.MagicInfoPanel = Add("MagicInfoPanel", r.transform).transform;
@@ -837,6 +846,20 @@ public static class Scenes
 			{
 				GameObject go = Add(f.Name, panels[f.Name.Substring(0, 3)]);
 				f.SetValue(beasts, f.FieldType == typeof(Transform) ? go.transform : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
+			}
+		// The copies that an evolution needs: a slot each (five, a beast's stars) under NecessaryBeast on the evolution panel,
+		// with its icon, level, mark, stars and background; the code shows the slots it fills.
+		Transform slots = (beasts.NecessaryBeast = Add("NecessaryBeast", beasts.BeastEvolutionPanel.transform)).transform;
+		foreach (System.Reflection.FieldInfo f in typeof(SummonedBeastManager).GetFields())
+			if (f.FieldType.IsArray && f.Name.Contains("NecessaryBeast"))
+			{
+				System.Array items = System.Array.CreateInstance(f.FieldType.GetElementType(), 5);
+				for (int i = 0; i < items.Length; i++)
+				{
+					GameObject go = Add(f.Name + i, slots.Find(i.ToString()));
+					items.SetValue(f.FieldType == typeof(GameObject[]) ? go : Part(go, f.FieldType.GetElementType()), i);
+				}
+				f.SetValue(beasts, items);
 			}
 	}
 

@@ -177,8 +177,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A spell cast on the castle and soldiers put down on the ground, who walk to the buildings and
-		/// destroy them all: the war-over panel shows the win, the gold cup, the loot and the honour,
-		/// which a new login still finds, with the castle's experience and the troops and the spell used.
+		/// destroy them all: the war-over panel shows the win, the gold cup, the loot and the honour (the
+		/// battle and its result hide the main screen's corners), which a new login still finds, with the castle's experience and the troops and the spell used.
 		/// </summary>
 		[Fact]
 		public void ABattleWonBringsTheLootAndHonourHome()
@@ -197,12 +197,13 @@ namespace Game.Tests
 			Vector3 castle = Camera.main.WorldToScreenPoint(GameObject.Find("Build_1_1").transform.position);
 			Type("tap " + (int)castle.x + " " + (int)castle.y);
 			Assert.Equal(0, GameData.instance.BuildMagicInfoDict[1].Num);
-			Assert.True(Shows(" 1: x0\n"));
+			Assert.True(Shows(" 1: x0\n") && !Shows("PlayerName: "));
 			Type("click ShopListPanel/1");
 			Fight(() => WarManager.instance.CheckIsWarOver());
 			Assert.True(Wait(() => Shows("WarReportFight: win_EN\n")));
 			string screen = Player.ScreenText();
 			Assert.Contains("WarTotalDamage: 100 %\n", screen);
+			Assert.DoesNotContain("BuildQueueText: ", screen);
 			Assert.Equal("gold", UIReference.instance.AttackWarCup.GetComponent<UISprite>().spriteName);
 			Assert.Contains("WarCupNum: 30\n", screen);
 			int loot = WarManager.instance.TotalWarRobGold;

@@ -444,7 +444,7 @@ namespace Game.Tests
 		/// <summary>
 		/// A player builds a guild hall, which holds the builder for its 10 s over a new login too, and
 		/// from it founds a guild, takes in an applicant, sees the members, mails them, gives gold after a
-		/// new login (the marrow it brings beyond what the stores hold is lost), bids on a stronghold
+		/// new login (the marrow it brings beyond what the stores hold is lost, also at the next login), bids on a stronghold
 		/// with a troop, puts the member out and disbands it.
 		/// </summary>
 		[Fact]
@@ -508,25 +508,29 @@ namespace Game.Tests
 			Boot();
 			data = GameData.instance;
 			Act(hall, PlayerAction.GuildUpdate);
-			Click(GUILD + "GuildUpgradePanel/ContributeGoldBtn");
+			Program.Run("click GuildUpgradePanel/ContributeGoldBtn");
 			Assert.True(StartTests.RunUntil(() => data.TCGoldTimes == 1));
 			Assert.Equal(800, data.Gold);
+			Assert.Equal(0, data.Marrow);
 			Assert.Equal(0, Account(SystemInfo.deviceUniqueIdentifier).Role.Marrow);
 			Assert.Empty(Player.Errors);
-			Assert.Equal("20/1000", Text(GUILD + "GuildUpgradePanel/UGuildExp"));
-			Click(GUILD + "GuildUpgradePanel/CloseBtn");
+			Assert.Contains("UGuildExp: 20/1000\n", Player.ScreenText());
+			Program.Run("click GuildUpgradePanel/CloseBtn");
+			Boot();
+			data = GameData.instance;
+			Assert.Equal(0, data.Marrow);
 
 			Act(hall, PlayerAction.GuildWar);
-			Click(GUILD + "GuildWarPanel/Map/1");
-			Click(GUILD + "GuildWarPanel/Map/1/VieSpointBtn");
+			Program.Run("click GuildWarPanel/Map/1");
+			Program.Run("click GuildWarPanel/Map/1/VieSpointBtn");
 			Assert.True(StartTests.RunUntil(() => data.UserGuildVieSpoint.SpointID == 1));
 			int troops = data.BuildTroopInfoDict[1].Num;
-			Assert.True(Player.Press(GUILD + "GuildWarPanel/Map/1/DonateSoldierPanel/1", true));
+			Program.Run("press GuildWarPanel/Map/1/DonateSoldierPanel/1");
 			Player.RunFrames(1);
-			Assert.True(Player.Press(GUILD + "GuildWarPanel/Map/1/DonateSoldierPanel/1", false));
-			Assert.True(StartTests.RunUntil(() => Text(GUILD + "GuildWarPanel/WMyViePower") == "1"));
+			Program.Run("release GuildWarPanel/Map/1/DonateSoldierPanel/1");
+			Assert.True(StartTests.RunUntil(() => Player.ScreenText().Contains("WMyViePower: 1\n")));
 			Assert.Equal(troops - 1, data.BuildTroopInfoDict[1].Num);
-			Click(GUILD + "GuildWarPanel/CloseBtn");
+			Program.Run("click GuildWarPanel/CloseBtn");
 
 			Act(hall, PlayerAction.Guild);
 			Click(GUILD + "TabBtns/MemberTab");

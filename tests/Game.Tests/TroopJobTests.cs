@@ -313,7 +313,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A troop's research running at a logout goes on at the next login; the laboratory's upgrade
-		/// holds it, also across a login, and it ends that much later. A new login shows its level.
+		/// holds it, also across a login (the laboratory chosen doesn't show the closed panel's time), and it ends
+		/// that much later. A new login shows its level.
 		/// </summary>
 		[Fact]
 		public void ResearchGoesOnAcrossLoginsAndALabUpgrade()
@@ -332,6 +333,10 @@ namespace Game.Tests
 			Boot();
 			GameData data = GameData.instance;
 			Player.RunFor(65f);
+			Vector3 p = Camera.main.WorldToScreenPoint(GameObject.Find(lab).transform.position);
+			Type("tap " + (int)p.x + " " + (int)p.y);
+			Player.RunFor(2f);
+			Assert.False(Shows("ResearchNeedTimeLabel"));
 			Assert.Equal(1, data.BuildTroopInfoDict[1].Level);
 			Player.RunFor(30f);
 			Assert.Equal(2, data.BuildTroopInfoDict[1].Level);
@@ -526,7 +531,7 @@ namespace Game.Tests
 		/// <summary>
 		/// In the beast pen's management: the list's pages turn; a beast put in the cage shows there (a
 		/// second is refused) and turns while the turn button is held and the pointer moves; it is
-		/// levelled with marrow and taken back. A beast at its top level evolves with a copy of itself and the crystal bought
+		/// levelled with marrow and taken back. A beast at its top level evolves with a copy of itself (shown on its panel alone) and the crystal bought
 		/// into a top-level castle and crystal store, and one
 		/// chosen in the decomposition mode is broken into marrow once asked. A new login shows them.
 		/// </summary>
@@ -587,9 +592,11 @@ namespace Game.Tests
 
 			Click(list + "BeastItemPanel/0/Items/0/Info/0");
 			Click("SummonedBeastPanel/BeastInfoPanel/BeastEvolutionBtn");
+			Assert.True(Shows("NecessaryBeastIcom0: icon_breaker_1\n"));
 			Click("SummonedBeastPanel/BeastEvolutionPanel/EvolutionBtn");
 			Until(() => data.Crystal == 6000);
 			Click("SummonedBeastPanel/BackPanel/BackBtn");
+			Assert.False(Shows("NecessaryBeast"));
 			Click(list + "EntDecompositionModeBtn");
 			Click(list + "BeastItemPanel/0/Items/19/Decompose/19");
 			Assert.True(Shows("WillgetMarrowLabel: 20\n"));
