@@ -381,7 +381,7 @@ namespace Game.Tests
 			Click("UIContainer/ResearchUIPanel/Magic/1");
 			Click("UIContainer/MagicInfoPanel/MI_UpgradeMagicBtn");
 			DateTime start = data.BuildMagicInfoDict[1].UpdStartTime;
-			Click("UIContainer/ConsumeCloseBtn");
+			Click("UIContainer/ConsumeUIPanel/ConsumeCloseBtn");
 			Act(lab, "Upgrade");
 			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
 			Player.RunFor(30f);
