@@ -47,6 +47,7 @@ public static class Scenes
 		"MessageBoxPanel: Text Time Title",
 		"NewbieGuide: Arrow Collider NewbieGuideOKBtn NewbieGuideText Npc Soilder continue",
 		"Soilder: IconSpr Num",
+		"NoticePanel: Root/NoticeText frontframe",
 		"Plane1_Container: Plane",
 		"Plane2_Container: Plane",
 		"Plane3_Container: Plane",
@@ -509,6 +510,13 @@ public static class Scenes
 		// The guide's panel (a prefab) takes taps anywhere on its collider and has an OK button.
 		Player.Scripts["Collider"] = new System.Type[] { typeof(NewbieGuideColliderBtn) };
 		Player.Scripts["NewbieGuideOKBtn"] = new System.Type[] { typeof(NewbieGuideOKBtn) };
+		// The castle's notice (a prefab): each copy gets its list's corners, the close button and the "disappear" clip that closes it.
+		Player.Setup["NoticePanel"] = delegate(GameObject notice)
+		{
+			Corners(notice.transform.Find("frontframe"), 384f * Screen.width / Screen.height);
+			Message(notice.transform, "CloseBtn", main, "CloseNoticePanelBtnFunc");
+			Closes(notice.transform, AnimationEvent.PanelType.NoticPanel);
+		};
 
 		// The daily reward: the main screen's button opens the panel of cards, a card turns when its button is clicked.
 		Message(r.MainUIPanel.transform, "DailyRewardButton", main, "OpenDailyRewardPanel");

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's GameObject: a named object in the scene with a Transform and components,
 // Unity 3 activation (active, SetActiveRecursively), lookups, Find over the loaded scene, and the
-// deep copy that Object.Instantiate makes of an object tree.
+// deep copy that Object.Instantiate makes of an object tree, with the scenes' setup of the copy (Player.Setup).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -273,6 +273,9 @@ namespace UnityEngine
 					CopyFields(pair.Key, pair.Value, map);
 			foreach (MonoBehaviour mb in copy.GetComponentsInChildren<MonoBehaviour>(true))
 				Player.Register(mb);
+			Action<GameObject> setup;
+			if (Player.Setup.TryGetValue(src.name, out setup))
+				setup(copy);
 			return map[original];
 		}
 

@@ -46,6 +46,9 @@ namespace UnityEngine
 		public static readonly Dictionary<string, Type[]> Scripts = new Dictionary<string, Type[]>();
 		// Serialized fields ("Class.field") that the scenes leave empty: placeholders don't fill them.
 		public static readonly HashSet<string> Unset = new HashSet<string>();
+		// The scenes' setup of each copy that Instantiate makes of an object of this name: what a prefab can't hold
+		// (references into the scene, the events of its clips).
+		public static readonly Dictionary<string, Action<GameObject>> Setup = new Dictionary<string, Action<GameObject>>();
 
 		public static string LoadedLevel { get; private set; }
 

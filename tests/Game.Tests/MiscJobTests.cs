@@ -467,6 +467,30 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// The castle's notice shows the web page's text in place of the main screen; its close button
+		/// gives the main screen back, and it opens again.
+		/// </summary>
+		[Fact]
+		public void TheCastlesNoticeShowsTheWebTextAndCloses()
+		{
+			Directory.CreateDirectory(server.DataFolder);
+			File.WriteAllText(Path.Combine(server.DataFolder, "notice.txt"), "Server down at noon.");
+			Me().Destroy();
+			Boot();
+			for (int i = 0; i < 2; i++)
+			{
+				Type("tap 480 292");
+				Type("click PlayerActionPanel/Notify");
+				Assert.True(Wait(() => Shows("NoticeText: Server down at noon.\n")), string.Join("\n", Player.Errors));
+				Assert.False(Shows("PlayerLevel: "));
+				Type("click NoticePanel(Clone)/CloseBtn");
+				Assert.True(Wait(() => UIMain.instance.curUIState == UIMain.UI_State.Main_State && Shows("PlayerLevel: 1\n")));
+				Assert.False(Shows("NoticeText: "));
+			}
+			Assert.Empty(Player.Errors);
+		}
+
+		/// <summary>
 		/// The 91 build's login waits for the 91 platform's sign-in, which the stand-in never gives: the
 		/// game stays on the login panel, not logged in, with the button of the 91 user centre, which
 		/// enters the centre (the stand-in shows none) and logs nothing in.
