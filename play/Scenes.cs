@@ -510,7 +510,10 @@ public static class Scenes
 		// The guide's panel (a prefab) takes taps anywhere on its collider and has an OK button.
 		Player.Scripts["Collider"] = new System.Type[] { typeof(NewbieGuideColliderBtn) };
 		Player.Scripts["NewbieGuideOKBtn"] = new System.Type[] { typeof(NewbieGuideOKBtn) };
+
 		// The castle's notice (a prefab): each copy gets its list's corners, the close button and the "disappear" clip that closes it.
+		// A drag scrolls it as the scroll camera moves; the camera its Root names for the drag (ShopListShow/Camera) is off.
+		Add("Camera", (r.ShopListShow = Add("ShopListShow", r.transform)).transform).active = false;
 		Player.Setup["NoticePanel"] = delegate(GameObject notice)
 		{
 			Corners(notice.transform.Find("frontframe"), 384f * Screen.width / Screen.height);
