@@ -201,13 +201,12 @@ public static class Scenes
 		// Each list's corners (TopLeft, BottomRight), where SetLeftAndRigth finds them, are the screen's: the shop's pages,
 		// the stages (whose panel the UI stretches from the 1024 wide layout to the screen's width), the map files, the land
 		// report, the help and the tasks (the reports and the mail: FightUI).
-		float half = ui.orthographicSize * Screen.width / Screen.height;
-		Corners(r.ScrollUIPanel = Add("ScrollUIPanel", r.transform).transform, half);
+		Corners(r.ScrollUIPanel = Add("ScrollUIPanel", r.transform).transform);
 		Corners(r.StageScrollUIPanel = Add("StageScrollUIPanel", r.transform).transform, 512f);
-		Corners((r.MapScorllUIPanel = Add("MapScorllUIPanel", r.transform)).transform, half);
-		Corners((r.LandReportScorllUIPanel = Add("LandReportScorllUIPanel", r.transform)).transform, half);
-		Corners(r.HelpScorllUIPanel = Add("HelpScorllUIPanel", r.transform).transform, half);
-		Corners((r.TaskInfoScorllUIPanel = Add("TaskInfoScorllUIPanel", r.transform)).transform, half);
+		Corners((r.MapScorllUIPanel = Add("MapScorllUIPanel", r.transform)).transform);
+		Corners((r.LandReportScorllUIPanel = Add("LandReportScorllUIPanel", r.transform)).transform);
+		Corners(r.HelpScorllUIPanel = Add("HelpScorllUIPanel", r.transform).transform);
+		Corners((r.TaskInfoScorllUIPanel = Add("TaskInfoScorllUIPanel", r.transform)).transform);
 		r.ScrollUICamera.gameObject.active = false;
 		// The shop items, named after the ids of the buildings (the guide finds building id at [id - 2]),
 		// shields, diamond packs and resource packs.
@@ -525,7 +524,7 @@ public static class Scenes
 		Add("Camera", (r.ShopListShow = Add("ShopListShow", r.transform)).transform).active = false;
 		Player.Setup["NoticePanel"] = delegate(GameObject notice)
 		{
-			Corners(notice.transform.Find("frontframe"), 384f * Screen.width / Screen.height);
+			Corners(notice.transform.Find("frontframe"));
 			Message(notice.transform, "CloseBtn", main, "CloseNoticePanelBtnFunc");
 			Closes(notice.transform, AnimationEvent.PanelType.NoticPanel);
 		};
@@ -667,8 +666,8 @@ public static class Scenes
 		report.AddComponent<WarReportItemButton>();
 		// A row is tapped anywhere on it; the report and mail lists' corners.
 		report.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
-		Corners(r.BattleReportPanel.transform.Find("ReportView/Scroll"), 384f * Screen.width / Screen.height);
-		Corners(r.BattleReportPanel.transform.Find("MailView/Scroll"), 384f * Screen.width / Screen.height);
+		Corners(r.BattleReportPanel.transform.Find("ReportView/Scroll"));
+		Corners(r.BattleReportPanel.transform.Find("MailView/Scroll"));
 		On<StrikeBackBtn>(report.transform, "first/red");
 		On<PlayBackBtn>(report.transform, "second/replay");
 		r.WarReportItem = report;
@@ -1023,6 +1022,12 @@ public static class Scenes
 			items.Add(item);
 		}
 		return items;
+	}
+
+	// A scroll list's corners at the screen's: the top left and bottom right of the 768 high layout.
+	static void Corners(Transform list)
+	{
+		Corners(list, 384f * Screen.width / Screen.height);
 	}
 
 	// A scroll list's corners: the top left and bottom right of the 768 high layout, half its width from its centre.

@@ -67,6 +67,16 @@ namespace Game.Tests
 		}
 
 		/// <summary>
+		/// Raises the player's building at this place in its list to this level.
+		/// </summary>
+		void Raise(int index, byte level)
+		{
+			PtCntUserBuildInfo b = (PtCntUserBuildInfo)me.Role.BuildList[index];
+			b.Level = level;
+			me.Role.BuildList[index] = b;
+		}
+
+		/// <summary>
 		/// Puts the building last given back in its construction, started this many seconds ago.
 		/// </summary>
 		void Constructing(int seconds)
@@ -228,9 +238,7 @@ namespace Game.Tests
 		[Fact]
 		public void UpgradeTheBarracksForItsNextTroop()
 		{
-			PtCntUserBuildInfo castle = (PtCntUserBuildInfo)me.Role.BuildList[0];
-			castle.Level = 3;
-			me.Role.BuildList[0] = castle;
+			Raise(0, 3);
 			Boot();
 			Act("Build_7_7", "Upgrade");
 			Click("UIContainer/InfoPanel/PanelAttrList/UpgradeBtn");
@@ -277,9 +285,7 @@ namespace Game.Tests
 		public void ResearchATroopUpgrade()
 		{
 			string lab = Build(GameServer.LABORATORY, 215, 215);
-			PtCntUserBuildInfo barracks = (PtCntUserBuildInfo)me.Role.BuildList[6];
-			barracks.Level = 2;
-			me.Role.BuildList[6] = barracks;
+			Raise(6, 2);
 			Boot();
 			GameData data = GameData.instance;
 			Act(lab, "Research");
@@ -324,9 +330,7 @@ namespace Game.Tests
 		public void ResearchGoesOnAcrossLoginsAndALabUpgrade()
 		{
 			string lab = Build(GameServer.LABORATORY, 215, 215);
-			PtCntUserBuildInfo castle = (PtCntUserBuildInfo)me.Role.BuildList[0];
-			castle.Level = 2;
-			me.Role.BuildList[0] = castle;
+			Raise(0, 2);
 			Boot();
 			Act(lab, "Research");
 			Click("UIContainer/ResearchUIPanel/1");
@@ -372,9 +376,7 @@ namespace Game.Tests
 		{
 			string lab = Build(GameServer.LABORATORY, 215, 215);
 			Build(GameServer.SPELL_FACTORY, 185, 215);
-			PtCntUserBuildInfo castle = (PtCntUserBuildInfo)me.Role.BuildList[0];
-			castle.Level = 2;
-			me.Role.BuildList[0] = castle;
+			Raise(0, 2);
 			Boot();
 			GameData data = GameData.instance;
 			Act(lab, "Research");
@@ -592,9 +594,7 @@ namespace Game.Tests
 		public void ManageBeastsInTheBeastPen()
 		{
 			string pen = Build(GameServer.BEAST_PEN, 215, 185);
-			PtCntUserBuildInfo b = (PtCntUserBuildInfo)me.Role.BuildList[me.Role.BuildList.Count - 1];
-			b.Level = 2;
-			me.Role.BuildList[me.Role.BuildList.Count - 1] = b;
+			Raise(me.Role.BuildList.Count - 1, 2);
 			Build(46, 185, 185);
 			Beasts(1, 10, 2);
 			Beasts(2, 1, 1);
