@@ -20,7 +20,7 @@ public static class Program
 		"tap <x> <y>                tap the screen point (pixels from the bottom left)\n" +
 		"drag <x> <y> <x2> <y2>     press at the first point, move to the second (an open list scrolls), release\n" +
 		"scroll <amount>            turn the mouse wheel for a frame (the zoom axis)\n" +
-		"type <path> <text>         type text into the input at the path (\"quote\" a path with spaces)\n" +
+		"type <path> <text>         type text into the input at the path, after its text (\\b deletes a character; \"quote\" a path with spaces)\n" +
 		"field <n> <text>           type text into the n-th text field of the IMGUI\n" +
 		"button <caption>           click the IMGUI button with this caption\n" +
 		"wait <seconds>             let game seconds pass, at the pace of the clock\n" +
@@ -79,7 +79,7 @@ public static class Program
 				if (at != null && !Player.Seen(at))
 					said = "not on the screen: " + Name(at);
 				else
-					said = Said(at, cmd == "click" ? Player.Click(path) : cmd == "press" ? Player.Press(path, true) : Player.Type(path, rest));
+					said = Said(at, cmd == "click" ? Player.Click(path) : cmd == "press" ? Player.Press(path, true) : Player.Type(path, rest.Replace("\\b", "\b")));
 				break;
 			case "release":
 				said = Said(Player.At(path), Player.Press(path, false));

@@ -184,6 +184,8 @@ public static class Scenes
 		ui.orthographic = true;
 		ui.orthographicSize = 384f;
 		ui.depth = 1f;
+		// Its rays start in front of the layout, so that a widget moved towards the camera (a lower z) is hit before one behind it.
+		ui.nearClipPlane = -10f;
 		ui.cullingMask = 1 << UILayer;
 		GameObject container = Add("UIContainer", ui.transform);
 		container.AddComponent<UIMain>();
@@ -194,6 +196,7 @@ public static class Scenes
 		Camera scroll = (r.ScrollUICamera = Add("ScrollUICamera", r.transform).transform).gameObject.AddComponent<Camera>();
 		scroll.orthographic = true;
 		scroll.depth = 2f;
+		scroll.nearClipPlane = ui.nearClipPlane;
 		scroll.cullingMask = ui.cullingMask;
 		UIViewport view = scroll.gameObject.AddComponent<UIViewport>();
 		view.sourceCamera = ui;
@@ -244,9 +247,12 @@ public static class Scenes
 		On<BattleReportPanelMailTab>(r.BattleReportPanel.transform, "MailTab");
 		On<BattleReportPanelClearMailBtn>(r.BattleReportPanel.transform, "MailView/ClearMailBtn");
 		On<BattleReportPanelCloseBtn>(r.BattleReportPanel.transform, "CloseBtn");
+		// A mail row is as high as its background, which the code spaces the rows by, and is tapped anywhere on it.
 		r.MailItem = Template("MailItem", r.transform, "MailType", "Title", "Content", "Time", "background", "bg");
 		r.MailItem.AddComponent<MailBGBtn>();
-		On<MailDeleteBtn>(r.MailItem.transform, "DeleteBtn");
+		r.MailItem.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
+		r.MailItem.transform.Find("background").localScale = r.MailItem.transform.Find("bg").localScale = new Vector3(1f, 110f, 1f);
+		RowButton<MailDeleteBtn>(r.MailItem.transform, "DeleteBtn", 300f);
 
 		// Chat: its buttons call ChatBtnControl, on an object of its own, by name; the input shows in Inputmsg.
 		r.MainUIPanel = WithContent("MainUIPanel", r.transform);
@@ -499,6 +505,7 @@ public static class Scenes
 		r.ChangeNamePanel = Add("ChangeNamePanel", r.transform).transform;
 		r.ChangeNameInput = TextInput(r.ChangeNamePanel, "NameInput");
 		On<ChangeNameOKBtn>(r.ChangeNamePanel, "OKBtn");
+		Closed(r.ChangeNamePanel.gameObject);
 		Transform box = r.ChangeNameUseCashUI = Add("ChangeNameUseCashUI", r.transform).transform;
 		Closes(box, AnimationEvent.PanelType.ChangenameUseCash);
 		RenameButton(r.MainUIPanel.transform, "PlayerName", ChangeNameUseCashBtnScript.BtnType.Open);
@@ -640,10 +647,10 @@ public static class Scenes
 		r.WarReportPanel = r.WarOverPanel.transform;
 		r.WarReportPanel.localPosition = new Vector3(2500f, 0f, 0f);
 		OnPanel(r, r.WarReportPanel, "WarTotalDamage", "WarCrystalNum", "WarCupNum", "WarGoldNum", "WarMarrowNum", "WarReportFight");
-		// The stage's resources are on the box that moves to the touched stage, its battle's pass and loot on its info panel.
+		// The stage's resources and description are on the box that moves to the touched stage, its battle's pass and loot on its info panel.
 		r.mStageRes = Add("mStageRes", r.transform);
 		r.StageInfoPanel = WithContent("StageInfoPanel", r.transform);
-		foreach (string name in new string[] { "mStageGold", "mStageCrystal", "mStageMarrow", "PassProportionNum", "PassGoldNum", "PassCrystalNum", "PassMarrowNum" })
+		foreach (string name in new string[] { "mStageGold", "mStageCrystal", "mStageMarrow", "mStageDes", "PassProportionNum", "PassGoldNum", "PassCrystalNum", "PassMarrowNum" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, (name[0] == 'm' ? r.mStageRes : r.StageInfoPanel).transform).AddComponent<UILabel>());
 		// The troop items, named after their troops' ids (21 and on: magic, 31 and on: beasts, whose
 		// items past these are copies of item 32).
@@ -664,12 +671,12 @@ public static class Scenes
 		// A report row: the row opens the visit button, "first/red" takes revenge, "second/replay" plays the replay.
 		GameObject report = Template("WarReportItem", r.transform, "FightResult", "List", "CrystalNum", "HonorNum", "GoldNum", "Time", "Playname", "LevelNum", "grade", "back", "background", "second/replayDisable");
 		report.AddComponent<WarReportItemButton>();
-		// A row is tapped anywhere on it; the report and mail lists' corners.
+		// A row is tapped anywhere on it but on its buttons; the report and mail lists' corners.
 		report.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
 		Corners(r.BattleReportPanel.transform.Find("ReportView/Scroll"));
 		Corners(r.BattleReportPanel.transform.Find("MailView/Scroll"));
-		On<StrikeBackBtn>(report.transform, "first/red");
-		On<PlayBackBtn>(report.transform, "second/replay");
+		RowButton<StrikeBackBtn>(report.transform, "first/red", 200f);
+		RowButton<PlayBackBtn>(report.transform, "second/replay", 300f);
 		r.WarReportItem = report;
 		On<BattleReportPanelReportTab>(r.BattleReportPanel.transform, "ReportTab");
 		Closed(r.BattleReportPanel);
@@ -852,7 +859,7 @@ public static class Scenes
 		beasts.NextBeastPageBt = BeastButton(manage, "NextBeastPageBt", BeastUIBtn.BottonType.NextBeastPageBtn);
 		beasts.LastBeastPageBt = BeastButton(manage, "LastBeastPageBt", BeastUIBtn.BottonType.LastBeastPageBtn);
 		beasts.BeastItemPanel = Add("BeastItemPanel", manage).transform;
-		beasts.ItemsParent = Add("ItemsParent", manage);
+		(beasts.ItemsParent = Add("ItemsParent", manage)).transform.localPosition = new Vector3(2500f, 0f, 0f);
 		beasts.ItemParent = WithContent("ItemParent", beasts.ItemsParent.transform, "Items");
 		// A page of rows, which a drag scrolls up and down.
 		beasts.ItemParent.AddComponent<UIDraggablePanel>().scale = new Vector3(0f, 1f, 0f);
@@ -970,6 +977,16 @@ public static class Scenes
 	static T On<T>(Transform parent, string path) where T : Component
 	{
 		return parent.Find(path).gameObject.AddComponent<T>();
+	}
+
+	// A button on a list's row, at its own place in the row and in front of the row's collider; the row's template is off the screen.
+	static T RowButton<T>(Transform row, string path, float x) where T : Component
+	{
+		row.localPosition = new Vector3(2500f, 0f, 0f);
+		T button = On<T>(row, path);
+		button.transform.localPosition = new Vector3(x, 0f, -1f);
+		button.gameObject.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
+		return button;
 	}
 
 	// A button that calls the named method of the target's scripts.

@@ -65,8 +65,9 @@ namespace Game.Tests
 		/// <summary>
 		/// A, whose shield an attack of its own has ended, is attacked by B by id: B looks over A's
 		/// base, sends a soldier and gives up, which leaves A the report of an attack that failed and
-		/// its replay; then by C, more times. The game then starts on A, with the land report of the attacks (B's row, the
-		/// last, on the screen after a drag up it if need be), which it closes.
+		/// its replay; then by C, more times, the first of which has a replay too (a copy of B's). The game then
+		/// starts on A, with the land report of the attacks (B's row, the last, on the screen after a drag up it if
+		/// need be), which it closes.
 		/// </summary>
 		void Attacked(int more = 0)
 		{
@@ -97,6 +98,8 @@ namespace Game.Tests
 				c.NextOf(METHODS.ID_LS2C_FightOverOK);
 			}
 			c.Destroy();
+			if (more > 0)
+				File.Copy(Directory.GetFiles(replays, "*", SearchOption.AllDirectories)[0], Path.Combine(Directory.GetDirectories(replays)[0], "replay0.solrotor"));
 			Start(A);
 			Assert.True(Wait(() => GameData.instance.FighReportList.Count == 1 + more));
 			Assert.True(Wait(() => UI.curUIState == UIMain.UI_State.LandReport_State && Idle()));
@@ -109,7 +112,7 @@ namespace Game.Tests
 		/// <summary>
 		/// The last of the open list's rows so named, on the screen (after a drag up it, if it wasn't).
 		/// </summary>
-		static Transform Scrolled(string row)
+		internal static Transform Scrolled(string row)
 		{
 			Transform last = null;
 			foreach (Transform t in UIReference.instance.ShopListPanel)
@@ -119,6 +122,15 @@ namespace Game.Tests
 				Type("drag 480 100 480 500");
 			Assert.True(Player.Seen(last.gameObject));
 			return last;
+		}
+
+		/// <summary>
+		/// A tap where the scroll list's camera shows the object.
+		/// </summary>
+		internal static void Tap(Transform t)
+		{
+			Vector3 point = UIReference.instance.ScrollUICamera.camera.WorldToScreenPoint(t.position);
+			Type("tap " + (int)point.x + " " + (int)point.y);
 		}
 
 		static UIMain UI
@@ -283,18 +295,18 @@ namespace Game.Tests
 			Assert.True(Home());
 
 			Type("click BFReportBtn");
-			Type("click ShopListPanel/" + NameB + "/first/red");
+			Tap(Scrolled(NameB).Find("first/red"));
 			Assert.True(Wait(() => Ready() && Shows("EnemyName: " + NameB + "\n")));
 		}
 
 		/// <summary>
-		/// The report of B's attack lists B and the failed attack; its replay is downloaded and plays
-		/// at double speed to its end, and home comes back.
+		/// The report of B's attack lists B and the failed attack; of C's two reports only the older has a
+		/// replay, whose button is tapped: it is downloaded and plays at double speed to its end, and home comes back.
 		/// </summary>
 		[Fact]
 		public void TheReportsReplayPlaysAtTheChosenSpeed()
 		{
-			Attacked();
+			Attacked(2);
 			Type("click BFReportBtn");
 			Type("click BattleReportPanel/CloseBtn");
 			Assert.Equal(UIMain.UI_State.Main_State, UI.curUIState);
@@ -302,7 +314,7 @@ namespace Game.Tests
 			Type("click ReportTab");
 			Assert.True(Shows("Playname: " + NameB + "\n") && Shows("FightResult: " + LanguageConfig.GetText(130165) + "\n"));
 
-			Type("click ShopListPanel/" + NameB + "/second/replay");
+			Tap(Scrolled("Player" + (GameServer.KEPT_PLAYERS + 3)).Find("second/replay"));
 			Assert.True(Wait(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Replay_State && Idle()));
 			Type("click ChangeSpeedBtn");
 			Assert.Equal(2f, Time.timeScale);
@@ -316,7 +328,8 @@ namespace Game.Tests
 		/// <summary>
 		/// A closed stage can't be chosen; the first one, chosen and dropped and chosen again, is
 		/// attacked: its monsters fight back, its castle falls, its gold and the stage's
-		/// experience reach the player and the map marks it passed and opens the next.
+		/// experience reach the player and the map marks it passed and opens the next; the special stage's
+		/// description shows with its box only.
 		/// </summary>
 		[Fact]
 		public void AStageWonIsMarkedOnTheMap()
@@ -341,6 +354,11 @@ namespace Game.Tests
 			Assert.True(Wait(Home));
 			Assert.Equal(1300, GameData.instance.Gold);
 			Assert.Equal(10, GameData.instance.PlayerExp);
+			// The second stage broken too opens the third, a special one, whose box shows the description.
+			GameServer.Account account = MiscJobTests.Account(server, A);
+			PtCntUserTuituInfo two = (PtCntUserTuituInfo)account.Role.TuituList[0];
+			two.PointID = 2;
+			account.Role.TuituList.Add(two);
 
 			Start(A);
 			Type("click MapBtn");
@@ -349,6 +367,10 @@ namespace Game.Tests
 			Assert.Equal(3, one.FightReturn);
 			Assert.True(one.TPassStage.gameObject.active);
 			Assert.False(UI.WorldItemInfoDict[1].PointItemDict[2].StageBtn.DisEnable);
+			Type("click world1/stage1_3/ButtonStage");
+			Assert.True(Shows("mStageDes: " + LanguageConfig.GetText(400102) + "\n"));
+			Type("click StageSelectPanel/Background");
+			Assert.False(Shows("mStageDes"));
 			Type("click TuituInfoBackPanelReturnBtn");
 			Assert.Equal(UIMain.UI_State.Tuitu_State, UI.curUIState);
 			Type("click CloseWorldBtn");
@@ -393,8 +415,7 @@ namespace Game.Tests
 		{
 			Attacked(7);
 			Type("click BFReportBtn");
-			Vector3 row = UIReference.instance.ScrollUICamera.camera.WorldToScreenPoint(Scrolled(NameB).position);
-			Type("tap " + (int)row.x + " " + (int)row.y);
+			Tap(Scrolled(NameB));
 			Type("click VisitUserBtnPanel/CheckLookBtn");
 			Assert.True(Wait(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Visit_State && Idle()));
 			Assert.True(Shows("PlayerName: " + NameB + "\n"));

@@ -323,8 +323,9 @@ namespace Game.Tests
 			TextWriter console = Console.Out;
 			StringWriter said = new StringWriter();
 			Console.SetOut(said);
-			foreach (string line in new string[] { "type ChangeNameUseCashUI/NameInput Bob", "click ChangeNameUseCashUI/OKBtn", "type AccountBindPanel/EmailInput a@b.cn",
-				"type AccountBindPanel/PasswordInput secret1", "click AccountBindPanel/OKBtn", "click WarBackBtn", "click FindEnemyBtn", "click TuituReturnBtn",
+			foreach (string line in new string[] { "type ChangeNameUseCashUI/NameInput Bob", "click ChangeNameUseCashUI/OKBtn", "type ChangeNamePanel/NameInput Carl", "click ChangeNamePanel/OKBtn",
+				"type AccountBindPanel/EmailInput a@b.cn", "type AccountBindPanel/PasswordInput secret1", "click AccountBindPanel/OKBtn", "click WarBackBtn",
+				"click FindEnemyBtn", "click TuituReturnBtn",
 				"click StageAttack/AttackBtn", "click RestartBtn", "click ReturnBtn", "click SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn",
 				"click TuituInfoBackPanelReturnBtn", "click MapBackPanel/CloseWorldBtn", "click StageSelectPanel/Background" })
 				Type(line);

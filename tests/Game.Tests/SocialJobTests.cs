@@ -265,8 +265,8 @@ namespace Game.Tests
 		const string GUILD = "UICamera/GuildUIPanel/";
 
 		/// <summary>
-		/// The guild's mail is kept by the server and comes with the unread count at login; the mail
-		/// tab shows and reads it, and a mail deleted or the box cleared stays so.
+		/// The guild's eight mails are kept by the server and come with the unread count at login; the mail
+		/// tab shows them one under another and reads them, and a mail tapped and deleted or the box cleared stays so.
 		/// </summary>
 		[Fact]
 		public void MailIsCountedReadDeletedAndCleared()
@@ -277,9 +277,9 @@ namespace Game.Tests
 			me.SendMsg(me.Sid, GuildSend.C2LS_ApplyJoinGuild(guildID));
 			me.NextOf(METHODS.ID_LS2C_ApplyJoinGuildOK);
 			me.Destroy();
-			foreach (string text in new string[] { "Meet at noon", "Bring troops" })
+			for (int i = 0; i < 8; i++)
 			{
-				bob.SendMsg(bob.Sid, GuildSend.C2RS_GuildBroadMail(guildID, "Bob", text));
+				bob.SendMsg(bob.Sid, GuildSend.C2RS_GuildBroadMail(guildID, "Bob", "Post " + i));
 				bob.NextOf(METHODS.ID_RS2C_GuildBroadMailOK);
 			}
 			bob.Destroy();
@@ -287,25 +287,21 @@ namespace Game.Tests
 
 			Boot();
 			const string badge = "UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn/UnreadMailLabel";
-			Assert.True(StartTests.RunUntil(() => Text(badge) == "2"));
+			Assert.True(StartTests.RunUntil(() => Text(badge) == "8"));
 			Click("UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn");
 			Click("UIContainer/BattleReportPanel/MailTab");
-			string screen = Player.ScreenText();
-			Assert.Contains("Content: Meet at noon\n", screen);
-			Assert.Contains("Content: Bring troops\n", screen);
+			Assert.Contains("Content: Post 7\n", Player.ScreenText());
 			Assert.Null(Text(badge));
 
-			// The newest comes first.
-			const string mail = "UIContainer/ShopListPanel/MailItem(Clone)";
-			Click(mail);
-			Click(mail + "/DeleteBtn");
-			Assert.True(StartTests.RunUntil(() => GameData.instance.MailList.Count == 1));
+			// The newest comes first, a row under another: the oldest, below the screen until a drag, is tapped and deleted.
+			Transform oldest = FightJobTests.Scrolled("MailItem(Clone)");
+			FightJobTests.Tap(oldest);
+			FightJobTests.Tap(oldest.Find("DeleteBtn"));
+			Assert.True(StartTests.RunUntil(() => GameData.instance.MailList.Count == 7));
 			Click("UIContainer/BattleReportPanel/CloseBtn");
 			Click("UIContainer/MainBottomLeft/BottomLeft Panel/BFReportBtn");
 			Click("UIContainer/BattleReportPanel/MailTab");
-			screen = Player.ScreenText();
-			Assert.Contains("Content: Meet at noon\n", screen);
-			Assert.DoesNotContain("Content: Bring troops\n", screen);
+			Assert.Equal("Post 1", FightJobTests.Scrolled("MailItem(Clone)").Find("Content").GetComponent<UILabel>().text);
 			Click("UIContainer/BattleReportPanel/MailView/ClearMailBtn");
 			Assert.True(StartTests.RunUntil(() => GameData.instance.MailList.Count == 0));
 			Assert.DoesNotContain("MailType:", Player.ScreenText());
@@ -571,7 +567,7 @@ namespace Game.Tests
 			Click(GUILD + "TabBtns/SearchGuildTab");
 			Click(GUILD + "SearchGuildPanel/SearchBtn");
 			Assert.Contains(LanguageConfig.GetText(140234), Player.ScreenText());
-			Type(GUILD + "SearchGuildPanel/NameInput", "\bkni");
+			Program.Run("type " + GUILD + "SearchGuildPanel/NameInput \\bkni");
 			Click(GUILD + "SearchGuildPanel/SearchBtn");
 			Assert.True(StartTests.RunUntil(() => Text(GUILD + "SearchGuildPanel/DraggPanel/0/GuildName") == "Knights"));
 			Click(GUILD + "SearchGuildPanel/DraggPanel/0");

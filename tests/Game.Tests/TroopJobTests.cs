@@ -620,6 +620,7 @@ namespace Game.Tests
 			const string list = "SummonedBeastPanel/BeastManagementPanel/";
 			Click(list + "NextBeastPageBt");
 			Assert.NotNull(GameObject.Find(list + "BeastItemPanel/1/Items/20"));
+			Assert.False(Player.Seen(GameObject.Find(list + "ItemsParent/0/Items/0")));
 			Click(list + "LastBeastPageBt");
 			Assert.NotNull(GameObject.Find(list + "BeastItemPanel/0/Items/19"));
 
