@@ -859,6 +859,7 @@ public static class Scenes
 		beasts.NextBeastPageBt = BeastButton(manage, "NextBeastPageBt", BeastUIBtn.BottonType.NextBeastPageBtn);
 		beasts.LastBeastPageBt = BeastButton(manage, "LastBeastPageBt", BeastUIBtn.BottonType.LastBeastPageBtn);
 		beasts.BeastItemPanel = Add("BeastItemPanel", manage).transform;
+		// The pages the code leaves (and the templates of a page and a row) are parked off the screen.
 		(beasts.ItemsParent = Add("ItemsParent", manage)).transform.localPosition = new Vector3(2500f, 0f, 0f);
 		beasts.ItemParent = WithContent("ItemParent", beasts.ItemsParent.transform, "Items");
 		// A page of rows, which a drag scrolls up and down.
