@@ -61,7 +61,7 @@ public class BhvAnim_Sprite : BhvAnim
                 ChangeAnimType( EAnimType.Idle );
             }
         }
-        else
+        else if ( mAnimType != EAnimType.Unknown )
         {
             // Billboards the sprite toward the camera; direction is then chosen from the
             // camera-to-unit vector a and the unit's forward b.
