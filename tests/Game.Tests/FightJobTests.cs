@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using protocol;
 using UnityEngine;
 using Xunit;
@@ -354,11 +355,15 @@ namespace Game.Tests
 			Assert.True(Wait(Home));
 			Assert.Equal(1300, GameData.instance.Gold);
 			Assert.Equal(10, GameData.instance.PlayerExp);
-			// The second stage broken too opens the third, a special one, whose box shows the description.
+			// The second stage broken too opens the third, a special one, whose box shows the description (changed
+			// under the server's lock, as A is still logged in).
 			GameServer.Account account = MiscJobTests.Account(server, A);
-			PtCntUserTuituInfo two = (PtCntUserTuituInfo)account.Role.TuituList[0];
-			two.PointID = 2;
-			account.Role.TuituList.Add(two);
+			lock (typeof(GameServer).GetField("mLock", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(server))
+			{
+				PtCntUserTuituInfo two = (PtCntUserTuituInfo)account.Role.TuituList[0];
+				two.PointID = 2;
+				account.Role.TuituList.Add(two);
+			}
 
 			Start(A);
 			Type("click MapBtn");
