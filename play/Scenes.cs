@@ -250,7 +250,7 @@ public static class Scenes
 		// A mail row is as high as its background, which the code spaces the rows by, and is tapped anywhere on it.
 		r.MailItem = Template("MailItem", r.transform, "MailType", "Title", "Content", "Time", "background", "bg");
 		r.MailItem.AddComponent<MailBGBtn>();
-		r.MailItem.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
+		Row(r.MailItem);
 		r.MailItem.transform.Find("background").localScale = r.MailItem.transform.Find("bg").localScale = new Vector3(1f, 110f, 1f);
 		RowButton<MailDeleteBtn>(r.MailItem.transform, "DeleteBtn", 300f);
 
@@ -672,7 +672,7 @@ public static class Scenes
 		GameObject report = Template("WarReportItem", r.transform, "FightResult", "List", "CrystalNum", "HonorNum", "GoldNum", "Time", "Playname", "LevelNum", "grade", "back", "background", "second/replayDisable");
 		report.AddComponent<WarReportItemButton>();
 		// A row is tapped anywhere on it but on its buttons; the report and mail lists' corners.
-		report.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
+		Row(report);
 		Corners(r.BattleReportPanel.transform.Find("ReportView/Scroll"));
 		Corners(r.BattleReportPanel.transform.Find("MailView/Scroll"));
 		RowButton<StrikeBackBtn>(report.transform, "first/red", 200f);
@@ -980,10 +980,16 @@ public static class Scenes
 		return parent.Find(path).gameObject.AddComponent<T>();
 	}
 
-	// A button on a list's row, at its own place in the row and in front of the row's collider; the row's template is off the screen.
+	// A list row's template: off the screen (so its buttons take no taps), with a collider of a row's size.
+	static void Row(GameObject template)
+	{
+		template.transform.localPosition = new Vector3(2500f, 0f, 0f);
+		template.AddComponent<BoxCollider>().size = new Vector3(800f, 100f, 1f);
+	}
+
+	// A button on a list's row, at its own place in the row and in front of the row's collider.
 	static T RowButton<T>(Transform row, string path, float x) where T : Component
 	{
-		row.localPosition = new Vector3(2500f, 0f, 0f);
 		T button = On<T>(row, path);
 		button.transform.localPosition = new Vector3(x, 0f, -1f);
 		button.gameObject.AddComponent<BoxCollider>().size = new Vector3(80f, 80f, 1f);
