@@ -173,8 +173,12 @@ public class BuildingLevelConfig
         return (MilitaryLevelInfo)LevelInfoDict[id][level];
     }
 
+    /// <summary>
+    /// A wall under construction has level 0 in its record and the row of level 1, as BuildingWall
+    /// reads it for that state.
+    /// </summary>
     public static WallLevelInfo Wall_GetDictInfo(int id, int level)
     {
-        return (WallLevelInfo)LevelInfoDict[id][level];
+        return (WallLevelInfo)LevelInfoDict[id][level == 0 ? 1 : level];
     }
 }

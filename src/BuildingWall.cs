@@ -91,11 +91,13 @@ public class BuildingWall : BuildingBase
                     break;
                 case 2:     //建筑建造
                     // A wall under construction has no level yet, so level 1 info is used.
+                    ShowHideBuildingSlider(true);
                     WallLevelInfo = BuildingLevelConfig.Wall_GetDictInfo(mID, 1);
                     ConstructFinishTime = mBuildInfo.UpdStartTime.AddSeconds(mBuildItemInfo.Time);
                     ChangeWallState(WALL_STATE.Construct_State);
                     break;
                 case 3:     //建筑升级
+                    ShowHideBuildingSlider(true);
                     WallLevelInfo = BuildingLevelConfig.Wall_GetDictInfo(mID, mBuildInfo.Level);
                     UpgradeFinishTime = mBuildInfo.UpdStartTime.AddSeconds(WallLevelInfo.Time);
                     ChangeWallState(WALL_STATE.Upgrade_State);

@@ -1266,11 +1266,17 @@ public class GameData
 
     /// <summary>
     /// Wall建筑数据处理
-    /// Wall的建造无队列而且因为墙体的上限值为18无须计算升级状态
-    /// 因此这个函数保留没有任何意义
+    /// A wall in construction or upgrade holds a builder until the wall itself ends it (BuildingWall).
     /// </summary>
     private void WallBuildDataProcessing()
     {
+        foreach (CntUserBuildInfo itor in GetWallBuildList())
+        {
+            if (itor.State == BuildingState.CONSTRUCTION || itor.State == BuildingState.UPGRADING)
+            {
+                RemainQueues--;
+            }
+        }
     }
 
     /// <summary>

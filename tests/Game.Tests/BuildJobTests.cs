@@ -363,6 +363,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AWallLeftInConstructionEndsAfterTheLogin()
+		{
+			// A wall (10 s) started two seconds before the login holds the one builder until it ends.
+			Test(Start(a => AddBuilding(a, 12, 219, 201, 0, BuildingState.CONSTRUCTION, DateTime.Now.AddSeconds(-2).ToString("yyyy-MM-dd HH:mm:ss"))), delegate
+			{
+				int unique = 10;
+				Assert.True(Shows("BuildQueueText: 0/1\n"));
+				Player.RunFor(10f);
+				Assert.Equal(1, Build(unique).Level);
+				Assert.Equal(BuildingState.NORMAL, Build(unique).State);
+				Assert.Equal(5, Data.PlayerExp);
+				Assert.True(Shows("BuildQueueText: 1/1\n"));
+				Tap(At(unique));
+				Assert.True(Shows("Name: Wall\n"));
+				Assert.Empty(Player.Errors);
+			});
+		}
+
+		[Fact]
 		public void MinesAreCollectedIntoTheStores()
 		{
 			Test(Start(delegate(GameServer.Account a)
