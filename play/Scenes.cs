@@ -631,14 +631,19 @@ public static class Scenes
 		shade.ReturnHomeBtn = On<BackHomeBtn>(shade.transform, "ReturnHomeBtn").transform;
 		shade.ReturnHomeBtnBG = Add("ReturnHomeBtnBG", shade.ReturnHomeBtn).AddComponent<UISlicedSprite>();
 		r.WarUIPanel = Add("WarUIPanel", r.transform).transform;
-		Message(r.WarUIPanel, "WarBackBtn", main, "WarBackBtnFunc");
-		r.EnemyNextPanel = Add("EnemyNextPanel", r.WarUIPanel);
-		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
-		// The war's labels are on the war panel and the next search's price on its panel in it, which hide them.
-		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor", "ProportionNum" })
+		// The war's labels are on the war panel. The enemy player's labels, the back button and the next search's panel
+		// (its button and price), which the fight's start hides, are on the war info panel, which a battle against a player
+		// shows and its end hides (closed till then); a stage's return button is on the stage's info panel.
+		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "ProportionNum" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarUIPanel).AddComponent<UILabel>());
+		r.WarInfoPanel = Add("WarInfoPanel", r.transform);
+		Message(r.WarInfoPanel.transform, "WarBackBtn", main, "WarBackBtnFunc");
+		r.EnemyNextPanel = Add("EnemyNextPanel", r.WarInfoPanel.transform);
+		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
 		r.FindEnemyCost = Add("FindEnemyCost", r.EnemyNextPanel.transform).AddComponent<UILabel>();
-		On<TuituReturnBtn>(r.WarUIPanel, "TuituReturnBtn");
+		foreach (string name in new string[] { "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor" })
+			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarInfoPanel.transform).AddComponent<UILabel>());
+		r.WarInfoPanel.SetActiveRecursively(false);
 		Closed(r.WarUIPanel.gameObject);
 		r.WarOverPanel = WithContent("WarOverPanel", r.transform);
 		Message(r.WarOverPanel.transform, "WarReturnBtn", main, "WarReturnBtnFunc");
@@ -652,6 +657,8 @@ public static class Scenes
 		r.StageInfoPanel = WithContent("StageInfoPanel", r.transform);
 		foreach (string name in new string[] { "mStageGold", "mStageCrystal", "mStageMarrow", "mStageDes", "PassProportionNum", "PassGoldNum", "PassCrystalNum", "PassMarrowNum" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, (name[0] == 'm' ? r.mStageRes : r.StageInfoPanel).transform).AddComponent<UILabel>());
+		On<TuituReturnBtn>(r.StageInfoPanel.transform, "TuituReturnBtn");
+		Closed(r.StageInfoPanel);
 		// The troop items, named after their troops' ids (21 and on: magic, 31 and on: beasts, whose
 		// items past these are copies of item 32).
 		r.WarSoilderItemContainer = Add("WarSoilderItemContainer", r.transform).transform;

@@ -383,12 +383,18 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// A stage is left before the fight for home, and in the fight, which ends it lost.
+		/// A stage is left before the fight for home, and in the fight, which ends it lost. Its battle, after an
+		/// enemy player was looked over, doesn't show that enemy, nor the war's back and next buttons, as that
+		/// look-over didn't show the stage's return.
 		/// </summary>
 		[Fact]
 		public void AStageIsLeftForHome()
 		{
 			Veteran(A);
+			Search();
+			Type("click TuituReturnBtn");
+			Type("click WarBackBtn");
+			Assert.True(Wait(Home));
 			Type("click MapBtn");
 			Type("click ShopListPanel/172001");
 			Type("click world1/stage1_1/ButtonStage");
@@ -402,6 +408,10 @@ namespace Game.Tests
 			Type("click world1/stage1_1/ButtonStage");
 			Type("click StageAttack/AttackBtn");
 			Assert.True(Wait(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Pass_State && Idle()));
+			Assert.False(Shows("EnemyName"));
+			Type("click WarBackBtn");
+			Type("click FindEnemyBtn");
+			Assert.Empty(Player.Errors);
 			Type("tap 480 46");
 			Type("click TuituReturnBtn");
 			Type("click AlertCamera/MessageBoxPanel/YesBtn");
