@@ -631,17 +631,15 @@ public static class Scenes
 		shade.ReturnHomeBtn = On<BackHomeBtn>(shade.transform, "ReturnHomeBtn").transform;
 		shade.ReturnHomeBtnBG = Add("ReturnHomeBtnBG", shade.ReturnHomeBtn).AddComponent<UISlicedSprite>();
 		r.WarUIPanel = Add("WarUIPanel", r.transform).transform;
-		// The war's labels are on the war panel. The enemy player's labels, the back button and the next search's panel
+		// The war's timer, its label and share, the enemy player's labels, the back button and the next search's panel
 		// (its button and price), which the fight's start hides, are on the war info panel, which a battle against a player
 		// shows and its end hides (closed till then); a stage's return button is on the stage's info panel.
-		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "ProportionNum" })
-			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarUIPanel).AddComponent<UILabel>());
 		r.WarInfoPanel = Add("WarInfoPanel", r.transform);
 		Message(r.WarInfoPanel.transform, "WarBackBtn", main, "WarBackBtnFunc");
 		r.EnemyNextPanel = Add("EnemyNextPanel", r.WarInfoPanel.transform);
 		On<FindEnemyBtnScript>(r.EnemyNextPanel.transform, "FindEnemyBtn");
 		r.FindEnemyCost = Add("FindEnemyCost", r.EnemyNextPanel.transform).AddComponent<UILabel>();
-		foreach (string name in new string[] { "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor" })
+		foreach (string name in new string[] { "WarStartLabel", "WarStartTime", "ProportionNum", "EnemyName", "EnemyLevel", "EnemyGold", "EnemyCrystal", "EnemyMarrow", "WinHonor", "DefeatHonor" })
 			typeof(UIReference).GetField(name).SetValue(r, Add(name, r.WarInfoPanel.transform).AddComponent<UILabel>());
 		r.WarInfoPanel.SetActiveRecursively(false);
 		Closed(r.WarUIPanel.gameObject);

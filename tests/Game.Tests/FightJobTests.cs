@@ -384,8 +384,8 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A stage is left before the fight for home, and in the fight, which ends it lost. Its battle, after an
-		/// enemy player was looked over, doesn't show that enemy, nor the war's back and next buttons, as that
-		/// look-over didn't show the stage's return.
+		/// enemy player was looked over, doesn't show that enemy, the look-over's timer and share, nor the war's
+		/// back and next buttons, as that look-over didn't show the stage's return.
 		/// </summary>
 		[Fact]
 		public void AStageIsLeftForHome()
@@ -408,7 +408,7 @@ namespace Game.Tests
 			Type("click world1/stage1_1/ButtonStage");
 			Type("click StageAttack/AttackBtn");
 			Assert.True(Wait(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Pass_State && Idle()));
-			Assert.False(Shows("EnemyName"));
+			Assert.False(Shows("EnemyName") || Shows("WarStart") || Shows(" ProportionNum"));
 			Type("click WarBackBtn");
 			Type("click FindEnemyBtn");
 			Assert.Empty(Player.Errors);
