@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -40,9 +41,9 @@ public class AttributeTableConfig
                 AttributeInfo info = new AttributeInfo();
                 info.AKType = int.Parse(node.Attributes.GetNamedItem("AKType").Value);
                 info.DSType = int.Parse(node.Attributes.GetNamedItem("DSType").Value);
-                // float.Parse follows the current culture, so a decimal point may fail to parse
-                // where the locale uses a comma.
-                info.Parameter = float.Parse(node.Attributes.GetNamedItem("Parameter").Value);
+                // The value is parsed with the invariant culture, so a decimal point is expected
+                // whatever the device locale.
+                info.Parameter = float.Parse(node.Attributes.GetNamedItem("Parameter").Value, CultureInfo.InvariantCulture);
                 AttributeInfoList.Add(info);
             }
         }
