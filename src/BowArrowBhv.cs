@@ -64,7 +64,7 @@ public class BowArrowBhv : MonoBehaviour
             //旋转使飞行方向与箭头平行
             if (battleInfo.ID == 7)
             {
-                childTrans.localRotation.SetLookRotation(Camera.main.transform.position);
+                childTrans.localRotation = Quaternion.LookRotation(ownerTrans.InverseTransformDirection(Camera.main.transform.position - childTrans.position));
             }
         }
     }

@@ -123,6 +123,11 @@ namespace UnityEngine
 			return new Vector3(Div(v.x, mScale.x), Div(v.y, mScale.y), Div(v.z, mScale.z));
 		}
 
+		public Vector3 InverseTransformDirection(Vector3 direction)
+		{
+			return Quaternion.Inverse(rotation) * direction;
+		}
+
 		public int childCount
 		{
 			get { return children.Count; }
