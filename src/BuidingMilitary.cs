@@ -3266,9 +3266,9 @@ public class BuidingMilitary : BuildingBase
         if (realCrystal > 0)
             mUIMain.PopPromptMessage(150020);
 
-        // State is set to 1 instead of 0 on cancel, so the troop still reads as "in research"
+        // State is reset to 0 on cancel, so the troop no longer reads as "in research"
         // (State > 0) to NormalMilitaryInit on the next load.
-        mResearchInfo.State = 1;
+        mResearchInfo.State = 0;
         ChangeResearchSoilderFlag(0);
         mUIMain.CancelCurSoilderUpgrade();
         NetTroop.instance.TroopUpgradeCancel(mResearchInfo.TroopItemID, mGameTimeManager.Local_Time, 3, cash);
@@ -3288,7 +3288,7 @@ public class BuidingMilitary : BuildingBase
         if (realCrystal > 0)
             mUIMain.PopPromptMessage(150020);
 
-        mResearchMagicInfo.State = 1;
+        mResearchMagicInfo.State = 0;
         ChangeResearchMagicFlag(0);
         mUIMain.CancelCurMagicUpgrade();
         NetMagic.instance.MagicUpgradeCancel(mResearchMagicInfo.MagicItemID, mGameTimeManager.Local_Time, 3, cash);
