@@ -302,6 +302,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         Lawn = (GameObject)Instantiate(mBuildingManager.GetBuildingLawn(mBuildItemInfo.Terrain));
         Lawn.transform.parent = SelfTF;
         Lawn.transform.localPosition = Vector3.zero;
+        isActive = Lawn.active;
     }
 
     //不同场景初始化数据
@@ -1087,9 +1088,10 @@ public class BuildingBase : MonoBehaviour, IAttackable
         {
             // The old pathing data is cleared before the new area is marked. Overlapping cells
             // would otherwise be reset after being written.
-            if (!mIsDesgin && mBuildingCorrd != mLastRightCorrd)
+            if (!mIsDesgin)
             {
-                UpdateBuildMove(mLastRightCorrd, mBuildingCorrd);
+                if (mBuildingCorrd != mLastRightCorrd)
+                    UpdateBuildMove(mLastRightCorrd, mBuildingCorrd);
                 Mark_SFS_SM_Map(mLastRightCorrd, false);
             }
             // A valid drop becomes the new fallback position.
@@ -1275,7 +1277,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
         if ((isActive != is_active))
         {
             Lawn.active = is_active;
-            is_active = isActive;
+            isActive = is_active;
         }
     }
     //由构造光圈组件使用的方法
@@ -2258,6 +2260,7 @@ public class BuildingBase : MonoBehaviour, IAttackable
     public void DestroyDebris()
     {
         MarkMap(mBuildingCorrd, false);
+        Mark_SFS_SM_Map(mBuildingCorrd, false);
         ShowHideBuildingInfo(false);
         ShowHideBuildingSlider(false);
         mBuildingManager.RemoveBuildingInDict(mUnique);
