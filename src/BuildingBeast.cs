@@ -179,10 +179,10 @@ public class BuildingBeast : BuildingBase
         int BeastRecoverTime = 0;
         if (mBeastInfo.HPValue < mBeastInfo.C_MaxHP)
         {
-            // Full recovery is counted as one hour, scaled by the share of base max HP that is
-            // missing. For example, HP 250 of base 1000 gives 3600 * 0.75 = 2700 seconds. It
+            // Full recovery is counted as one hour, scaled by the share of current max HP that is
+            // missing. For example, HP 250 of max 1000 gives 3600 * 0.75 = 2700 seconds. It
             // returns 0 when HP is already at the current max.
-            BeastRecoverTime = (int)(3600 * (1 - (mBeastInfo.HPValue * 1f / mBeastInfo.C_BaseMaxHP)));
+            BeastRecoverTime = (int)(3600 * (1 - (mBeastInfo.HPValue * 1f / mBeastInfo.C_MaxHP)));
         }
         return BeastRecoverTime;
     }
@@ -231,9 +231,9 @@ public class BuildingBeast : BuildingBase
                 {
                     nextrecoverTime = newlefttime - 59;
                     print("1111111111");
-                    // Each step heals one sixtieth of max HP, using integer division. For example,
-                    // max HP 600 heals 10 per minute; with max HP below 60 the step is 0.
-                    mBeastInfo.HPValue = mBeastInfo.HPValue + mBeastInfo.C_MaxHP / 60;
+                    // Each step heals one sixtieth of max HP, rounded up. For example, max HP 600
+                    // heals 10 per minute and max HP 610 heals 11.
+                    mBeastInfo.HPValue = mBeastInfo.HPValue + (mBeastInfo.C_MaxHP + 59) / 60;
                     mBeastInfo.LastHPCalcTime = mGameTimeManager.Local_Time;
                     // HP is clamped to the max here, and the server is told the new HP only when
                     // the beast reaches full health.
@@ -967,8 +967,8 @@ public class BuildingBeast : BuildingBase
             {
                 mMonster.gameObject.transform.position = pos;
             }
-            base.MoveComponent(pos);
         }
+        base.MoveComponent(pos);
 
     }
 
