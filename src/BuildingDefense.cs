@@ -314,6 +314,10 @@ public class BuildingDefense : BuildingBase
 
                 break;
         }
+        if (mBuildInfo.State == 2 || mBuildInfo.State == 3)
+        {
+            InitWarModelPoints();
+        }
         // Replay and defense scenes set War_State for every build state, so unfinished buildings
         // also fight here; the war scene instead rests them.
         ChangeDefenseState(DEFENSE_STATE.War_State);
@@ -367,9 +371,37 @@ public class BuildingDefense : BuildingBase
 
                 break;
         }
+        if (mBuildInfo.State == 2 || mBuildInfo.State == 3)
+        {
+            InitWarModelPoints();
+        }
         ChangeDefenseState(DEFENSE_STATE.War_State);
     }
     #endregion
+
+    void InitWarModelPoints()
+    {
+        switch (mDefenseBuildingType)
+        {
+            case DEFENSE_BUILDING_TYPE.CANNON:
+                mTempTrans = LevelModel.Find("building/fbx_cannon/Point01/Point02");
+                mLaunchAnim = LevelModel.Find("building/fbx_cannon").animation;
+                mLaunchPoint = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03/Point04");
+                m_point_3 = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03");
+                break;
+            case DEFENSE_BUILDING_TYPE.AIR_DEFENSE:
+                mTempTrans = LevelModel.Find("building/fbx_airdefense_01");
+                break;
+            case DEFENSE_BUILDING_TYPE.TURRET:
+                mTempTrans = LevelModel.Find("building/fbx_turret/Point01/Point02");
+                mLaunchAnim = LevelModel.Find("building/fbx_turret").animation;
+                mLaunchPoint = LevelModel.Find("building/fbx_turret/Point01/Point02/Point03/Point04");
+                mCurrentQuaternion = mTempTrans.rotation;
+                break;
+            default:
+                break;
+        }
+    }
 
     #region 访问场景
     void VisitDefenseInit()
@@ -968,7 +1000,7 @@ public class BuildingDefense : BuildingBase
                             {
                                 tempB = 0;
                             }
-                            m_destQuatPoint_2 = Quaternion.Euler(new Vector3(0, 0, mNeedRotateAngle));
+                            m_destQuatPoint_2 = Quaternion.Euler(new Vector3(0, 0, mNeedRotateAngle * Mathf.Rad2Deg));
                             m_destQuatPoint_3 = Quaternion.Euler(new Vector3(5.67232f + tempB, 0, 0));
 
                             m_isTilt = false;
