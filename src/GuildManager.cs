@@ -1252,6 +1252,9 @@ public class GuildManager : MonoBehaviour
 	}
 	public void ShowMemberApplyList()
 	{
+		LookMemberBtn.parent = ItemsBtns.transform;
+		LookMemberBtn.localPosition = Vector3.zero;
+		LookMemberBtn.gameObject.SetActiveRecursively(false);
         for (int i = 0; i < ApplyJoinDraggPanel.childCount; i++)
         {
             Destroy(ApplyJoinDraggPanel.GetChild(i).gameObject);
