@@ -136,9 +136,8 @@ public class LoadingShadeScript : MonoBehaviour {
 				break; 
 			case SHADE_STATE.Wait_State:
 				{
-					// Both overloads of StartLoadingShade store the action, but only the
-					// one-argument one sets ExcuteAction, so the Wait state passes on only after
-					// that overload.
+					// Both overloads of StartLoadingShade store the action and set ExcuteAction,
+					// so the Wait state passes on after either overload.
 					if( ExcuteAction && mExecuteAction != null )
 					{
 						ExcuteAction = false;
@@ -355,6 +354,7 @@ public class LoadingShadeScript : MonoBehaviour {
 		
 		mExecuteAction = action;
 		
+		ExcuteAction = true;
 		ActiveSelf(true); 
 		ShowHideSelf(true, isOpenScrollCamera); 
 			
