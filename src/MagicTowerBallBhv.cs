@@ -83,9 +83,9 @@ public class MagicTowerBallBhv : MonoBehaviour {
                 curtime += Time.deltaTime;
                 // Distance covered this step under constant acceleration, s = a*t^2/2, taken as a
                 // difference of two totals. With AccSpeed 2 and curtime 0.5 the total is 0.25.
-                // lasttime is never advanced, so this is the whole distance since launch rather
-                // than one step's increment.
+                // lasttime is advanced after each step, so this is one step's increment.
                 float flightlen = (curtime * curtime - lasttime * lasttime) * AccSpeed / 2;
+                lasttime = curtime;
                 // Snapping onto the target when this step would reach or pass it prevents
                 // overshoot and ends the flight.
                 if (flightlen >= Vector3.Distance(mSelfTF.position, TargetPosi))
