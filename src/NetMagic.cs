@@ -3,6 +3,7 @@ using protocol.MagicProto.ClientRequest;
 using protocol;
 using protocol.MagicProto.ClientCallback;
 using System;
+using System.Globalization;
 
 internal class NetMagic : IReceiveRequest
 {
@@ -283,9 +284,9 @@ internal class NetMagic : IReceiveRequest
         Debug.Log("MagicPracticeAdd ");
         // Each stateful request pre-increments the shared UsedOrderId, so every message gets a
         // fresh, increasing order number across all Net* classes. Times use the format "yyyy-MM-dd
-        // HH:mm:ss.fff", for example "2000-01-02 03:04:05.678". ToString applies the current
+        // HH:mm:ss.fff", for example "2000-01-02 03:04:05.678". ToString uses the invariant
         // culture, and the DateTime is sent as given, with no conversion to UTC.
-        byte[] data = SendCallback.C2LS_MagicPracticeAdd(++netbase.UsedOrderId, buildID, magicItemID, addNum, trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_MagicPracticeAdd(++netbase.UsedOrderId, buildID, magicItemID, addNum, trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -293,7 +294,7 @@ internal class NetMagic : IReceiveRequest
     {
         // Sends a new start time for a training item and consumes one order id like the other
         // requests. No reply handler for it exists in this class.
-        byte[] data = SendCallback.C2LS_MagicPracticeUpdate(++netbase.UsedOrderId, buildID, magicItemID, trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_MagicPracticeUpdate(++netbase.UsedOrderId, buildID, magicItemID, trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -311,7 +312,7 @@ internal class NetMagic : IReceiveRequest
 
         // The finish time is client-side and in the same millisecond format. The server checks it
         // against its own timeline and answers with FinishFail if it disagrees.
-        byte[] data = SendCallback.C2LS_MagicPracticeFinish(++netbase.UsedOrderId, buildID, magicItemID, finishNum, trnFinishTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_MagicPracticeFinish(++netbase.UsedOrderId, buildID, magicItemID, finishNum, trnFinishTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -329,7 +330,7 @@ internal class NetMagic : IReceiveRequest
     {
         // The client states the refund type and amount itself. The server may reject it, and
         // CancelFail then restarts the game.
-        byte[] data = SendCallback.C2LS_MagicPracticeCancel(++netbase.UsedOrderId, buildID, magicItemID, cancelNum, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), backRescType, backRescNum);
+        byte[] data = SendCallback.C2LS_MagicPracticeCancel(++netbase.UsedOrderId, buildID, magicItemID, cancelNum, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), backRescType, backRescNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -344,7 +345,7 @@ internal class NetMagic : IReceiveRequest
     {
         // Speeds up only the front item of the builder's queue. The new start time and the cash
         // cost are both computed on the client.
-        byte[] data = SendCallback.C2LS_MagicPracticeAccelerate(++netbase.UsedOrderId, buildID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), consumeCashNum);
+        byte[] data = SendCallback.C2LS_MagicPracticeAccelerate(++netbase.UsedOrderId, buildID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), consumeCashNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -370,7 +371,7 @@ internal class NetMagic : IReceiveRequest
     public void MagicUpgradeLaunch(int buildID, int magicItemID, System.DateTime updStartTime)
     {
         // The upgrade start time uses the same format and culture as the training requests.
-        byte[] data = SendCallback.C2LS_MagicUpgradeLaunch(++netbase.UsedOrderId, buildID, magicItemID, updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_MagicUpgradeLaunch(++netbase.UsedOrderId, buildID, magicItemID, updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -382,7 +383,7 @@ internal class NetMagic : IReceiveRequest
     public void MagicUpgradeFinish(int magicItemID, System.DateTime updFinshTime)
     {
         // Finish is keyed by magic id alone, with no builder id.
-        byte[] data = SendCallback.C2LS_MagicUpgradeFinish(++netbase.UsedOrderId, magicItemID, updFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_MagicUpgradeFinish(++netbase.UsedOrderId, magicItemID, updFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -396,7 +397,7 @@ internal class NetMagic : IReceiveRequest
     public void MagicUpgradeCancel(int magicItemID, System.DateTime cancelTime, byte backRescType, int backRescNum)
     {
         // The refund figures come from the caller, as with training cancel.
-        byte[] data = SendCallback.C2LS_MagicUpgradeCancel(++netbase.UsedOrderId, magicItemID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), backRescType, backRescNum);
+        byte[] data = SendCallback.C2LS_MagicUpgradeCancel(++netbase.UsedOrderId, magicItemID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), backRescType, backRescNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -409,7 +410,7 @@ internal class NetMagic : IReceiveRequest
     public void MagicUpgradeAccelerate(int magicItemID, System.DateTime accelerateTime, int consumeCashNum)
     {
         // consumeCashNum is the client-computed cash cost of the speed-up.
-        byte[] data = SendCallback.C2LS_MagicUpgradeAccelerate(++netbase.UsedOrderId, magicItemID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), consumeCashNum);
+        byte[] data = SendCallback.C2LS_MagicUpgradeAccelerate(++netbase.UsedOrderId, magicItemID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), consumeCashNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
     #endregion
