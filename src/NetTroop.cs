@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using dataprotocol;
 using protocol;
 
@@ -128,21 +129,21 @@ public class NetTroop: protocol.TroopProto.ClientRequest.IReceiveRequest
 		Debug.Log("TroopTrainAdd ");
 		// Times are sent as local DateTime text with millisecond precision, for example
 		// "2020-01-02 03:04:05.678". The format string is shared by every troop call and must
-		// match what the server parses. ToString uses the current culture's calendar.
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainAdd(++netbase.UsedOrderId,buildID,troopItemID,addNum,trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+		// match what the server parses. ToString uses the invariant culture's calendar.
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainAdd(++netbase.UsedOrderId,buildID,troopItemID,addNum,trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
 	public void TroopTrainUpdate(int buildID, int troopItemID, DateTime trnStartTime)
 	{
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainUpdate(++netbase.UsedOrderId,buildID,troopItemID,trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainUpdate(++netbase.UsedOrderId,buildID,troopItemID,trnStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
 	public void TroopTrainFinish(int buildID, int troopItemID, int finishNum, DateTime trnFinishTime)
 	{
 		Debug.Log("TroopTrainFinish");
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainFinish(++netbase.UsedOrderId,buildID,troopItemID,finishNum,trnFinishTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainFinish(++netbase.UsedOrderId,buildID,troopItemID,finishNum,trnFinishTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
@@ -151,14 +152,14 @@ public class NetTroop: protocol.TroopProto.ClientRequest.IReceiveRequest
 	{
 		// backRescType and backRescNum are the refund the client computed; a failure reply
 		// restarts the session instead of correcting them.
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainCancel(++netbase.UsedOrderId,buildID,troopItemID,cancelNum,cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"),backRescType,backRescNum);
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainCancel(++netbase.UsedOrderId,buildID,troopItemID,cancelNum,cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture),backRescType,backRescNum);
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
 	
 	public void TroopTrainAccelerate(int buildID, DateTime accelerateTime, int consumeCashNum)
 	{
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainAccelerate(++netbase.UsedOrderId,buildID,accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"),consumeCashNum);
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopTrainAccelerate(++netbase.UsedOrderId,buildID,accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture),consumeCashNum);
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
@@ -173,24 +174,24 @@ public class NetTroop: protocol.TroopProto.ClientRequest.IReceiveRequest
 	
 	public void TroopUpgradeLaunch(int buildID, int troopItemID, DateTime updStartTime)
 	{
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeLaunch(++netbase.UsedOrderId,buildID,troopItemID,updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeLaunch(++netbase.UsedOrderId,buildID,troopItemID,updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	public void TroopUpgradeFinish(int troopItemID, DateTime updFinshTime)
 	{
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeFinish(++netbase.UsedOrderId,troopItemID,updFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeFinish(++netbase.UsedOrderId,troopItemID,updFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
 	public void TroopUpgradeCancel(int troopItemID, DateTime cancelTime, byte backRescType, int backRescNum)
 	{
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeCancel(++netbase.UsedOrderId,troopItemID,cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"),backRescType,backRescNum);
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeCancel(++netbase.UsedOrderId,troopItemID,cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture),backRescType,backRescNum);
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
 	public void TroopUpgradeAccelerate(int troopItemID, DateTime accelerateTime, int consumeCashNum)
 	{
-		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeAccelerate(++netbase.UsedOrderId,troopItemID,accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"),consumeCashNum);
+		byte[] buffer = protocol.TroopProto.ClientCallback.SendCallback.C2LS_TroopUpgradeAccelerate(++netbase.UsedOrderId,troopItemID,accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture),consumeCashNum);
 		netbase.SendMsg(netbase.m_asSid, buffer);
 	}
 	
