@@ -144,8 +144,8 @@ public class NpcBhv : Bhv
         List<BuildingInfo> targetList = new List<BuildingInfo>();
         foreach (BuildingInfo buildingInfo in list)
         {
-            // Walls, mines and building ID 1 (the castle) are excluded. If nothing remains, Range
-            // returns 0 and indexing the empty list throws.
+            // Walls, mines and building ID 1 (the castle) are excluded. If nothing remains, the
+            // villager stays where it is.
             if (buildingInfo.Info.BuildingClass == BUILDING_TYPE.Wall
                 || buildingInfo.Info.BuildingClass == BUILDING_TYPE.Mine
                 || buildingInfo.Building_ID == 1)
@@ -153,6 +153,10 @@ public class NpcBhv : Bhv
                 continue;
             }
             targetList.Add(buildingInfo);
+        }
+        if (targetList.Count == 0)
+        {
+            return;
         }
         int index = Random.Range(0, targetList.Count);
         BuildingInfo building = targetList[index];
