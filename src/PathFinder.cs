@@ -158,11 +158,11 @@ public class PathFinder
 
         List<PathFinderNode> list = GetResult();
 
-        if (list.Count > 0)
+        if (list.Count > 0 && list[list.Count - 1].Pos == mTargetPoint)
         {
             PathFinderNode node = list[list.Count - 1];
-            // The last node gets the exact target position, replacing its cell's stored world
-            // position.
+            // When the path ends on the target cell, the last node gets the exact target position,
+            // replacing its cell's stored world position.
             node.WorldPos = target;
         }
 
