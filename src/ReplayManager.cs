@@ -494,8 +494,20 @@ public class ReplayManager : MonoBehaviour
             mBuildings.Add(pair.Key, build);
         }
 
-        // The debris dictionary is kept as the same instance, not a copy.
-        mDebris = BuildingManager.instance.PlayerDebrisInfoDict;
+        // Each debris entry is copied into a new object, so later changes to the player's debris do
+        // not alter the snapshot.
+        mDebris = new Dictionary<int, dataprotocol.CntUserDebrisInfo>();
+        foreach (KeyValuePair<int, dataprotocol.CntUserDebrisInfo> pair in BuildingManager.instance.PlayerDebrisInfoDict)
+        {
+            dataprotocol.CntUserDebrisInfo info = new dataprotocol.CntUserDebrisInfo();
+            info.DebrisID = pair.Value.DebrisID;
+            info.DebrisItemID = pair.Value.DebrisItemID;
+            info.PosX = pair.Value.PosX;
+            info.PosY = pair.Value.PosY;
+            info.State = pair.Value.State;
+
+            mDebris.Add(pair.Key, info);
+        }
     }
 
     /// <summary>
@@ -850,6 +862,7 @@ public class ReplayManager : MonoBehaviour
         if (www.error != null)
         {
             Debug.LogError("下载录像失败:" + www.error);
+            CancelDownload();
         }
         else
         {
@@ -885,7 +898,19 @@ public class ReplayManager : MonoBehaviour
 
                 StartReplay();
             }
+            else
+            {
+                CancelDownload();
+            }
         }
+    }
+
+    // 下载或读取失败时恢复下载前的状态
+    private void CancelDownload()
+    {
+        mState = State.Idle;
+        ChatManager.instance.isReply = false;
+        ChatManager.instance.ChatOpenPanelBtn.SetActiveRecursively(true);
     }
 
     // 将录像上传到服务器
