@@ -804,6 +804,10 @@ public class SceneMain : MonoBehaviour
 
     public void DestroyBuildItem(int itemid)
     {
+        if (itemid == BuildingDefense.CRYSTAL_TOWER_UP)
+        {
+            itemid = BuildingDefense.CRYSTAL_TOWER_DOWN;
+        }
         mGameData.PlayerOwnBuildNum[itemid] = mGameData.PlayerOwnBuildNum[itemid] - 1;
     }
 
