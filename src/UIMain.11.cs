@@ -16,9 +16,8 @@ private void SetUpgradeTopText(string strName, byte level)
 	text = mLevelPanel.FindChild("Name").GetComponent<UILabel>() as UILabel;
 	List<string> nameList = new List<string>();
 	nameList.Add(strName);
-	// nameList is built but not passed; the label shows text 150201 without the building name
-	// substituted.
-	text.text = LanguageConfig.GetText(150201);
+	// The building name is placed into the localized template 150201 through ConvertReplaceString.
+	text.text = ConvertReplaceString(LanguageConfig.GetText(150201), nameList);
 }
 
 
