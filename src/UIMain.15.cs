@@ -665,8 +665,15 @@ public partial class UIMain : MonoBehaviour
     // 初始化帮助大富翁提示信息面板
     void HelpPanelInit(int htype)
     {
-        // A new dictionary replaces the old one on every open. CloseHelpPanel walks only the
-        // current set.
+        // The items of the last open are destroyed, and a new dictionary replaces the old one.
+        if (m_HelpPanelItemDict != null)
+        {
+            foreach (HelpPanelItem oldItem in m_HelpPanelItemDict.Values)
+            {
+                oldItem.item.parent = null;
+                GameObject.Destroy(oldItem.item.gameObject);
+            }
+        }
         m_HelpPanelItemDict = new Dictionary<int, HelpPanelItem>();
 
         Dictionary<int, HelpConfig.HelpInfo> tempDict;
