@@ -16,13 +16,11 @@ public partial class UIMain : MonoBehaviour
         m_visitUserLevel.text = GameData.instance.VisitUserRoleInfo.Level.ToString();
         m_visitUserName.text = GameData.instance.VisitUserRoleInfo.RoleName;
         int we = RoleLevelConfig.Get_RoleLevelExpInfoByLevel((int)(GameData.instance.VisitUserRoleInfo.Level));
-        // The left side is Exp divided by the level requirement, not Exp itself, so it shows how
-        // many whole levels' worth of experience the visited player holds. For example, Exp 450
-        // with a requirement of 200 shows "2/200". A requirement of 0 from the config makes this
-        // integer division throw.
-        m_visitUserExp.text = (GameData.instance.VisitUserRoleInfo.Exp / we).ToString() + "/" + we;
+        // The left side is the visited player's Exp and the right side is the level requirement.
+        // For example, Exp 450 with a requirement of 200 shows "450/200".
+        m_visitUserExp.text = GameData.instance.VisitUserRoleInfo.Exp.ToString() + "/" + we;
         // The slider uses the raw ratio, so Exp 450 against 200 gives 2.25. The label above shows
-        // a different figure from the bar.
+        // the same figures as the bar.
         m_visitSilderExp.sliderValue = (float)GameData.instance.VisitUserRoleInfo.Exp / (float)we;
         m_visitHonorNum.text = GameData.instance.VisitUserRoleInfo.Honor.ToString();
         // The buildings switch to the visited base before the loading shade ends, so the shade
