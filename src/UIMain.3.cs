@@ -413,9 +413,9 @@ public partial class UIMain : MonoBehaviour
                     // For example t = 30 and onecost = 60 give a half-full bar (0.5).
                     cur_item.time_slider.sliderValue = t / onecost;
 
-                    // For example totaltime = 120 and t = 30.5 give 150.5, which Ceil turns into a
-                    // displayed total of 151.
-                    residuetime = totaltime + t;                        
+                    // For example totaltime = 120, onecost = 60 and t = 30.5 give 149.5, which Ceil
+                    // turns into a displayed total of 150.
+                    residuetime = totaltime + onecost - t;                        
                 }
             }
             mCurraheeItemList.Add(cur_item);
@@ -490,9 +490,9 @@ public partial class UIMain : MonoBehaviour
                     cur_item.time_label.text = HelperTool.IntSecondsToDHString(HelperTool.Ceil(t));
                     cur_item.time_slider.sliderValue = t / onecost;
 
-                    // For example totaltime = 90 and t = 10 give 100 seconds, which sets both the
-                    // total-time label and the instant-finish cost.
-                    residuetime = totaltime + t;
+                    // For example totaltime = 90, onecost = 30 and t = 10 give 110 seconds, which
+                    // sets both the total-time label and the instant-finish cost.
+                    residuetime = totaltime + onecost - t;
                 }
             }
             mPracticeItemList.Add(cur_item);
