@@ -163,14 +163,12 @@ public partial class UIMain : MonoBehaviour
             return;
         }
 
-        // ChickStrike also creates a WarManager when troops exist, so this path builds one there
-        // and another on the next line.
+        // ChickStrike also creates a WarManager when troops exist, so this path uses the one
+        // made there.
         if (!ChickStrike())
         {
             return;
         }
-
-        WarManager warManager = new GameObject("WarManager").AddComponent<WarManager>();
 
 		NetFight.instance.FightOneRequest(ID);
 
