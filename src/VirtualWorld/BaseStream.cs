@@ -113,8 +113,8 @@ namespace VirtualWorld
 		public void WriteChar(char v) {
 			checkOverflow(sizeof(char));
 			expand(sizeof(char));
-			// BitConverter gives two bytes for a char, so this writes 2 bytes even though ReadChar
-			// on the read side advances only 1.
+			// BitConverter gives two bytes for a char, so this writes 2 bytes, matching ReadChar
+			// on the read side.
 			byte[] temp = BitConverter.GetBytes(v);
             for (int i = 0; i < temp.Length; ++i) {
 				_stream[_pointer++] = temp[i];
@@ -268,11 +268,10 @@ namespace VirtualWorld
 			return get();
 		}
 		public char ReadChar() {
-			// Checks and advances only 1 byte, but ToChar reads 2; the second byte is read again
-			// as the start of the next value.
-			checkUnderflow(1);
+			// Checks and advances 2 bytes, the width ToChar reads.
+			checkUnderflow(sizeof(char));
 			char temp = BitConverter.ToChar(_stream, _pointer);
-			++_pointer;
+			_pointer += sizeof(char);
 			return temp;
 		}
 		public bool ReadBool() {
