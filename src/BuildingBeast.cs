@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using dataprotocol;
 using System;
+using System.Globalization;
 
 public class BuildingBeast : BuildingBase
 {
@@ -211,7 +212,7 @@ public class BuildingBeast : BuildingBase
         nextrecoverTime = HelperTool.Ceil(tts.TotalSeconds);
         // The HP at the start of recovery is sent to the server together with the time of its last
         // calculation.
-        NetBeast.instance.UpdateBeastHP(mBeastInfo.BeastID, mBeastInfo.HPValue, mBeastInfo.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        NetBeast.instance.UpdateBeastHP(mBeastInfo.BeastID, mBeastInfo.HPValue, mBeastInfo.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         isrecover = true;
     }
 
@@ -240,7 +241,7 @@ public class BuildingBeast : BuildingBase
                     if (mBeastInfo.HPValue >= mBeastInfo.C_MaxHP)
                     {
                         mBeastInfo.HPValue = mBeastInfo.C_MaxHP;
-                        NetBeast.instance.UpdateBeastHP(mBeastInfo.BeastID, mBeastInfo.C_MaxHP, mBeastInfo.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+                        NetBeast.instance.UpdateBeastHP(mBeastInfo.BeastID, mBeastInfo.C_MaxHP, mBeastInfo.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
                     }
                     mBeastManager.UpdataBeastUI();
                 }

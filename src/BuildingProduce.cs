@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using dataprotocol;
 
@@ -875,7 +876,7 @@ public class BuildingProduce : BuildingBase {
         // The server is told only when something was actually collected. num stays -1 or 0 when
         // nothing was.
         if (num > 0) {
-            NetBuild.instance.BuildingGather(mUnique, num, mBuildInfo.RescStoreNum, mBuildInfo.LastRescOutTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+            NetBuild.instance.BuildingGather(mUnique, num, mBuildInfo.RescStoreNum, mBuildInfo.LastRescOutTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         }
     }
 #endregion

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using protocol;
 using dataprotocol;
@@ -3060,7 +3061,7 @@ public class GameData
                     var t2 = t1 - GameTimeManager.instance.Local_Time;
                     tmpInfo.HPValue = (int)(tmpInfo.C_MaxHP * (1 - t2.TotalSeconds / 3600.0f));
                     tmpInfo.LastHPCalcTime = GameTimeManager.instance.Local_Time;
-                    NetBeast.instance.UpdateBeastHP(tmpInfo.BeastID, tmpInfo.HPValue, tmpInfo.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+                    NetBeast.instance.UpdateBeastHP(tmpInfo.BeastID, tmpInfo.HPValue, tmpInfo.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
                 }
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 using protocol.BuildProto;
@@ -254,12 +255,12 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
     {
         // The order id is pre-incremented, so each request carries a new value that is one higher
         // than the last one used; the chat requests take no order id.
-        byte[] data = SendCallback.C2LS_BuildingConstruct(++netbase.UsedOrderId,buildID, buildItemID, posX, posY, updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_BuildingConstruct(++netbase.UsedOrderId,buildID, buildItemID, posX, posY, updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void BuildingUpgrade(int buildID, DateTime updStartTime)
     {
-        byte[] data = SendCallback.C2LS_BuildingUpgrade(++netbase.UsedOrderId, buildID, updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_BuildingUpgrade(++netbase.UsedOrderId, buildID, updStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
@@ -267,13 +268,13 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
     public void BuildingFinish(int buildID, DateTime updFinshTime)
     {
         Debug.Log("BuildingFinish" + buildID);
-        byte[] data = SendCallback.C2LS_BuildingFinish(++netbase.UsedOrderId,buildID, updFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_BuildingFinish(++netbase.UsedOrderId,buildID, updFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 
     public void BuildingRescUpdate(int buildID, int rescStoreNum, DateTime lastRescOutTime)
     {
-        byte[] data = SendCallback.C2LS_BuildingRescUpdate(++netbase.UsedOrderId, buildID, rescStoreNum, lastRescOutTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_BuildingRescUpdate(++netbase.UsedOrderId, buildID, rescStoreNum, lastRescOutTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
     /// <summary>
@@ -288,7 +289,7 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
 
     public void BuildingCancel(int buildID, DateTime cancelTime, byte backRescType, int backRescNum)
     {
-        byte[] data = SendCallback.C2LS_BuildingCancel(++netbase.UsedOrderId,buildID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), backRescType, backRescNum);
+        byte[] data = SendCallback.C2LS_BuildingCancel(++netbase.UsedOrderId,buildID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), backRescType, backRescNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
     /// <summary>
@@ -297,13 +298,13 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
     public void BuildingSell(int buildID, DateTime cancelTime, byte backRescType, int backRescNum)
     {
         Debug.LogWarning("BuildingSell");
-        byte[] data = SendCallback.C2LS_BuildingSell(++netbase.UsedOrderId, buildID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), backRescType, backRescNum);
+        byte[] data = SendCallback.C2LS_BuildingSell(++netbase.UsedOrderId, buildID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), backRescType, backRescNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void BuildingAccelerate(int buildID, DateTime accelerateTime, int consumeCashNum)
     {
         Debug.Log("BuildingAccelerate");
-        byte[] data = SendCallback.C2LS_BuildingAccelerate(++netbase.UsedOrderId, buildID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), consumeCashNum);
+        byte[] data = SendCallback.C2LS_BuildingAccelerate(++netbase.UsedOrderId, buildID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), consumeCashNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void BuildingMove(int buildID, short oldPosX, short oldPosY, short newPosX, short newPosY)
@@ -313,7 +314,7 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
     }
     public void BuildingDestroy(int buildID, DateTime destroyTime)
     {
-        byte[] data = SendCallback.C2LS_BuildingDestroy(++netbase.UsedOrderId, buildID, destroyTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_BuildingDestroy(++netbase.UsedOrderId, buildID, destroyTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void SetDebrisPos(int debrisID, short posX, short posY)
@@ -324,26 +325,26 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
     public void DebrisClear(int debrisID, DateTime cleanStartTime)
     {
         Debug.Log("DebrisClear  " + debrisID + "  " + cleanStartTime.ToString());
-        byte[] data = SendCallback.C2LS_DebrisClear(++netbase.UsedOrderId,debrisID, cleanStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_DebrisClear(++netbase.UsedOrderId,debrisID, cleanStartTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void DebrisClearFinish(int debrisID, DateTime cleanFinshTime)
     {
         Debug.Log("DebrisClearFinish");
-        byte[] data = SendCallback.C2LS_DebrisClearFinish(++netbase.UsedOrderId,debrisID, cleanFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_DebrisClearFinish(++netbase.UsedOrderId,debrisID, cleanFinshTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void DebrisClearCancel(int debrisID, DateTime cancelTime, byte backRescType, int backRescNum)
     {
         Debug.Log("DebrisClearCancel");
-        byte[] data = SendCallback.C2LS_DebrisClearCancel(++netbase.UsedOrderId, debrisID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), backRescType, backRescNum);
+        byte[] data = SendCallback.C2LS_DebrisClearCancel(++netbase.UsedOrderId, debrisID, cancelTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), backRescType, backRescNum);
 
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void DebrisClearAccelerate(int debrisID, DateTime accelerateTime, int consumeCashNum)
     {
         Debug.Log("DebrisClearAccelerate");
-        byte[] data = SendCallback.C2LS_DebrisClearAccelerate(++netbase.UsedOrderId, debrisID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), consumeCashNum);
+        byte[] data = SendCallback.C2LS_DebrisClearAccelerate(++netbase.UsedOrderId, debrisID, accelerateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), consumeCashNum);
         netbase.SendMsg(netbase.m_asSid, data);
     }
     public void BuildingModeSwitch(int buildID, int newBuildItemID)
@@ -356,7 +357,7 @@ public class NetBuild : protocol.BuildProto.ClientRequest.IReceiveRequest
     public void BuildingFillEnergy(int buildID, int consumeCrystal, int rescStoreNum, DateTime lastRescOutTime)
     {
         Debug.Log("BuildingFillEnergy");
-        byte[] data = SendCallback.C2LS_BuildingFillEnergy(++netbase.UsedOrderId, buildID, consumeCrystal, rescStoreNum, lastRescOutTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] data = SendCallback.C2LS_BuildingFillEnergy(++netbase.UsedOrderId, buildID, consumeCrystal, rescStoreNum, lastRescOutTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, data);
     }
 }

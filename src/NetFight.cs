@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using protocol.FightProto.ClientCallback;
@@ -268,7 +269,7 @@ public class NetFight : protocol.FightProto.ClientRequest.IReceiveRequest
     {
         // Timestamps use millisecond precision in the "yyyy-MM-dd HH:mm:ss.fff" format. The
         // receiver is expected to parse this exact layout.
-        byte[] msgBuff = SendCallback.C2LS_FightConsumeAndGain(++netbase.UsedOrderId, matchedUserID, updateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), troopConsumeList, magicConsumeList, attachBeastConsumeList, destroyBuildList, energyConsumeList, defenseBeastConsumeList, buildGoldGainList, buildCrystalGainList, depotGoldGainNum, depotCrystalGainNum, depotMarrowGainNum);
+        byte[] msgBuff = SendCallback.C2LS_FightConsumeAndGain(++netbase.UsedOrderId, matchedUserID, updateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), troopConsumeList, magicConsumeList, attachBeastConsumeList, destroyBuildList, energyConsumeList, defenseBeastConsumeList, buildGoldGainList, buildCrystalGainList, depotGoldGainNum, depotCrystalGainNum, depotMarrowGainNum);
         netbase.SendMsg(netbase.m_asSid, msgBuff);
     }
 
@@ -282,7 +283,7 @@ public class NetFight : protocol.FightProto.ClientRequest.IReceiveRequest
     public void FightOneRequest(int targetUserID, DateTime forFightTime)
     {
         Debug.Log("FightOneRequest");
-        byte[] msgBuff = SendCallback.C2LS_FightOneRequest(++netbase.UsedOrderId, targetUserID, forFightTime.ToString("yyyy-MM-dd HH:mm:ss.fff"));
+        byte[] msgBuff = SendCallback.C2LS_FightOneRequest(++netbase.UsedOrderId, targetUserID, forFightTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
         netbase.SendMsg(netbase.m_asSid, msgBuff);
     }
 
@@ -305,7 +306,7 @@ public class NetFight : protocol.FightProto.ClientRequest.IReceiveRequest
 
     public void TuituFightConsumeAndGain(int tuituID, int pointID, DateTime updateTime, PtIntKeyValueList troopConsumeList, PtIntKeyValueList magicConsumeList, PtIntKeyValueList attachBeastConsumeList, byte castleDestroyed, byte destroyedBuildRate, int goldGainNum, int crystalGainNum, int marrowGainNum)
     {
-        byte[] msgBuff = SendCallback.C2LS_TuituFightConsumeAndGain(++netbase.UsedOrderId, tuituID, pointID, updateTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), troopConsumeList, magicConsumeList, attachBeastConsumeList, castleDestroyed, destroyedBuildRate, goldGainNum, crystalGainNum, marrowGainNum);
+        byte[] msgBuff = SendCallback.C2LS_TuituFightConsumeAndGain(++netbase.UsedOrderId, tuituID, pointID, updateTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), troopConsumeList, magicConsumeList, attachBeastConsumeList, castleDestroyed, destroyedBuildRate, goldGainNum, crystalGainNum, marrowGainNum);
         netbase.SendMsg(netbase.m_asSid, msgBuff);
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -1551,7 +1552,7 @@ public class SummonedBeastManager : MonoBehaviour
     private void RecoverImmediately()
     {
         if(SceneMain.instance.ConsumeCashAuto(CurBuildingBeast.RecoverPrice()))
-        NetBeast.instance.RestoreBeastHP(ExBeast.BeastID, ExBeast.C_MaxHP, ExBeast.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff"), CurBuildingBeast.RecoverPrice());
+        NetBeast.instance.RestoreBeastHP(ExBeast.BeastID, ExBeast.C_MaxHP, ExBeast.LastHPCalcTime.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture), CurBuildingBeast.RecoverPrice());
     }
 
     public void RecoverImmediatelyOK(int currHP, string lastHPCalcTime)
