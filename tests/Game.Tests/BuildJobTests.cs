@@ -270,6 +270,7 @@ namespace Game.Tests
 				Tap(At(1));
 				Act(PlayerAction.Upgrade);
 				Assert.Equal(UIMain.UI_State.BuildingUpgrade_State, UIMain.instance.curUIState);
+				Assert.True(Shows("Name: Upgrade Castle to\n"));
 				Type("click PanelAttrList/UpgradeBtn");
 				Assert.Equal(500, Data.Gold);
 				Assert.Equal(BuildingState.UPGRADING, Build(1).State);

@@ -422,18 +422,19 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// The attacker in the last of eight reports, below the screen until a drag, is tapped and visited: its base and
-		/// name come up, and home comes back.
+		/// The attacker in the last of eight reports, below the screen until a drag, is tapped and visited: its base,
+		/// name and experience come up, and home comes back.
 		/// </summary>
 		[Fact]
 		public void TheAttackerOfAReportIsVisited()
 		{
 			Attacked(7);
+			MiscJobTests.Account(server, B).Role.Exp = 450;
 			Type("click BFReportBtn");
 			Tap(Scrolled(NameB));
 			Type("click VisitUserBtnPanel/CheckLookBtn");
 			Assert.True(Wait(() => SceneMain.instance.SceneState == SceneMain.SCENE_STATE.Visit_State && Idle()));
-			Assert.True(Shows("PlayerName: " + NameB + "\n"));
+			Assert.True(Shows("PlayerName: " + NameB + "\n") && Shows("PlayerEXP: 450/50\n"));
 			Assert.Same(GameData.instance.VisitUserBuildInfoDict, BuildingManager.instance.PlayerBuildInfoDict);
 			Type("click ReturnHouseBtn");
 			Assert.True(Wait(Home));

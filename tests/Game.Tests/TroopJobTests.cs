@@ -297,6 +297,7 @@ namespace Game.Tests
 			Click("UIContainer/ResearchUIPanel/ResearchUpgradeInfo/CancelBtn");
 			Click("UIContainer/MessageBoxPanel/YesBtn");
 			Assert.Equal(950, data.Crystal);
+			Assert.Equal(0, data.BuildTroopInfoDict[1].State);
 
 			int cash = data.Cash;
 			Click("UIContainer/ResearchUIPanel/2");
