@@ -129,7 +129,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 1: a second start logs in with the mode the first one saved (the account's: job 3).
+		/// A second start logs in with the mode the first one saved (also the account's).
 		/// </summary>
 		[Fact]
 		public void SecondStartLogsInAsTheLastLogin()
@@ -148,7 +148,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 2: the guest button of the account panel logs the device in.
+		/// The guest button of the account panel logs the device in.
 		/// </summary>
 		[Fact]
 		public void GuestButtonLogsTheDeviceIn()
@@ -166,7 +166,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 3: the account panel refuses an empty e-mail itself; a wrong password shows the server's
+		/// The account panel refuses an empty e-mail itself; a wrong password shows the server's
 		/// refusal and opens the login panel again; the right one enters the base, and so does a second
 		/// start with the account and password it saved.
 		/// </summary>
@@ -197,7 +197,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 4: the editor's net login panel opens with the device id typed in, closes, and its OK
+		/// The editor's net login panel opens with the device id typed in, closes, and its OK
 		/// logs in with the account in the field.
 		/// </summary>
 		[Fact]
@@ -222,7 +222,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 5: a first start logs in as a guest and creates the role, named after the user id, with
+		/// A first start logs in as a guest and creates the role, named after the user id, with
 		/// every troop and magic at none, and shows the base: the player's name, level and resources.
 		/// </summary>
 		[Fact]
@@ -248,7 +248,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 6: after the guide, the bind button opens the bind panel, which closes; it checks the
+		/// After the guide, the bind button opens the bind panel, which closes; it checks the
 		/// e-mail and the password itself, binds them, and the account login takes them.
 		/// </summary>
 		[Fact]
@@ -291,7 +291,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 7: the find-password panel opens and closes, checks the e-mail itself, and asks the web
+		/// The find-password panel opens and closes, checks the e-mail itself, and asks the web
 		/// page, which knows only bound e-mails.
 		/// </summary>
 		[Fact]
@@ -324,7 +324,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 8: log out to the login panel and start again; a dropped link, and a login of the same
+		/// Log out to the login panel and start again; a dropped link, and a login of the same
 		/// device elsewhere, end in the re-login prompt, whose button logs in again.
 		/// </summary>
 		[Fact]
@@ -359,7 +359,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 9: on a Chinese phone the texts start in Chinese; the language buttons switch the tables
+		/// On a Chinese phone the texts start in Chinese; the language buttons switch the tables
 		/// and the texts on the screen, and the choice is kept for the next start.
 		/// </summary>
 		[Fact]
@@ -399,7 +399,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 10: the music and sound buttons move their marks, stop and play the music and the sea
+		/// The music and sound buttons move their marks, stop and play the music and the sea
 		/// sound, and the choice is kept for the next start.
 		/// </summary>
 		[Fact]
@@ -436,7 +436,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 11: help from the settings and VIP help from the VIP mark list their texts and close;
+		/// Help from the settings and VIP help from the VIP mark list their texts and close;
 		/// contact us opens the feedback mail to the game's address.
 		/// </summary>
 		[Fact]
@@ -466,7 +466,7 @@ namespace Game.Tests
 		}
 
 		/// <summary>
-		/// Job 12: the message box shows the opener's texts; yes runs its OK callback and cancel its
+		/// The message box shows the opener's texts; yes runs its OK callback and cancel its
 		/// close callback, and either closes the box.
 		/// </summary>
 		[Fact]
