@@ -29,7 +29,7 @@ public partial class UIMain : MonoBehaviour
 
     private bool isUseCashPanelOpen;
 
-    // ScorllState is built from UIMain.16.cs, whose eSS_ values are the ones used.
+    // ScorllState is built from UIMain.VisitChatAndItemTypes.cs, whose eSS_ values are the ones used.
 #if false
     public enum ScorllState
     {
