@@ -7,13 +7,13 @@ public partial class UIMain : MonoBehaviour
 {
 private void SetUpgradeTopText(string strName, byte level)
 {
-	UILabel text = mLevelPanel.FindChild("Level").GetComponent<UILabel>() as UILabel;
+	UILabel text = mLevelPanel.FindChild("Level").GetComponent<UILabel>();
 	List<int> lvNum = new List<int>();
 	lvNum.Add(level);
 	// The level is placed into the localized template 150200 through ConvertReplaceString.
 	text.text = ConvertReplaceString(LanguageConfig.GetText(150200), lvNum);
 
-	text = mLevelPanel.FindChild("Name").GetComponent<UILabel>() as UILabel;
+	text = mLevelPanel.FindChild("Name").GetComponent<UILabel>();
 	List<string> nameList = new List<string>();
 	nameList.Add(strName);
 	// The building name is placed into the localized template 150201 through ConvertReplaceString.
@@ -177,7 +177,7 @@ public void AddBeastBuildPreviewModle(string modlename)
 	private void SetPromptText(string strPrompt)
 	{
 		Transform prompt = mPanelAttrDict["Prompt"];
-		UILabel label = prompt.FindChild("Label").GetComponent<UILabel>() as UILabel;
+		UILabel label = prompt.FindChild("Label").GetComponent<UILabel>();
 		label.text = strPrompt;
 	}
 
@@ -199,8 +199,8 @@ public void AddBeastBuildPreviewModle(string modlename)
 	{
 		Transform saveDetail = mPanelAttrDict["UpgradeBtn"];
 		Transform[] children = saveDetail.GetComponentsInChildren<Transform>(true);
-		UISprite spr = HelperTool.FindChildTransform(children, "Icon").GetComponent<UISprite>() as UISprite;
-		UILabel label = HelperTool.FindChildTransform(children, "Num").GetComponent<UILabel>() as UILabel;
+		UISprite spr = HelperTool.FindChildTransform(children, "Icon").GetComponent<UISprite>();
+		UILabel label = HelperTool.FindChildTransform(children, "Num").GetComponent<UILabel>();
 
 		label.color = new Color(1, 1, 1);
 		label.text = num.ToString();
@@ -254,7 +254,7 @@ public void AddBeastBuildPreviewModle(string modlename)
 	{
 		string strUpgradeTime = HelperTool.IntSecondsToDHString(Time);
     	Transform saveDetail = mPanelAttrDict["UpgradeTimePanel"];
-    	UILabel label = saveDetail.FindChild("Time").GetComponent<UILabel>() as UILabel;
+    	UILabel label = saveDetail.FindChild("Time").GetComponent<UILabel>();
     	label.text = strUpgradeTime;
 	}
 
@@ -282,16 +282,16 @@ private int ShowPeopleList()
 
 		List<Transform> itemlist = HelperTool.GetChildrenTransform(infoItem.transform, false);
 		//数量标签
-		UILabel numLabel = HelperTool.FindChildTransform(itemlist, "Num").GetComponent<UILabel>() as UILabel;
+		UILabel numLabel = HelperTool.FindChildTransform(itemlist, "Num").GetComponent<UILabel>();
 		numLabel.text = "x" + tempItem.Num.ToString();
 
 		//兵种头像精灵
-		UISprite sprItem = HelperTool.FindChildTransform(itemlist, "soldier").GetComponent<UISprite>() as UISprite;
+		UISprite sprItem = HelperTool.FindChildTransform(itemlist, "soldier").GetComponent<UISprite>();
 		sprItem.spriteName = troopDescribeInfo.Icon;
 		sprItem.MakePixelPerfect();
 
 		//兵种等级
-		UILabel lvLabel = HelperTool.FindChildTransform(itemlist, "Level").GetComponent<UILabel>() as UILabel;
+		UILabel lvLabel = HelperTool.FindChildTransform(itemlist, "Level").GetComponent<UILabel>();
 		lvLabel.text = tempItem.Level.ToString();
 
 		SoldierInfoItem tempSoldierInfoItem = new SoldierInfoItem();
