@@ -717,7 +717,7 @@ public class BuidingMilitary : BuildingBase
                         if (mTrainInfo.TrainInfoList.Count > 0)
                         {
                             curTrain = mTrainInfo.TrainInfoList[0];
-                            TroopBattleInfo curleveinfo = TroopBattleAttributeConfig.TroopLevelDict[curTrain.TroopItemID][(byte)mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level];
+                            TroopBattleInfo curleveinfo = TroopBattleAttributeConfig.TroopLevelDict[curTrain.TroopItemID][mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level];
                             curCreateTime = curleveinfo.CreateTime;
 
                             CreatTotalTime -= curCreateTime;
@@ -810,7 +810,7 @@ public class BuidingMilitary : BuildingBase
                         if (mPracticeInfo.PracticeInfoList.Count > 0)
                         {
                             curMagic = mPracticeInfo.PracticeInfoList[0];
-                            MagicAttributeInfo curleveinfo = MagicInfoConfig.MagicAttributeInfoDict[curMagic.MagicItemID][(byte)mGameData.BuildMagicInfoDict[curMagic.MagicItemID].Level];
+                            MagicAttributeInfo curleveinfo = MagicInfoConfig.MagicAttributeInfoDict[curMagic.MagicItemID][mGameData.BuildMagicInfoDict[curMagic.MagicItemID].Level];
                             curCreateMagicTime = curleveinfo.CreateTime;
 
                             CreatMagicTotalTime -= curCreateMagicTime;
@@ -1254,7 +1254,7 @@ public class BuidingMilitary : BuildingBase
             // instantly on resume. The start time is then recomputed backwards from the shifted
             // finish time.
             this.curFinishTrainTime = this.curFinishTrainTime.AddSeconds((this.mGameTimeManager.Local_Time - this.mBuildInfo.UpdStartTime).TotalSeconds + 1);
-            mTrainInfo.TrnStartTime = this.curFinishTrainTime.AddSeconds(-TroopBattleAttributeConfig.GetInfo(mTrainInfo.TrainInfoList[0].TroopItemID, (byte)mGameData.BuildTroopInfoDict[mTrainInfo.TrainInfoList[0].TroopItemID].Level).CreateTime);
+            mTrainInfo.TrnStartTime = this.curFinishTrainTime.AddSeconds(-TroopBattleAttributeConfig.GetInfo(mTrainInfo.TrainInfoList[0].TroopItemID, mGameData.BuildTroopInfoDict[mTrainInfo.TrainInfoList[0].TroopItemID].Level).CreateTime);
 
             ShowHideTUSoilderItem(true);
             TroopDescribeInfo info = TroopDescribeConfig.GetInfo(mTrainInfo.TrainInfoList[0].TroopItemID);
@@ -1276,7 +1276,7 @@ public class BuidingMilitary : BuildingBase
             // This works the same way as the training resume: the practice head's finish time is
             // pushed later by the upgrade time plus 1 s.
             this.curFinishPracticeTime = this.curFinishPracticeTime.AddSeconds((this.mGameTimeManager.Local_Time - this.mBuildInfo.UpdStartTime).TotalSeconds + 1);
-            mPracticeInfo.TrnStartTime = this.curFinishPracticeTime.AddSeconds(-MagicInfoConfig.GetAttInfo(mPracticeInfo.PracticeInfoList[0].MagicItemID, (byte)mGameData.BuildMagicInfoDict[mPracticeInfo.PracticeInfoList[0].MagicItemID].Level).CreateTime);
+            mPracticeInfo.TrnStartTime = this.curFinishPracticeTime.AddSeconds(-MagicInfoConfig.GetAttInfo(mPracticeInfo.PracticeInfoList[0].MagicItemID, mGameData.BuildMagicInfoDict[mPracticeInfo.PracticeInfoList[0].MagicItemID].Level).CreateTime);
 
             ShowHideTUMagicItem(true);
             MagicDescribeInfo info = MagicInfoConfig.GetDesInfo(mPracticeInfo.PracticeInfoList[0].MagicItemID);
@@ -1305,13 +1305,13 @@ public class BuidingMilitary : BuildingBase
                     dataprotocol.CntUserTrainInfo curTrain = mTrainInfo.TrainInfoList[0];
                     if (curTrain.Num > 1)
                     {
-                        CreatTotalTime += (curTrain.Num-1) * TroopBattleAttributeConfig.GetInfo(curTrain.TroopItemID, (byte)mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level).CreateTime;
+                        CreatTotalTime += (curTrain.Num-1) * TroopBattleAttributeConfig.GetInfo(curTrain.TroopItemID, mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level).CreateTime;
                     }
 
                     for (int i = 1; i < mTrainInfo.TrainInfoList.Count; i++)
                     {
                         curTrain = mTrainInfo.TrainInfoList[i];
-                        CreatTotalTime += (curTrain.Num) * TroopBattleAttributeConfig.GetInfo(curTrain.TroopItemID, (byte)mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level).CreateTime;
+                        CreatTotalTime += (curTrain.Num) * TroopBattleAttributeConfig.GetInfo(curTrain.TroopItemID, mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level).CreateTime;
                     }
                 }
                 break;
@@ -1322,13 +1322,13 @@ public class BuidingMilitary : BuildingBase
                     dataprotocol.CntUserPracticeInfo curMagic = mPracticeInfo.PracticeInfoList[0];
                     if (curMagic.Num > 1)
                     {
-                        CreatMagicTotalTime += (curMagic.Num - 1) * MagicInfoConfig.GetAttInfo(curMagic.MagicItemID, (byte)mGameData.BuildMagicInfoDict[curMagic.MagicItemID].Level).CreateTime;
+                        CreatMagicTotalTime += (curMagic.Num - 1) * MagicInfoConfig.GetAttInfo(curMagic.MagicItemID, mGameData.BuildMagicInfoDict[curMagic.MagicItemID].Level).CreateTime;
                     }
 
                     for (int i = 1; i < mPracticeInfo.PracticeInfoList.Count; i++)
                     {
                         curMagic = mPracticeInfo.PracticeInfoList[i];
-                        CreatMagicTotalTime += (curMagic.Num) * MagicInfoConfig.GetAttInfo(curMagic.MagicItemID, (byte)mGameData.BuildMagicInfoDict[curMagic.MagicItemID].Level).CreateTime;
+                        CreatMagicTotalTime += (curMagic.Num) * MagicInfoConfig.GetAttInfo(curMagic.MagicItemID, mGameData.BuildMagicInfoDict[curMagic.MagicItemID].Level).CreateTime;
                     }
                 }
                 break;
@@ -1387,7 +1387,7 @@ public class BuidingMilitary : BuildingBase
 
             if (curTrain.TroopItemID == id)
             {
-                TroopBattleInfo curleveinfo = TroopBattleAttributeConfig.TroopLevelDict[curTrain.TroopItemID][(byte)mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level];
+                TroopBattleInfo curleveinfo = TroopBattleAttributeConfig.TroopLevelDict[curTrain.TroopItemID][mGameData.BuildTroopInfoDict[curTrain.TroopItemID].Level];
                 this.curCreateTime = curleveinfo.CreateTime;
                 // The head's finish time is extended by the full new unit time, not the difference
                 // between the old and new times.
@@ -1407,7 +1407,7 @@ public class BuidingMilitary : BuildingBase
 
             if (curPractice.MagicItemID == id)
             {
-                MagicAttributeInfo curleveinfo = MagicInfoConfig.MagicAttributeInfoDict[curPractice.MagicItemID][(byte)mGameData.BuildMagicInfoDict[curPractice.MagicItemID].Level];
+                MagicAttributeInfo curleveinfo = MagicInfoConfig.MagicAttributeInfoDict[curPractice.MagicItemID][mGameData.BuildMagicInfoDict[curPractice.MagicItemID].Level];
                 this.curCreateMagicTime = curleveinfo.CreateTime;
                 this.curFinishPracticeTime = this.curFinishPracticeTime.AddSeconds(curCreateMagicTime);
                 this.curNeedMagic = MagicInfoConfig.GetDesInfo(curPractice.MagicItemID).Population;
@@ -3053,7 +3053,7 @@ public class BuidingMilitary : BuildingBase
                         if (mPracticeInfo.PracticeInfoList.Count > 0)
                         {
                             dataprotocol.CntUserPracticeInfo curPractice = mPracticeInfo.PracticeInfoList[0];
-                            MagicAttributeInfo curleveinfo1 = MagicInfoConfig.GetAttInfo(curPractice.MagicItemID, (byte)mGameData.BuildMagicInfoDict[curPractice.MagicItemID].Level);
+                            MagicAttributeInfo curleveinfo1 = MagicInfoConfig.GetAttInfo(curPractice.MagicItemID, mGameData.BuildMagicInfoDict[curPractice.MagicItemID].Level);
                             mPracticeInfo.TrnStartTime = mGameTimeManager.Local_Time;
                             curCreateMagicTime = curleveinfo1.CreateTime;
                             this.curFinishPracticeTime = mPracticeInfo.TrnStartTime.AddSeconds(curCreateMagicTime);

@@ -830,7 +830,7 @@ public class BuildingProduce : BuildingBase {
                     ShowGatherEffects((byte)CHOP_MONEY_TYPE.Gold, num);
                     Vector3 pos = SelfTF.position;
                     pos.y = mBuildItemInfo.HPHeight+GameDefine.PRODUCESOURCENUM_HEIGHT;
-				    GameObject numGo = HelperTool.InstanceObject(mSceneReference.SourceNum, pos) as GameObject;
+				    GameObject numGo = HelperTool.InstanceObject(mSceneReference.SourceNum, pos);
 				    numGo.transform.parent = mSceneReference.Self_TF;
 				    numGo.GetComponent<UIPopNum>().SetInfo(1, num);
 				    // If everything was collected, the collect action is disabled until one full
@@ -859,7 +859,7 @@ public class BuildingProduce : BuildingBase {
                     ShowGatherEffects((byte)CHOP_MONEY_TYPE.Crystal, num);
                     Vector3 pos = SelfTF.position;
                     pos.y = mBuildItemInfo.HPHeight+GameDefine.PRODUCESOURCENUM_HEIGHT;
-				    GameObject numGo = HelperTool.InstanceObject(mSceneReference.SourceNum, pos) as GameObject;
+				    GameObject numGo = HelperTool.InstanceObject(mSceneReference.SourceNum, pos);
 				    numGo.transform.parent = mSceneReference.Self_TF;
 				    numGo.GetComponent<UIPopNum>().SetInfo(2, num);
 				    if (mBuildInfo.RescStoreNum == 0) {

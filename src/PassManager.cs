@@ -898,7 +898,7 @@ public class PassManager : MonoBehaviour {
         FightConsumeAndGain();
         // The final report is sent before the stage UI is told the house fell, with a result value
         // of 1.
-        UIMain.instance.PassStage(GameData.instance.TuituID, GameData.instance.PointID, (int)1, GameData.instance.GetTuituPercentage());
+        UIMain.instance.PassStage(GameData.instance.TuituID, GameData.instance.PointID, 1, GameData.instance.GetTuituPercentage());
     }
     public void BuildDestroyCheckWarOver(int Unique)
     {

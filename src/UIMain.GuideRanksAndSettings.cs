@@ -397,7 +397,7 @@ public partial class UIMain : MonoBehaviour
         // shown.
         for (i = 0, j = 0; i < ri && j < ii; ++i, ++j)
         {
-            dataprotocol.CntUserRankInfo uri = (dataprotocol.CntUserRankInfo)mGameData.rankList[i];
+            dataprotocol.CntUserRankInfo uri = mGameData.rankList[i];
             // Row 100 is the divider built in RankItemInit. It is placed at its position and
             // skipped, so no player data is written into it.
             if (j == 100)

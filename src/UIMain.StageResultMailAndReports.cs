@@ -462,7 +462,7 @@ public partial class UIMain : MonoBehaviour
 			MailInfo mail = new MailInfo();
 			mail.ID = mailInfo.MailID;
 			
-			GameObject item = GameObject.Instantiate(mUIReference.MailItem as UnityEngine.Object) as GameObject;
+			GameObject item = GameObject.Instantiate(mUIReference.MailItem) as GameObject;
 			mail.item = item;
 			
 			item.transform.parent = mUIReference.ShopListPanel.transform;

@@ -274,8 +274,8 @@ public partial class UIMain : MonoBehaviour
     {
         // These anchors mark the screen corners. z = -10 keeps them in front of the other UI along
         // the GUI camera's axis.
-        mUIReference.ScrollTopLeft.transform.localPosition = new Vector3(-(W_width >> 1), (int)(W_hight >> 1), -10);
-        mUIReference.ScrollBottomRight.transform.localPosition = new Vector3((int)(W_width >> 1), -(W_hight >> 1), -10);
+        mUIReference.ScrollTopLeft.transform.localPosition = new Vector3(-(W_width >> 1), W_hight >> 1, -10);
+        mUIReference.ScrollBottomRight.transform.localPosition = new Vector3(W_width >> 1, -(W_hight >> 1), -10);
     }
 
     /// <summary>
@@ -343,7 +343,7 @@ public partial class UIMain : MonoBehaviour
         mUIReference.CurraheeCenterUI.localScale = Scale;
 
         // The start point sits 108 units in from the right edge.
-        CurraheeStartPosi = new Vector3(((int)W_width >> 1) - 108, 195, 0);
+        CurraheeStartPosi = new Vector3((W_width >> 1) - 108, 195, 0);
     }
 
     private void MagicUIAdaption()
