@@ -276,12 +276,12 @@ public partial class UIMain : MonoBehaviour
 	/// <summary>
 	/// This only fills "(0)".
 	/// </summary>
-	public string ConvertReplaceString(string str, int vauleList)
+	public string ConvertReplaceString(string str, int value)
 	{
 		string ret = str;
 		StringBuilder sb = new StringBuilder();
 		sb.Append('(');sb.Append("0");sb.Append(')');
-		ret = ret.Replace(sb.ToString(), vauleList.ToString());
+		ret = ret.Replace(sb.ToString(), value.ToString());
 		return ret;
 	}
 
@@ -300,12 +300,12 @@ public partial class UIMain : MonoBehaviour
 	/// <summary>
 	/// This only fills "[0]".
 	/// </summary>
-	public string ConvertReplaceString(string str, string strList)
+	public string ConvertReplaceString(string str, string text)
 	{
 		string ret = str;
 		StringBuilder sb = new StringBuilder();
 		sb.Append('[');sb.Append("0");sb.Append(']');
-		ret = ret.Replace(sb.ToString(), strList);
+		ret = ret.Replace(sb.ToString(), text);
 		return ret;
 	}
 	
@@ -327,15 +327,15 @@ public partial class UIMain : MonoBehaviour
 		return ret;
 	}
 	
-	string ConvertReplaceString(string str, int vauleList, string strList)
+	string ConvertReplaceString(string str, int value, string text)
 	{
 		string ret = str;
 		StringBuilder sb = new StringBuilder();
 		sb.Append('(');sb.Append("0");sb.Append(')');
-		ret = ret.Replace(sb.ToString(), vauleList.ToString());
+		ret = ret.Replace(sb.ToString(), value.ToString());
 		sb = new StringBuilder();
 		sb.Append('[');sb.Append("0");sb.Append(']');
-		ret = ret.Replace(sb.ToString(), strList);
+		ret = ret.Replace(sb.ToString(), text);
 		return ret;
 	}
 	
