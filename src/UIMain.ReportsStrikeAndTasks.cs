@@ -234,7 +234,7 @@ public partial class UIMain : MonoBehaviour
         if (result)
         {
             // When the check passes, it creates a WarManager as a side effect.
-            WarManager warManager = new GameObject("WarManager").AddComponent<WarManager>();
+            new GameObject("WarManager").AddComponent<WarManager>();
         }
         else
         {
