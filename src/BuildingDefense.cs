@@ -529,7 +529,7 @@ public class BuildingDefense : BuildingBase
                             {
                                 // AngleAxis takes degrees, so this is the angle scaled by pi/180
                                 // again; a 30 degree setting yields about 0.52 degrees of turn.
-                                m_destQuatPoint_2 = Quaternion.AngleAxis(0.017453292f * m_fRotaAngle, new Vector3(0, 0, 1));
+                                m_destQuatPoint_2 = Quaternion.AngleAxis(Mathf.Deg2Rad * m_fRotaAngle, new Vector3(0, 0, 1));
                                 // The offset is applied on top of the current world rotation, so
                                 // successive sways accumulate instead of returning to a fixed rest
                                 // pose.
@@ -574,7 +574,7 @@ public class BuildingDefense : BuildingBase
                             {
                                 // The tilt target is local and absolute, not added to the current
                                 // tilt, so the barrel tilts around its rest pose.
-                                m_destQuatPoint_3 = Quaternion.AngleAxis(0.017453292f * m_fTiltAngle, new Vector3(1, 0, 0));
+                                m_destQuatPoint_3 = Quaternion.AngleAxis(Mathf.Deg2Rad * m_fTiltAngle, new Vector3(1, 0, 0));
 
                                 m_isTilt = true;
                             }
@@ -608,7 +608,7 @@ public class BuildingDefense : BuildingBase
                             m_fEndRotaTime += Time.deltaTime;
                             if (m_fEndRotaTime >= m_fRotaIntervalTime)
                             {
-                                m_desQuat = Quaternion.AngleAxis(0.017453292f * m_fRotaAngle, new Vector3(0, 1, 0));
+                                m_desQuat = Quaternion.AngleAxis(Mathf.Deg2Rad * m_fRotaAngle, new Vector3(0, 1, 0));
                                 m_desQuat = mTempTrans.rotation * m_desQuat;
 
                                 m_isRota = true;
