@@ -228,26 +228,7 @@ public class BuildingDefense : BuildingBase
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, mBuildInfo.Level);
                 HP = DefenseLevelInfo.HP;
 
-                switch (mDefenseBuildingType)
-                {
-                    case DEFENSE_BUILDING_TYPE.CANNON:
-                        mTempTrans = LevelModel.Find("building/fbx_cannon/Point01/Point02");
-                        mLaunchAnim = LevelModel.Find("building/fbx_cannon").animation;
-                        mLaunchPoint = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03/Point04");
-
-                        m_point_3 = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03");
-
-                        break;
-                    case DEFENSE_BUILDING_TYPE.AIR_DEFENSE:
-                        mTempTrans = LevelModel.Find("building/fbx_airdefense_01");
-                        break;
-                    case DEFENSE_BUILDING_TYPE.TURRET:
-                        mTempTrans = LevelModel.Find("building/fbx_turret/Point01/Point02");
-                        mLaunchAnim = LevelModel.Find("building/fbx_turret").animation;
-                        mLaunchPoint = LevelModel.Find("building/fbx_turret/Point01/Point02/Point03/Point04");
-                        mCurrentQuaternion = mTempTrans.rotation;
-                        break;
-                }
+                InitWarModelPoints();
                 ChangeDefenseState(DEFENSE_STATE.War_State);
                 break;
             case 2://正在建造
@@ -280,43 +261,22 @@ public class BuildingDefense : BuildingBase
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, mBuildInfo.Level);
 
                 HP = DefenseLevelInfo.HP;
-                switch (mDefenseBuildingType)
-                {
-                    case DEFENSE_BUILDING_TYPE.CANNON:
-                        mTempTrans = LevelModel.Find("building/fbx_cannon/Point01/Point02");
-                        mLaunchAnim = LevelModel.Find("building/fbx_cannon").animation;
-                        mLaunchPoint = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03/Point04");
-
-                        m_point_3 = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03");
-
-                        break;
-                    case DEFENSE_BUILDING_TYPE.AIR_DEFENSE:
-                        mTempTrans = LevelModel.Find("building/fbx_airdefense_01");
-                        break;
-                    case DEFENSE_BUILDING_TYPE.TURRET:
-                        mTempTrans = LevelModel.Find("building/fbx_turret/Point01/Point02");
-                        mLaunchAnim = LevelModel.Find("building/fbx_turret").animation;
-                        mLaunchPoint = LevelModel.Find("building/fbx_turret/Point01/Point02/Point03/Point04");
-                        mCurrentQuaternion = mTempTrans.rotation;
-                        break;
-                }
+                InitWarModelPoints();
                 break;
             case 2://正在建造
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, 1);
 
                 HP = DefenseLevelInfo.HP;
+                InitWarModelPoints();
                 break;
 
             case 3://正在升级
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, mBuildInfo.Level);
 
                 HP = DefenseLevelInfo.HP;
+                InitWarModelPoints();
 
                 break;
-        }
-        if (mBuildInfo.State == 2 || mBuildInfo.State == 3)
-        {
-            InitWarModelPoints();
         }
         // Replay and defense scenes set War_State for every build state, so unfinished buildings
         // also fight here; the war scene instead rests them.
@@ -334,46 +294,22 @@ public class BuildingDefense : BuildingBase
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, mBuildInfo.Level);
 
                 HP = DefenseLevelInfo.HP;
-                switch (mDefenseBuildingType)
-                {
-                    case DEFENSE_BUILDING_TYPE.CANNON:
-                        mTempTrans = LevelModel.Find("building/fbx_cannon/Point01/Point02");
-                        mLaunchAnim = LevelModel.Find("building/fbx_cannon").animation;
-                        mLaunchPoint = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03/Point04");
-
-                        m_point_3 = LevelModel.Find("building/fbx_cannon/Point01/Point02/Point03");
-
-                        break;
-                    case DEFENSE_BUILDING_TYPE.AIR_DEFENSE:
-                        mTempTrans = LevelModel.Find("building/fbx_airdefense_01");
-                        break;
-                    case DEFENSE_BUILDING_TYPE.TURRET:
-                        mTempTrans = LevelModel.Find("building/fbx_turret/Point01/Point02");
-                        mLaunchAnim = LevelModel.Find("building/fbx_turret").animation;
-                        mLaunchPoint = LevelModel.Find("building/fbx_turret/Point01/Point02/Point03/Point04");
-                        mCurrentQuaternion = mTempTrans.rotation;
-                        break;
-
-                    default:
-                        break;
-                }
+                InitWarModelPoints();
                 break;
             case 2://正在建造
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, 1);
 
                 HP = DefenseLevelInfo.HP;
+                InitWarModelPoints();
                 break;
 
             case 3://正在升级
                 DefenseLevelInfo = BuildingLevelConfig.Defense_GetDictInfo(mID, mBuildInfo.Level);
 
                 HP = DefenseLevelInfo.HP;
+                InitWarModelPoints();
 
                 break;
-        }
-        if (mBuildInfo.State == 2 || mBuildInfo.State == 3)
-        {
-            InitWarModelPoints();
         }
         ChangeDefenseState(DEFENSE_STATE.War_State);
     }
