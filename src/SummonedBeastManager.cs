@@ -971,13 +971,12 @@ public class SummonedBeastManager : MonoBehaviour
         // requires room for 10 beyond the current count, with a strict comparison.
         if (mGameData.BeastNum < mGameData.Max_Beast)
         {
+            // A click during a pending request does nothing, so it is neither charged nor lets
+            // suPattern change the refund SummoneBeastFail gives by the current suPattern price.
+            if (!isrespond) return;
             suPattern = SummonePattern.Cash;
-            // Cash is charged before the isrespond check, so a click during a pending request is
-            // charged without sending. SummoneBeastFail refunds only by the current suPattern
-            // price.
             if (SceneMain.instance.ConsumeCashAuto(BeastSummonePrice()))
             {
-                if (!isrespond) return;
                 isrespond = false;
                 Debug.Log("抽取价格=" + BeastSummonePrice());
                 NetBeast.instance.BeastBallotByCash(BeastSummonePrice());
@@ -992,11 +991,11 @@ public class SummonedBeastManager : MonoBehaviour
     {
         if (mGameData.BeastNum < mGameData.Max_Beast)
         {
+            if (!isrespond) return;
             suPattern = SummonePattern.Reputation;
             Debug.Log("GuildScore:" + mGameData.GuildScore);
             if (mGameData.GuildScore >= BeastSummonePrice())
             {
-                if (!isrespond) return;
                 isrespond = false;
                 NetBeast.instance.BeastBallotByGuildScore(BeastSummonePrice());
                 // Guild score is taken locally after the request is sent. SummoneBeastFail adds it
@@ -1017,10 +1016,10 @@ public class SummonedBeastManager : MonoBehaviour
     {
         if (mGameData.BeastNum+10 < mGameData.Max_Beast)
         {
+            if (!isrespond) return;
             suPattern = SummonePattern.SupperCash;
             if (SceneMain.instance.ConsumeCashAuto(BeastSummonePrice()))
             {
-                if (!isrespond) return;
                 isrespond = false;
                 Debug.Log("抽取价格=" + BeastSummonePrice());
                 NetBeast.instance.BeastBallotByCashTenEven(BeastSummonePrice());
@@ -1428,6 +1427,7 @@ public class SummonedBeastManager : MonoBehaviour
                     {
                         if (BeastEvNeedCrystal() < mGameData.Crystal)
                         {
+                            beastid.Clear();
                             for (int i = 0; i < mBeast.Ququality; i++ )
                             {
                                 // Consumes copies from the back of mcount, so the same indices
@@ -1478,8 +1478,9 @@ public class SummonedBeastManager : MonoBehaviour
         {
             mGameData.PracticeBeastInfoDict[midi].PracticeBeastInfoList.Remove(mcount[(count - 1) - i]);
         }
-        // beastid is a shared field filled by EvolutionBeast. Clearing it here keeps the next
-        // request from carrying stale IDs.
+        // The evolved beast's index moves down by the copies removed before it.
+        midj = mGameData.PracticeBeastInfoDict[midi].PracticeBeastInfoList.IndexOf(mBeast);
+        // beastid is a shared field, cleared by EvolutionBeast before each request and here.
         beastid.Clear();
         mGameData.BeastNum -= mBeast.Ququality - 1;
         UIMain.instance.SetMainCrystalNum();
@@ -1557,11 +1558,11 @@ public class SummonedBeastManager : MonoBehaviour
 
     public void RecoverImmediatelyOK(int currHP, string lastHPCalcTime)
     {
-        mBeast.HPValue = currHP;
+        ExBeast.HPValue = currHP;
         CurBuildingBeast.newlefttime = 0;
         // The server time string is parsed with DateTime.Parse, so it depends on the current
         // culture accepting its format.
-        mBeast.LastHPCalcTime = DateTime.Parse(lastHPCalcTime);
+        ExBeast.LastHPCalcTime = DateTime.Parse(lastHPCalcTime);
         CurBuildingBeast.beastFinishRecoverTime = DateTime.Parse(lastHPCalcTime);
         UpdataBeastUI();
     }

@@ -482,7 +482,7 @@ namespace Game.Tests
 
 		/// <summary>
 		/// A beast pen bought in the shop is built when its time has passed. In it a summon for cash gives a beast of the beast table, shown by its name and
-		/// its model, and the result's button summons again; ten at once for cash give ten; in a guild
+		/// its model, and the result's button summons again; a second click before the answer costs nothing; ten at once for cash give ten; in a guild
 		/// guild points summon, again from the result. Without the cash, or the guild points, a summon
 		/// is refused. A new login shows the beasts.
 		/// </summary>
@@ -510,6 +510,7 @@ namespace Game.Tests
 			Boot();
 			GameData data = GameData.instance;
 			Act(pen, "BeastSummone");
+			Assert.True(Player.Click("SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn"));
 			Click("SummonedBeastPanel/BeastSummonePanel/CashSummoneBtn");
 			Until(() => data.BeastNum == 1);
 			Assert.Equal(3500, data.Cash);
