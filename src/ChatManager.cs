@@ -100,6 +100,7 @@ public class ChatManager : MonoBehaviour
     private float nextSend;
     private float SendRate = 3;
     public Vector3 nowChannelBtnPosition;//现在频道按钮的位置
+    private Vector3 worldPanelPosition;//世界频道未滚动时的位置
     public GameObject ChatPanl;//聊天panel
     public GameObject SendChannel;
     public GameObject SendInWorldChannelBtn;
@@ -153,6 +154,7 @@ public class ChatManager : MonoBehaviour
         allianceLineCount = 0;
         Info = GameData.instance;
         nowChannelBtnPosition = SendInWorldChannelBtn.transform.position;
+        worldPanelPosition = WorldOutputmsg.transform.parent.localPosition;
         AllianceChannelBtnSprit = (ChatChannle.transform.FindChild("AllianceChannelBtn").transform.FindChild("Background").GetComponent<UISlicedSprite>());
         WorldChannelBtnSprit = (ChatChannle.transform.FindChild("WorldChannelBtn").transform.FindChild("Background").GetComponent<UISlicedSprite>());
         SendmsgBtnSprit = (SendmsgBtn.transform.FindChild("Background").GetComponent<UISlicedSprite>());
@@ -547,10 +549,12 @@ public class ChatManager : MonoBehaviour
     //重新登录清空记录
     public void Clear()
     {
-        // Only world history is cleared; alliance history is kept.
+        // Only world history is cleared, with its line count and scroll; alliance history is kept.
         worldChannelmsg.Clear();
         WorldOutputmsg.text = string.Empty;
         worldChannelmsgnum = 0;
+        worldlineCount = 0;
+        WorldOutputmsg.transform.parent.localPosition = worldPanelPosition;
 
         worldoutputmsg = string.Empty;
     }

@@ -370,6 +370,25 @@ namespace Game.Tests
 			Assert.Equal("Ann", os.ReadString());
 			Assert.Equal("For the guild", os.ReadString());
 			Assert.True(StartTests.RunUntil(() => Text(chat + "ChatPanl/AlliancPanel/AllianceOutputmsg").Contains("Ann[-]:For the guild")));
+
+			// The world panel scrolls a line up for each line past 22; a new login's history of 20
+			// two-line messages scrolls it 18 lines from its start, not from where it was.
+			Transform world = ChatManager.instance.WorldPanel.transform;
+			float top = world.localPosition.y;
+			for (int i = 0; i < 20; i++)
+			{
+				bob.SendMsg(bob.Sid, ChatSend.C2RS_WorldChat(english, "Line " + i + "\nmore"));
+				bob.NextOf(METHODS.ID_RS2C_WorldChatOK);
+			}
+			Assert.True(StartTests.RunUntil(() => ChatManager.instance.WorldOutputmsg.text.Contains("Bob[-]:Line 19")));
+			Assert.True(world.localPosition.y > top);
+			Click(chat + "ChatPanl/CloseChatPanlBtn");
+			Program.Run("click MainUIPanel/SettingBtn");
+			Program.Run("click SystemSetPanel/LogoutBtn");
+			Program.Run("click LoginPanel/gamestart");
+			Assert.True(StartTests.RunUntil(() => UIMain.instance.curUIState == UIMain.UI_State.Main_State && ChatManager.instance.worldlineCount == 40));
+			Assert.Equal(top + 18 * 23.150417f, world.localPosition.y, 2);
+			Click(chat + "ChatOpenPanelBtn");
 			bob.Destroy();
 
 			// Closed, the chat gives the main screen back: its shop button, typed, opens the shop.
