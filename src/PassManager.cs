@@ -273,7 +273,7 @@ public class PassManager : MonoBehaviour {
         //髓收益处理
         Dictionary<int, int>.Enumerator enumMarrow = buildMarrowGainDict.GetEnumerator();
         PtIntKeyValueList tMarrowList = new PtIntKeyValueList();
-        while (enumCrystal.MoveNext())
+        while (enumMarrow.MoveNext())
         {
             PtIntKeyValueInfo tPair = new PtIntKeyValueInfo();
             tPair.Key = enumMarrow.Current.Key;
